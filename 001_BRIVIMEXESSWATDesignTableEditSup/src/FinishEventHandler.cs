@@ -1,0 +1,10 @@
+namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
+{
+    using System;
+    
+    
+    /// <summary>
+    ///イベント処理メソッドのためのプレゼンテーション
+    ///</summary>
+    public delegate void FinishEventHandler(object sender, System.EventArgs e);
+}

@@ -1,0 +1,81 @@
+namespace BRIVIMEX.ES.SWAT.DimensionInsert
+{
+    partial class FrmMain
+    {
+        /// <summary>
+        /// 必要なデザイナー変数です。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 使用中のリソースをすべてクリーンアップします。
+        /// </summary>
+        /// <param name="disposing">マネージ リソースが破棄される場合 true、破棄されない場合は false です。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows フォーム デザイナーで生成されたコード
+
+        /// <summary>
+        /// デザイナー サポートに必要なメソッドです。このメソッドの内容を
+        /// コード エディターで変更しないでください。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMain));
+            this.lblMessage = new System.Windows.Forms.Label();
+            this.chbDelete = new System.Windows.Forms.CheckBox();
+            this.btnEnd = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // lblMessage
+            // 
+            resources.ApplyResources(this.lblMessage, "lblMessage");
+            this.lblMessage.Name = "lblMessage";
+            // 
+            // chbDelete
+            // 
+            resources.ApplyResources(this.chbDelete, "chbDelete");
+            this.chbDelete.Checked = true;
+            this.chbDelete.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chbDelete.Name = "chbDelete";
+            this.chbDelete.UseVisualStyleBackColor = true;
+            // 
+            // btnEnd
+            // 
+            resources.ApplyResources(this.btnEnd, "btnEnd");
+            this.btnEnd.Name = "btnEnd";
+            this.btnEnd.UseVisualStyleBackColor = true;
+            this.btnEnd.Click += new System.EventHandler(this.btnEnd_Click);
+            // 
+            // FrmMain
+            // 
+            resources.ApplyResources(this, "$this");
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.btnEnd);
+            this.Controls.Add(this.chbDelete);
+            this.Controls.Add(this.lblMessage);
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FrmMain";
+            this.TopMost = true;
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FrmMain_FormClosed);
+            this.Shown += new System.EventHandler(this.FrmMain_Shown);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Label lblMessage;
+        private System.Windows.Forms.CheckBox chbDelete;
+        private System.Windows.Forms.Button btnEnd;
+    }
+}
