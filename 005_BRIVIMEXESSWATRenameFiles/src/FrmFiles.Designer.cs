@@ -107,7 +107,8 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
             // tRFListBindingSource
             // 
             this.tRFListBindingSource.DataMember = "TRFList";
-            this.tRFListBindingSource.DataSource = this.dsRFBindingSource;
+            // Mono の BindingSource は BindingSource 経由の DataMember を解決しないため、データセットに直接つなぐ
+            this.tRFListBindingSource.DataSource = this.dsRF;
             // 
             // dsRFBindingSource
             // 

@@ -1168,6 +1168,54 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
         }
 
         /// <summary>
+        /// 参照を変更するドキュメント(対象と下位アセンブリ)がSolidWorksで開かれていれば閉じる
+        /// (開いているドキュメントの参照は ReplaceReferencedDocument で変更できない)
+        /// </summary>
+        /// <returns>閉じて続行するならtrue</returns>
+        private bool CheckAndCloseSW()
+        {
+            HashSet<string> asms = GetChgAsms();
+            List<ModelDoc2> opened = new List<ModelDoc2>();
+            foreach (ModelDoc2 doc in (object[])swApp.GetDocuments())
+            {
+                if (asms.Any(x => x.ToUpper() == doc.GetPathName().ToUpper()))
+                {
+                    opened.Add(doc);
+                }
+            }
+
+            // 未保存の変更があれば中止
+            if (opened.Any(x => x.GetSaveFlag()))
+            {
+                Message.ShowErrorMessage(Resources.APP_NAME, Resources.MSG_REF_CHG2);
+                return false;
+            }
+
+            if (opened.Count > 0)
+            {
+                // 対象以外も開いていれば一覧を表示して確認
+                string message = Resources.MSG_RUN;
+                if (opened.Count > 1)
+                {
+                    message = Resources.MSG_MULT_OPENED;
+                    foreach (ModelDoc2 doc in opened)
+                    {
+                        message += "\r\n・" + doc.GetPathName();
+                    }
+                }
+                if (DialogResult.OK != Message.ShowOKCancelMessage(Resources.APP_NAME, message))
+                {
+                    return false;
+                }
+                foreach (ModelDoc2 doc in opened)
+                {
+                    swApp.QuitDoc(doc.GetTitle());
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
         /// 対象ファイルを開き、即保存
         /// </summary>
         /// <param name="filePath"></param>

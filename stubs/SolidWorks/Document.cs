@@ -1,0 +1,477 @@
+// スタンドイン: SolidWorks のドキュメント。実物の代わりに XML ファイル(形式は stubs/README.md)を読み書きする。
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using SolidWorks.Interop.swconst;
+
+namespace SolidWorks.Interop.sldworks
+{
+    /// <summary>
+    /// 選択できるスタンドインのオブジェクト(選択種類 swSelectType_e を持つ)
+    /// </summary>
+    internal interface ISwSelectable
+    {
+        int SelectType { get; }
+    }
+
+    /// <summary>
+    /// ドキュメントの共通部分
+    /// </summary>
+    public abstract partial class SwDocument : ModelDoc2, ModelDocExtension
+    {
+        internal readonly SldWorks App;
+        internal readonly XDocument Xml;
+        internal string Path;
+        internal bool Dirty;
+        internal readonly SwSelectionMgr Selection;
+        private readonly Dictionary<XElement, object> wrappers = new Dictionary<XElement, object>();
+
+        protected SwDocument(SldWorks app, string path, XDocument xml)
+        {
+            App = app;
+            Path = path;
+            Xml = xml;
+            Selection = new SwSelectionMgr(this);
+            if (!Root.Elements("Configuration").Any())
+            {
+                Root.AddFirst(new XElement("Configuration", new XAttribute("Name", "Default")));
+            }
+        }
+
+        internal XElement Root
+        {
+            get { return Xml.Root; }
+        }
+
+        internal abstract swDocumentTypes_e DocType { get; }
+
+        /// <summary>
+        /// XML ファイルを読み、ルート要素の名前(Part / Assembly / Drawing)で種類を決める
+        /// </summary>
+        internal static SwDocument Load(SldWorks app, string path)
+        {
+            XDocument xml = XDocument.Load(path);
+            switch (xml.Root.Name.LocalName)
+            {
+                case "Part":
+                    return new SwPart(app, path, xml);
+                case "Assembly":
+                    return new SwAssembly(app, path, xml);
+                case "Drawing":
+                    return new SwDrawing(app, path, xml);
+            }
+            throw new InvalidDataException(path + ": unknown document type " + xml.Root.Name);
+        }
+
+        /// <summary>
+        /// XML 要素ごとに同じラッパーを返す(同じ要素は同じオブジェクトになる)
+        /// </summary>
+        internal T Wrap<T>(XElement x, Func<XElement, T> make) where T : class
+        {
+            if (x == null)
+            {
+                return null;
+            }
+            object o;
+            if (!wrappers.TryGetValue(x, out o))
+            {
+                o = make(x);
+                wrappers[x] = o;
+            }
+            return (T)o;
+        }
+
+        /// <summary>
+        /// 変更あり(未保存)にする
+        /// </summary>
+        internal void Modified()
+        {
+            Dirty = true;
+        }
+
+        public string GetPathName()
+        {
+            return Path ?? "";
+        }
+
+        public string GetTitle()
+        {
+            return System.IO.Path.GetFileName(Path);
+        }
+
+        int ModelDoc2.GetType()
+        {
+            return (int)DocType;
+        }
+
+        public bool GetSaveFlag()
+        {
+            return Dirty;
+        }
+
+        public bool Save3(int Options, ref int Errors, ref int Warnings)
+        {
+            if (string.IsNullOrEmpty(Path))
+            {
+                Errors = 1;
+                return false;
+            }
+            Xml.Save(Path);
+            Dirty = false;
+            return true;
+        }
+
+        public bool EditRebuild3()
+        {
+            return true;
+        }
+
+        public bool ForceRebuild3(bool TopOnly)
+        {
+            return true;
+        }
+
+        public void GraphicsRedraw2()
+        {
+        }
+
+        public ModelDocExtension Extension
+        {
+            get { return this; }
+        }
+
+        public SelectionMgr SelectionManager
+        {
+            get { return Selection; }
+        }
+
+        public void ClearSelection2(bool All)
+        {
+            Selection.Clear();
+        }
+
+        /// <summary>
+        /// 同じ種類の拡張子なら名前を付けて保存、それ以外は書き出し(Export)
+        /// </summary>
+        public bool SaveAs(string Name, int Version, int Options, object ExportData, ref int Errors, ref int Warnings)
+        {
+            if (string.Equals(System.IO.Path.GetExtension(Name), System.IO.Path.GetExtension(Path), StringComparison.OrdinalIgnoreCase))
+            {
+                Path = Name;
+                Xml.Save(Path);
+                Dirty = false;
+                return true;
+            }
+            if (Export(Name))
+            {
+                return true;
+            }
+            Errors = 1;
+            return false;
+        }
+
+        /// <summary>
+        /// ドキュメントの種類ごとの書き出し(DXF、画像など)
+        /// </summary>
+        internal virtual bool Export(string path)
+        {
+            return false;
+        }
+
+        #region フィーチャー・コンフィギュレーション
+        internal IEnumerable<XElement> FeatureElements
+        {
+            get { return Root.Elements("Feature"); }
+        }
+
+        internal SwFeature WrapFeature(XElement x)
+        {
+            return Wrap(x, e => new SwFeature(this, e));
+        }
+
+        public object FirstFeature()
+        {
+            return WrapFeature(FeatureElements.FirstOrDefault());
+        }
+
+        public object FeatureByName(string Name)
+        {
+            return WrapFeature(FeatureElements.FirstOrDefault(f => (string)f.Attribute("Name") == Name));
+        }
+
+        internal SwConfiguration WrapConfiguration(XElement x)
+        {
+            return Wrap(x, e => new SwConfiguration(this, e));
+        }
+
+        public object GetConfigurationNames()
+        {
+            return Root.Elements("Configuration").Select(c => (string)c.Attribute("Name")).ToArray();
+        }
+
+        public object GetConfigurationByName(string Name)
+        {
+            return WrapConfiguration(Root.Elements("Configuration").FirstOrDefault(c => (string)c.Attribute("Name") == Name));
+        }
+
+        /// <summary>
+        /// アクティブなコンフィギュレーション名(ルートの ActiveConfiguration、無ければ先頭)
+        /// </summary>
+        internal string ActiveConfigurationName
+        {
+            get { return (string)Root.Attribute("ActiveConfiguration") ?? (string)Root.Element("Configuration").Attribute("Name"); }
+        }
+
+        public object GetActiveConfiguration()
+        {
+            return GetConfigurationByName(ActiveConfigurationName);
+        }
+
+        public bool ShowConfiguration2(string ConfigurationName)
+        {
+            if (GetConfigurationByName(ConfigurationName) == null)
+            {
+                return false;
+            }
+            Root.SetAttributeValue("ActiveConfiguration", ConfigurationName);
+            return true;
+        }
+        #endregion
+
+        #region ホスト側の操作(ユーザーが CAD 画面で行うこと)
+        /// <summary>
+        /// 名前で探した対象を選択する(ユーザーが画面で選択した時と同じく選択通知が出る)
+        /// </summary>
+        public void UserSelect(string name, bool append)
+        {
+            object target = FindByName(name);
+            if (target == null)
+            {
+                throw new ArgumentException("no object named " + name);
+            }
+            if (!append)
+            {
+                Selection.Clear();
+            }
+            Selection.Add(target, null);
+            RaiseNewSelection();
+        }
+
+        /// <summary>
+        /// 選択できる対象を名前で探す(ドキュメントの種類ごとに広げる)
+        /// </summary>
+        internal virtual object FindByName(string name)
+        {
+            return FeatureByName(name);
+        }
+
+        internal abstract void RaiseNewSelection();
+
+        internal abstract void RaiseDestroy();
+        #endregion
+    }
+
+    public partial class SwPart : SwDocument, PartDoc
+    {
+        public event DPartDocEvents_DestroyNotifyEventHandler DestroyNotify;
+        public event DPartDocEvents_NewSelectionNotifyEventHandler NewSelectionNotify;
+
+        internal SwPart(SldWorks app, string path, XDocument xml) : base(app, path, xml)
+        {
+        }
+
+        internal override swDocumentTypes_e DocType
+        {
+            get { return swDocumentTypes_e.swDocPART; }
+        }
+
+        internal override void RaiseNewSelection()
+        {
+            NewSelectionNotify?.Invoke();
+        }
+
+        internal override void RaiseDestroy()
+        {
+            DestroyNotify?.Invoke();
+        }
+    }
+
+    public partial class SwAssembly : SwDocument, AssemblyDoc
+    {
+        public event DAssemblyDocEvents_DestroyNotifyEventHandler DestroyNotify;
+        public event DAssemblyDocEvents_NewSelectionNotifyEventHandler NewSelectionNotify;
+
+        internal SwAssembly(SldWorks app, string path, XDocument xml) : base(app, path, xml)
+        {
+        }
+
+        internal override swDocumentTypes_e DocType
+        {
+            get { return swDocumentTypes_e.swDocASSEMBLY; }
+        }
+
+        internal override void RaiseNewSelection()
+        {
+            NewSelectionNotify?.Invoke();
+        }
+
+        internal override void RaiseDestroy()
+        {
+            DestroyNotify?.Invoke();
+        }
+    }
+
+    public partial class SwDrawing : SwDocument, DrawingDoc
+    {
+        public event DDrawingDocEvents_DestroyNotifyEventHandler DestroyNotify;
+        public event DDrawingDocEvents_NewSelectionNotifyEventHandler NewSelectionNotify;
+
+        internal SwDrawing(SldWorks app, string path, XDocument xml) : base(app, path, xml)
+        {
+        }
+
+        internal override swDocumentTypes_e DocType
+        {
+            get { return swDocumentTypes_e.swDocDRAWING; }
+        }
+
+        internal override void RaiseNewSelection()
+        {
+            NewSelectionNotify?.Invoke();
+        }
+
+        internal override void RaiseDestroy()
+        {
+            DestroyNotify?.Invoke();
+        }
+    }
+
+    /// <summary>
+    /// 選択リスト
+    /// </summary>
+    public partial class SwSelectionMgr : SelectionMgr
+    {
+        internal class Item
+        {
+            internal object Object;
+            internal object Data;
+        }
+
+        private readonly SwDocument doc;
+        internal readonly List<Item> Items = new List<Item>();
+
+        internal SwSelectionMgr(SwDocument doc)
+        {
+            this.doc = doc;
+        }
+
+        internal void Clear()
+        {
+            Items.Clear();
+        }
+
+        internal void Add(object obj, object data)
+        {
+            Items.Add(new Item { Object = obj, Data = data });
+        }
+
+        public int GetSelectedObjectCount()
+        {
+            return Items.Count;
+        }
+
+        /// <summary>
+        /// Index は 1 始まり。Mark -1 はすべての選択。
+        /// </summary>
+        public int GetSelectedObjectType3(int Index, int Mark)
+        {
+            ISwSelectable s = (Index >= 1 && Index <= Items.Count) ? Items[Index - 1].Object as ISwSelectable : null;
+            return s == null ? 0 : s.SelectType;
+        }
+
+        public object GetSelectedObject6(int Index, int Mark)
+        {
+            return (Index >= 1 && Index <= Items.Count) ? Items[Index - 1].Object : null;
+        }
+
+        public bool AddSelectionListObject(object Object, object Data)
+        {
+            if (Object == null)
+            {
+                return false;
+            }
+            Add(Object, Data);
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// フィーチャー(&lt;Feature Name Type Id&gt;)
+    /// </summary>
+    public partial class SwFeature : Feature, ISwSelectable
+    {
+        internal readonly SwDocument Doc;
+        internal readonly XElement X;
+
+        internal SwFeature(SwDocument doc, XElement x)
+        {
+            Doc = doc;
+            X = x;
+        }
+
+        public int SelectType
+        {
+            get { return 22; } // swSelBODYFEATURES
+        }
+
+        public string Name
+        {
+            get { return (string)X.Attribute("Name"); }
+            set { X.SetAttributeValue("Name", value); Doc.Modified(); }
+        }
+
+        public string GetTypeName2()
+        {
+            return (string)X.Attribute("Type") ?? "";
+        }
+
+        public object GetNextFeature()
+        {
+            return Doc.WrapFeature(X.ElementsAfterSelf("Feature").FirstOrDefault());
+        }
+
+        public int GetID()
+        {
+            return (int?)X.Attribute("Id") ?? Doc.FeatureElements.ToList().IndexOf(X) + 1;
+        }
+    }
+
+    /// <summary>
+    /// コンフィギュレーション(&lt;Configuration Name Parent&gt;)
+    /// </summary>
+    public partial class SwConfiguration : Configuration
+    {
+        internal readonly SwDocument Doc;
+        internal readonly XElement X;
+
+        internal SwConfiguration(SwDocument doc, XElement x)
+        {
+            Doc = doc;
+            X = x;
+        }
+
+        public string Name
+        {
+            get { return (string)X.Attribute("Name"); }
+            set { X.SetAttributeValue("Name", value); Doc.Modified(); }
+        }
+
+        public Configuration GetParent()
+        {
+            string parent = (string)X.Attribute("Parent");
+            return string.IsNullOrEmpty(parent) ? null : (Configuration)Doc.GetConfigurationByName(parent);
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using BRIVIMEX.ES.SWAT.AddIn;
+using SolidWorks.Interop.sldworks;
+
+namespace BRIVIMEX.ES.SWAT.Tests
+{
+    /// <summary>
+    /// テスト用: 一時フォルダのドキュメントと、アドインを読み込んだスタンドインの SldWorks
+    /// </summary>
+    public class TestHost : IDisposable
+    {
+        public readonly string Dir;
+        public readonly SldWorks App = new SldWorks();
+        public readonly SWATAddIn AddIn = new SWATAddIn();
+
+        public TestHost()
+        {
+            Dir = Path.Combine(Path.GetTempPath(), "swat-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Dir);
+            // 環境設定フォルダもテストごとに分ける
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Dir, "config"));
+            AddIn.ConnectToSW(App, 1);
+        }
+
+        /// <summary>
+        /// ドキュメントを書く(相対パス)
+        /// </summary>
+        public string Write(string name, string xml)
+        {
+            string path = Path.Combine(Dir, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            File.WriteAllText(path, xml);
+            return path;
+        }
+
+        public ModelDoc2 Open(string name)
+        {
+            int err = 0, warn = 0;
+            return App.OpenDoc6(Path.Combine(Dir, name), 0, 1, "", ref err, ref warn);
+        }
+
+        public void Dispose()
+        {
+            AddIn.DisconnectFromSW();
+            try
+            {
+                Directory.Delete(Dir, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
