@@ -39,7 +39,6 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     Ui.On<FrmFiles>(f =>
                     {
                         Assert.Equal(3, Ui.Get<DataGridView>(f, "dgvList").Rows.Count);
-                        Assert.Equal(3, Ui.Get<DataGridView>(f, "dgvList").Rows.Count);
                         Row(f, "partA.SLDPRT").Cells[3].Value = "partA2.SLDPRT";
                         Ui.Answer(DialogResult.OK);     // 下位アセンブリも変更
                         Ui.Answer(DialogResult.OK);     // 対象を閉じて実行
