@@ -68,7 +68,7 @@ namespace BRIVIMEX.ES.SWAT.Common
                     int pos = text.IndexOf('=');
                     if (pos > 0 && string.Equals(text.Substring(0, pos).Trim(), key, StringComparison.OrdinalIgnoreCase))
                     {
-                        lines[i] = entry;
+                        lines[i] = text.Substring(0, pos).Trim() + "=" + value;
                         File.WriteAllLines(iniPath, lines, Encoding.UTF8);
                         return true;
                     }

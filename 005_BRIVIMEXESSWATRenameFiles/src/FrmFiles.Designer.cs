@@ -96,7 +96,7 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
             this.clmNewFileNameDataGridViewTextBoxColumn.DataPropertyName = "ClmNewFileName";
             resources.ApplyResources(this.clmNewFileNameDataGridViewTextBoxColumn, "clmNewFileNameDataGridViewTextBoxColumn");
             this.clmNewFileNameDataGridViewTextBoxColumn.Name = "clmNewFileNameDataGridViewTextBoxColumn";
-            this.clmNewFileNameDataGridViewTextBoxColumn.ReadOnly = true;
+            // 編集可否はセルごとに CellFormatting で決める(Mono では列の ReadOnly をセルで解除できない)
             // 
             // ClmInfo
             // 
