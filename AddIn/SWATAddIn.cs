@@ -36,6 +36,7 @@ namespace BRIVIMEX.ES.SWAT.AddIn
             cmdMgr = swApp.GetCommandManager(addinCookie);
             CommandGroup cmdGroup = cmdMgr.CreateCommandGroup2(MAIN_CMD_GROUP_ID, "SWAT", "SWAT", "", -1, true, ref err);
             cmdGroup.AddCommandItem2("RenameFiles", -1, "部品ファイル名の変更", "RenameFiles", 4, "RunRenameFiles", "EnableAssembly", 4, option);
+            cmdGroup.AddCommandItem2("SuitableDXF", -1, "DXF出力(欠ける曲線を補う)", "SuitableDXF", 5, "RunSuitableDXF", "EnableDrawing", 5, option);
             cmdGroup.HasMenu = true;
             cmdGroup.HasToolbar = true;
             cmdGroup.Activate();
@@ -59,6 +60,14 @@ namespace BRIVIMEX.ES.SWAT.AddIn
             cmd.Run();
         }
 
+        public void RunSuitableDXF()
+        {
+            SuitableDXF.SuitableDXF cmd = new SuitableDXF.SuitableDXF(swApp);
+            cmd.CommandFinished += cmd_CommandFinished;
+            runningCommands.Add(cmd);
+            cmd.Run();
+        }
+
         private void cmd_CommandFinished(object sender, EventArgs e)
         {
             runningCommands.Remove(sender);
@@ -69,6 +78,11 @@ namespace BRIVIMEX.ES.SWAT.AddIn
         public int EnableAssembly()
         {
             return IsActive(swDocumentTypes_e.swDocASSEMBLY);
+        }
+
+        public int EnableDrawing()
+        {
+            return IsActive(swDocumentTypes_e.swDocDRAWING);
         }
 
         private int IsActive(swDocumentTypes_e type)

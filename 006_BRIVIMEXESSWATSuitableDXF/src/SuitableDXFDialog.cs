@@ -776,6 +776,47 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
         }
 
         /// <summary>
+        /// 直線の情報を取得
+        /// </summary>
+        /// <param name="swSkSeg">直線</param>
+        /// <param name="swView">直線のある図面</param>
+        /// <param name="scale">シートスケールの値</param>
+        private void GetLineInfo(SketchSegment swSkSeg, View swView, double scale)
+        {
+            //初期化
+            StructLineInfo sli = new StructLineInfo();
+
+            //viewの座標取得
+            double[] pos2 = (double[])swView.Position;
+            double cx2 = pos2[0];
+            double cy2 = pos2[1];
+            double[] scl2 = (double[])swView.ScaleRatio;
+            double scl2y = scl2[1] / scl2[0];
+
+            SketchLine swSkLine = (SketchLine)swSkSeg;
+            SketchPoint swSkPoint2 = (SketchPoint)swSkLine.GetStartPoint2();
+            sli.startX = (((swSkPoint2.X * (scale / scl2y)) + (cx2 * scale)) * 1000); //始点の座標
+            sli.startY = (((swSkPoint2.Y * (scale / scl2y)) + (cy2 * scale)) * 1000);
+            sli.startZ = (swSkPoint2.Z * (scale / scl2y)) * 1000;
+
+            swSkPoint2 = (SketchPoint)swSkLine.GetEndPoint2();
+            sli.endX = (((swSkPoint2.X * (scale / scl2y)) + (cx2 * scale)) * 1000); //終点の座標
+            sli.endY = (((swSkPoint2.Y * (scale / scl2y)) + (cy2 * scale)) * 1000);
+            sli.endZ = (swSkPoint2.Z * (scale / scl2y)) * 1000;
+            sli.layer = CREATE_LAYER_NAME;
+            sli.style = swSkSeg.Style.ToString();
+            sli.color = swSkSeg.Color;
+            //既にリストの中に存在していたら何もしない
+            if (IsSameLineInfo(sli))
+            {
+                return;
+            }
+
+            //線情報をリストに保存する
+            ListLineInfo.Add(sli);
+        }
+
+        /// <summary>
         /// 円弧の情報を取得
         /// </summary>
         /// <param name="swSkSeg">円弧</param>

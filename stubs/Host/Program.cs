@@ -71,6 +71,10 @@ namespace Host
                         ModelDoc2 doc = swApp.OpenDoc6(Path.GetFullPath(arg), 0, 1, "", ref err, ref warn);
                         Console.WriteLine(doc == null ? "error: cannot open " + arg : "opened " + doc.GetTitle());
                         break;
+                    case "new":
+                        // 新しい(まだ保存されていない)ドキュメント: new <テンプレートのパス>
+                        swApp.NewDocument(Path.GetFullPath(arg), 0, 0, 0);
+                        break;
                     case "activate":
                         swApp.ActivateDoc3(arg, false, 0, ref err);
                         break;
