@@ -52,6 +52,32 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
         private bool autoAddNewParams = false;
         private bool autoAddNewConfigs = false;
 
+        /// <summary>
+        /// アクティブな部品の設計表を編集する画面
+        /// </summary>
+        public DesignTableEdit(SldWorks _swApp)
+        {
+            InitializeComponent();
+
+            swApp = _swApp;
+            swModel = (ModelDoc2)swApp.ActiveDoc;
+            swPart = (PartDoc)swModel;
+            swPart.DestroyNotify += new DPartDocEvents_DestroyNotifyEventHandler(swPart_DestroyNotify);
+            modelConfigNames = GetConfigNames(swModel);
+            dimensionTypes = new Dictionary<string, int>();
+            isJapanese = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ja";
+            unitType = swModel.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitSystem);
+            linearUnitType = swModel.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsLinear);
+            angleUnitType = swModel.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsAngular);
+        }
+
+        // 閉じたとき、パートのイベントを外してコマンドの終了を通知する
+        private void DesignTableEdit_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            swPart.DestroyNotify -= new DPartDocEvents_DestroyNotifyEventHandler(swPart_DestroyNotify);
+            OnCommandFinished(e);
+        }
+
 
         #region Windows.FormsView events
 

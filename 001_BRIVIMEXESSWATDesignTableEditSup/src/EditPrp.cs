@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using BRIVIMEX.ES.SWAT.Common;
+using Message = BRIVIMEX.ES.SWAT.Common.Message;
 
 namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
 {

@@ -3,10 +3,11 @@ using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
 using System.Collections.Generic;
 using Excel = Microsoft.Office.Interop.Excel;
-using System.Runtime.InteropServices;
+using Marshal = BRIVIMEX.ES.SWAT.DesignTableEditSupport.ComObjectRelease;
 using System;
 using System.Windows.Forms;
 using BRIVIMEX.ES.SWAT.Common;
+using Message = BRIVIMEX.ES.SWAT.Common.Message;
 using BRIVIMEX.ES.SWAT.DesignTableEditSupport.Properties;
 
 namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport

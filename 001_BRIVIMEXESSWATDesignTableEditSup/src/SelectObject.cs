@@ -83,6 +83,26 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
         }
 
         #endregion
+        #region 画面の表示・終了
+
+        /// <summary>
+        /// 画面表示時
+        /// </summary>
+        private void SelectObject_Load(object sender, EventArgs e)
+        {
+            // 状態はフィーチャー、寸法・公差は寸法を選択する
+            lblMsg.Text = (type == ObjectType.State) ? Properties.Resources.lblMsg_2 : Properties.Resources.lblMsg_1;
+        }
+
+        /// <summary>
+        /// 画面終了時
+        /// </summary>
+        private void SelectObject_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            OnFinish(e);
+        }
+
+        #endregion
         #region 「キャンセル」ボタンクリックイベント
 
         /// <summary>

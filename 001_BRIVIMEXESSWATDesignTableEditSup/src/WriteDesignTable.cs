@@ -4,7 +4,7 @@ using SolidWorks.Interop.sldworks;
 using System;
 using System.Data;
 using System.Reflection;
-using System.Runtime.InteropServices;
+using Marshal = BRIVIMEX.ES.SWAT.DesignTableEditSupport.ComObjectRelease;
 
 namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
 {
