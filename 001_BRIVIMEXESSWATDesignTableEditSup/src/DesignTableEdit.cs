@@ -861,7 +861,8 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                         // String cells are skipped before the cast, and the hidden Parent cell is
                         // skipped by Visible. Each remaining editable cell opens its editor in
                         // turn through the double-click handler.
-                        if (!cell.ValueType.Equals(typeof(string)) && ((AbstractItem)cell.Value).IsEditable && cell.Visible)
+                        // Mono ではセルの ValueType が列の型でなく object を返すため、列の型を見る
+                        if (!cell.OwningColumn.ValueType.Equals(typeof(string)) && ((AbstractItem)cell.Value).IsEditable && cell.Visible)
                         {
                             dgvDesignTable.CurrentCell = cell;
                             DataGridViewCellEventArgs e2 = new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex);
@@ -1158,7 +1159,8 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
             {
                 foreach (DataGridViewCell cell in row.Cells)
                 {
-                    if (!cell.ValueType.Equals(typeof(string)) && !((AbstractItem)cell.Value).IsEditable)
+                    // Mono ではセルの ValueType が列の型でなく object を返すため、列の型を見る
+                    if (!cell.OwningColumn.ValueType.Equals(typeof(string)) && !((AbstractItem)cell.Value).IsEditable)
                     {
                         cell.Style.BackColor = SystemColors.Control;
                     }
