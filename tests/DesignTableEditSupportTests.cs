@@ -84,6 +84,24 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 .Invoke(Grid(f), new object[] { new DataGridViewCellEventArgs(column, row) });
         }
 
+        /// <summary>
+        /// 編集画面 T の入力欄 box に wrong を入れて OK(メッセージに答え、画面は開いたまま)、次に right を入れて OK
+        /// </summary>
+        private static void WrongThenRight<T>(string box, string wrong, string right) where T : Form
+        {
+            Ui.On<T>(d =>
+            {
+                Ui.Get<TextBox>(d, box).Text = wrong;
+                Ui.Answer(DialogResult.OK);
+                Ui.On<T>(d2 =>
+                {
+                    Ui.Get<TextBox>(d2, box).Text = right;
+                    Ui.Click(d2, "btnOK");
+                });
+                Ui.Click(d, "btnOK");
+            });
+        }
+
         private static int RunningCommands(TestHost h)
         {
             return Ui.Get<List<object>>(h.AddIn, "runningCommands").Count;
@@ -165,32 +183,12 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     Assert.Equal("S", Cell(f, 0, 3));
 
                     // 数値のプロパティに文字
-                    Ui.On<EditPrp>(d =>
-                    {
-                        Ui.Get<TextBox>(d, "txtPrp").Text = "abc";
-                        Ui.Answer(DialogResult.OK);
-                        Ui.On<EditPrp>(d2 =>
-                        {
-                            Ui.Get<TextBox>(d2, "txtPrp").Text = "12";
-                            Ui.Click(d2, "btnOK");
-                        });
-                        Ui.Click(d, "btnOK");
-                    });
+                    WrongThenRight<EditPrp>("txtPrp", "abc", "12");
                     DoubleClick(f, 1, 7);
                     Assert.Equal("12", Cell(f, 1, 7));
 
                     // 範囲外の下限値
-                    Ui.On<EditTolerance>(d =>
-                    {
-                        Ui.Get<TextBox>(d, "txtLower").Text = "11";
-                        Ui.Answer(DialogResult.OK);
-                        Ui.On<EditTolerance>(d2 =>
-                        {
-                            Ui.Get<TextBox>(d2, "txtLower").Text = "0.02";
-                            Ui.Click(d2, "btnOK");
-                        });
-                        Ui.Click(d, "btnOK");
-                    });
+                    WrongThenRight<EditTolerance>("txtLower", "11", "0.02");
                     DoubleClick(f, 0, 4);
                     Assert.Equal("BILATERAL;0.1;-0.02", Cell(f, 0, 4));
                     Assert.Equal(new[] { "数値を入力してください。", "数値の下限値の範囲は、0以上から10以下となります。" }, Ui.Messages.Skip(1));
