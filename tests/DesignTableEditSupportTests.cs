@@ -52,9 +52,9 @@ namespace BRIVIMEX.ES.SWAT.Tests
             return sb.Append("</DesignTable>").ToString();
         }
 
-        private static void WritePart(TestHost h, string content, string attributes = "")
+        private static void WritePart(TestHost h, string content)
         {
-            h.Write("block.SLDPRT", "<Part" + attributes + ">" + MODEL + content + "</Part>");
+            h.Write("block.SLDPRT", "<Part>" + MODEL + content + "</Part>");
             h.Open("block.SLDPRT");
         }
 
@@ -313,7 +313,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 using (TestHost h = new TestHost())
                 {
                     // 角度の単位はラジアン(swRADIANS = 3)
-                    WritePart(h, Table(2, 1, new[] { "", "|A1@Sketch2", "Default|90", "Large|45" }), " swUnitsAngular=\"3\"");
+                    WritePart(h, "<UserPreference Name=\"swUnitsAngular\" Value=\"3\"/>" + Table(2, 1, new[] { "", "|A1@Sketch2", "Default|90", "Large|45" }));
                     DesignTableEdit f = Run(h, DialogResult.No);
                     Assert.Equal(System.Math.PI / 2, double.Parse(Cell(f, 0, 2)), 10);
                     Ui.Click(f, "btnSave");

@@ -1,6 +1,6 @@
 // スタンドイン: 部品の設計表(DesignTable)と、それが扱うコンフィギュレーションの情報(コメント、注記、部品番号、
-// ユーザー定義プロパティ)、寸法のコンフィギュレーションごとの値、フィーチャーのコンフィギュレーションごとの抑制、
-// ドキュメントの単位設定。XML の形式は stubs/README.md。設計表のシートは Excel のスタンドイン(stubs/Excel)。
+// ユーザー定義プロパティ)、寸法のコンフィギュレーションごとの値、フィーチャーのコンフィギュレーションごとの抑制。
+// XML の形式は stubs/README.md。設計表のシートは Excel のスタンドイン(stubs/Excel)。
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,7 +17,6 @@ namespace SolidWorks.Interop.sldworks
         void InsertFamilyTableNew();
         void DeleteDesignTable();
         void ViewZoomtofit2();
-        int GetUserPreferenceIntegerValue(int UserPreferenceValue);
     }
 
     public partial interface ModelDocExtension
@@ -106,15 +105,6 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public void ViewZoomtofit2()
         {
-        }
-
-        /// <summary>
-        /// ドキュメントの設定: ルートの、swUserPreferenceIntegerValue_e の名前の属性(無ければ 0)
-        /// </summary>
-        public int GetUserPreferenceIntegerValue(int UserPreferenceValue)
-        {
-            string name = Enum.GetName(typeof(swUserPreferenceIntegerValue_e), UserPreferenceValue);
-            return name == null ? 0 : (int?)Root.Attribute(name) ?? 0;
         }
 
         /// <summary>
@@ -322,13 +312,6 @@ namespace SolidWorks.Interop.sldworks
 
 namespace SolidWorks.Interop.swconst
 {
-    public enum swUserPreferenceIntegerValue_e
-    {
-        swUnitsLinear = 47,
-        swUnitsAngular = 51,
-        swUnitSystem = 525
-    }
-
     public enum swCustomInfoType_e
     {
         swCustomInfoUnknown = 0,

@@ -676,9 +676,12 @@ namespace SolidWorks.Interop.swconst
     public enum swUserPreferenceIntegerValue_e
     {
         swDxfVersion = 0,
+        swUnitsLinear = 47,
         swUnitsLinearDecimalPlaces = 49,
+        swUnitsAngular = 51,
         swDxfOutputNoScale = 136,
-        swDxfMultiSheetOption = 253
+        swDxfMultiSheetOption = 253,
+        swUnitSystem = 525
     }
 
     public enum swUserPreferenceDoubleValue_e
