@@ -35,6 +35,7 @@ namespace BRIVIMEX.ES.SWAT.AddIn
             int option = (int)(swCommandItemType_e.swMenuItem | swCommandItemType_e.swToolbarItem);
             cmdMgr = swApp.GetCommandManager(addinCookie);
             CommandGroup cmdGroup = cmdMgr.CreateCommandGroup2(MAIN_CMD_GROUP_ID, "SWAT", "SWAT", "", -1, true, ref err);
+            cmdGroup.AddCommandItem2("HoleColoring", -1, "穴の色付け", "HoleColoring", 3, "RunHoleColoring", "EnablePart", 3, option);
             cmdGroup.AddCommandItem2("RenameFiles", -1, "部品ファイル名の変更", "RenameFiles", 4, "RunRenameFiles", "EnableAssembly", 4, option);
             cmdGroup.HasMenu = true;
             cmdGroup.HasToolbar = true;
@@ -51,6 +52,14 @@ namespace BRIVIMEX.ES.SWAT.AddIn
         }
 
         #region コマンド
+        public void RunHoleColoring()
+        {
+            HoleColoring.HoleColoring cmd = new HoleColoring.HoleColoring(swApp);
+            cmd.CommandFinished += cmd_CommandFinished;
+            runningCommands.Add(cmd);
+            cmd.Run();
+        }
+
         public void RunRenameFiles()
         {
             RenameFiles.RenameFiles cmd = new RenameFiles.RenameFiles(swApp);
@@ -66,6 +75,11 @@ namespace BRIVIMEX.ES.SWAT.AddIn
         #endregion
 
         #region 有効判定(フォームが扱うドキュメントの種類の時だけ有効)
+        public int EnablePart()
+        {
+            return IsActive(swDocumentTypes_e.swDocPART);
+        }
+
         public int EnableAssembly()
         {
             return IsActive(swDocumentTypes_e.swDocASSEMBLY);

@@ -471,7 +471,6 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
             // 
             this.tFILTERBindingSource.DataMember = "TFILTER";
             this.tFILTERBindingSource.DataSource = this.dsHole;
-            this.tFILTERBindingSource.Sort = "id";
             // 
             // dsHole
             // 

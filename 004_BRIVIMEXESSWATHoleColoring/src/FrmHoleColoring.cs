@@ -25,6 +25,8 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
             // re-pointed to it, so all edits go straight into the caller's DsHole.
             dsHole = ds;
             tFILTERBindingSource.DataSource = dsHole;
+            // Mono の BindingSource は初期化中の Sort で例外になり、DataSource を替えると Sort を掛け直さないため、ここで設定する
+            tFILTERBindingSource.Sort = "id";
             tTYPEBindingSource.DataSource = dsHole;
         }
 
@@ -70,6 +72,7 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
             try
             {
                 dsHole.TFILTER.AddTFILTERRow(r);
+                dgvFilter.ClearSelection(); // Mono は MultiSelect=false でも前の行の選択を残すため
                 dgvFilter.Rows[dgvFilter.Rows.Count - 1].Selected = true;
             }
             catch (ConstraintException)
@@ -255,6 +258,7 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
                 int indx2 = indx1 - 1;
                 rowSwap(indx1, indx2);
                 // Reselecting the target index keeps the selection on the row that moved.
+                dgvFilter.ClearSelection(); // Mono は MultiSelect=false でも前の行の選択を残すため
                 dgvFilter.Rows[indx2].Selected = true;
             }
         }
@@ -266,6 +270,7 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
                 int indx1 = dgvFilter.SelectedRows[0].Index;
                 int indx2 = indx1 + 1;
                 rowSwap(indx1, indx2);
+                dgvFilter.ClearSelection(); // Mono は MultiSelect=false でも前の行の選択を残すため
                 dgvFilter.Rows[indx2].Selected = true;
             }
         }
@@ -275,8 +280,8 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
             if (dgvFilter.SelectedRows.Count > 0)
             {
                 int index = dgvFilter.SelectedRows[0].Index;
-                // Removing the grid row also removes its bound row from TFILTER.
-                dgvFilter.Rows.RemoveAt(index);
+                // バインドソースから削除し、TFILTER の行も削除する(Mono のグリッドの Rows.RemoveAt はグリッドの行だけを消す)
+                tFILTERBindingSource.RemoveAt(index);
             }
         }
 

@@ -24,6 +24,28 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
         }
 
         /// <summary>
+        /// 設定を読み込み、アクティブドキュメントの切り替えとアクティブな部品のイベントを受ける
+        /// </summary>
+        private void FrmHoleMain_Load(object sender, EventArgs e) {
+            HoleColoring.LoadEnv(this);
+            SetCtrlEnable();
+            swApp.ActiveModelDocChangeNotify += swApp_ActiveModelDocChangeNotify;
+            swApp_ActiveModelDocChangeNotify();
+        }
+
+        /// <summary>
+        /// 設定を保存し、イベントを外す
+        /// </summary>
+        private void FrmHoleMain_FormClosed(object sender, FormClosedEventArgs e) {
+            HoleColoring.SaveEnv(this);
+            swApp.ActiveModelDocChangeNotify -= swApp_ActiveModelDocChangeNotify;
+            if (swPart_act != null) {
+                DelEvt(swPart_act);
+                swPart_act = null;
+            }
+        }
+
+        /// <summary>
         /// DelEvt runs on the previous part before AddEvt runs on the new one, so at most one part
         /// is tracked at a time. Returns 0 as the success value the notification expects.
         /// </summary>
@@ -80,6 +102,22 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
                 swPart_act = null;
             }
             return 0;
+        }
+
+        /// <summary>
+        /// 部品のイベント(フィーチャー追加、破棄)を受ける
+        /// </summary>
+        private void AddEvt(PartDoc part) {
+            part.AddItemNotify += swPart_AddItemNotify;
+            part.DestroyNotify += swPart_DestroyNotify;
+        }
+
+        /// <summary>
+        /// 部品のイベントを外す
+        /// </summary>
+        private void DelEvt(PartDoc part) {
+            part.AddItemNotify -= swPart_AddItemNotify;
+            part.DestroyNotify -= swPart_DestroyNotify;
         }
 
         /// <summary>

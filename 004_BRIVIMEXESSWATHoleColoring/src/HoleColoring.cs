@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.IO;
 using System.Security;
 using System.Windows.Forms;
@@ -29,6 +29,18 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
         public HoleColoring(SldWorks _swApp)
         {
             swApp = _swApp;
+        }
+
+        /// <summary>
+        /// サブアプリケーション実行(部品の編集中も自動色付けが働くようにモードレスで表示する)
+        /// </summary>
+        /// <returns>成功ならばtrue</returns>
+        public bool Run()
+        {
+            frmMain = new FrmHoleMain(swApp);
+            frmMain.FormClosed += frm_FormClosed;
+            frmMain.Show();
+            return true;
         }
 
         private void frm_FormClosed(object sender, FormClosedEventArgs e)

@@ -94,6 +94,10 @@ namespace Host
                         bool append = arg.EndsWith(" append");
                         active.UserSelect(append ? arg.Substring(0, arg.Length - 7) : arg, append);
                         break;
+                    case "addfeature":
+                        // フィーチャー追加: addfeature <Feature 要素の XML>(追加の通知が出る)
+                        ((SwPart)active).UserAddFeature(arg);
+                        break;
                     case "forms":
                         foreach (Form f in Application.OpenForms)
                         {
