@@ -38,6 +38,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
         private static void SaveRules(params object[][] rules)
         {
             DsHole ds = new DsHole();
+            ds.TTYPE.Rows.Add(1, "");
+            ds.TTYPE.Rows.Add(2, "");
             foreach (object[] r in rules)
             {
                 ds.TFILTER.Rows.Add(r);
@@ -95,6 +97,140 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     Assert.Equal(new object[] { 1, 1, 5.0, 6.0, 0.0, 10.0, 0.0, 0.0, "#FF0000" },
                         new object[] { rule.id, rule.Type_id, rule.Dia_s, rule.Dia_e, rule.BoreDia_s, rule.BoreDia_e, rule.BoreDepth_s, rule.BoreDepth_e, rule.Color });
                     Assert.True(Ui.Get<Button>(f, "btnRun").Enabled);
+                }
+            });
+        }
+
+        [Fact]
+        public void RunColoursEachMatchedHoleWithTheFirstMatchingRule()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    h.Write("p.SLDPRT", PART);
+                    ModelDoc2 part = h.Open("p.SLDPRT");
+                    SaveRules(Rule(1, 5, 6, "#FF0000"), Rule(1, null, null, "#0000FF"), Rule(2, 7, 6, "#FFFF00"));
+                    Ui.Click(Start(h), "btnRun");
+                    Assert.Equal(new[] { 1, 0, 0, 1, 1, 0.5, 0.4, 0, 0 }, (double[])((IFeature)((PartDoc)part).FeatureByName("CBORE-M5")).GetMaterialPropertyValues2(1, null));
+                    Assert.Equal(new double[] { 0, 0, 1 }, Rgb(part, "CBORE-M8"));
+                    Assert.Equal(new double[] { 1, 1, 0 }, Rgb(part, "DRILL-6.6"));
+                    Assert.Equal(new double[] { 0, 1, 0 }, Rgb(part, "DRILL-10"));
+                    Assert.Equal(NONE, Rgb(part, "Boss-Extrude1"));
+                    Assert.True(part.GetSaveFlag());
+                    part.ShowConfiguration2("Alt");
+                    Assert.Equal(NONE, Rgb(part, "CBORE-M5"));
+                }
+            });
+        }
+
+        [Fact]
+        public void DelRemovesTheColourOfMatchedHolesOnly()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    h.Write("p.SLDPRT", PART.Replace("<HoleWizard Type=\"10\"", "<Appearance Configuration=\"Default\" Values=\"1 0 0 1 1 0.5 0.4 0 0\"/><HoleWizard Type=\"10\""));
+                    ModelDoc2 part = h.Open("p.SLDPRT");
+                    SaveRules(Rule(1, null, null, "#0000FF"));
+                    Ui.Click(Start(h), "btnDel");
+                    Assert.Equal(NONE, Rgb(part, "CBORE-M5"));
+                    Assert.Equal(new double[] { 0, 1, 0 }, Rgb(part, "DRILL-10"));
+                }
+            });
+        }
+
+        [Fact]
+        public void AutoColoursHolesAddedToTheActivePart()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    const string HOLE = "<Feature Name=\"H\" Type=\"HoleWzd\"><HoleWizard Type=\"22\" Standard2=\"9\" HoleDiameter=\"0.005\"/></Feature>";
+                    h.Write("p.SLDPRT", PART);
+                    h.Write("q.SLDPRT", PART);
+                    SwPart p = (SwPart)h.Open("p.SLDPRT");
+                    SaveRules(Rule(2, null, null, "#FF0000"));
+                    FrmHoleMain f = Start(h);
+                    SwPart q = (SwPart)h.Open("q.SLDPRT");
+                    q.UserAddFeature(HOLE);
+                    Assert.Equal(new double[] { 1, 0, 0 }, Rgb(q, "H"));
+                    h.App.QuitDoc("q.SLDPRT");
+                    p.UserAddFeature(HOLE);
+                    Assert.Equal(new double[] { 1, 0, 0 }, Rgb(p, "H"));
+                    Ui.Get<CheckBox>(f, "cbAuto").Checked = false;
+                    p.UserAddFeature(HOLE.Replace("\"H\"", "\"H2\""));
+                    Assert.Equal(NONE, Rgb(p, "H2"));
+                }
+            });
+        }
+
+        [Fact]
+        public void CloseAndRunAgainRestoresRulesChecksAndSize()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    h.Write("p.SLDPRT", PART);
+                    h.Open("p.SLDPRT");
+                    FrmHoleMain f = Start(h);
+                    Ui.Get<DsHole>(f, "dsHole").TFILTER.Rows.Add(Rule(2, 1, 2, "#00FF00"));
+                    Ui.Get<CheckBox>(f, "cbAuto").Checked = false;
+                    Ui.Get<CheckBox>(f, "cbRebuild").Checked = true;
+                    f.Size = new System.Drawing.Size(260, 300);
+                    Ui.Click(f, "btnClose");
+                    f = Start(h);
+                    Assert.Equal("#00FF00", Ui.Get<DsHole>(f, "dsHole").TFILTER.Single().Color);
+                    Assert.False(Ui.Get<CheckBox>(f, "cbAuto").Checked);
+                    Assert.True(Ui.Get<CheckBox>(f, "cbRebuild").Checked);
+                    Assert.Equal(new System.Drawing.Size(260, 300), f.Size);
+                }
+            });
+        }
+
+        [Fact]
+        public void MatchRuleMeasuresEachKindOfHoleByItsOwnSizes()
+        {
+            using (TestHost h = new TestHost())
+            {
+                h.Write("p.SLDPRT", PART.Replace("</Part>", "<Feature Name=\"STD-1\" Type=\"HoleWzd\"><HoleWizard Type=\"22\" Standard2=\"1\" HoleDiameter=\"0.0055\"/></Feature></Part>"));
+                PartDoc part = (PartDoc)h.Open("p.SLDPRT");
+                System.Func<string, object[], bool> match = (name, rule) =>
+                    new clsHoleTypeInfo((Feature)part.FeatureByName(name)).IsMatch((DsHole.TFILTERRow)new DsHole().TFILTER.Rows.Add(rule));
+                Assert.True(match("CBORE-M8", Rule(1, 8, 10, "#000000")));                  // 貫通の穴径は ThruHoleDiameter
+                Assert.False(match("CBORE-M5", Rule(1, null, null, "#000000", 10, 12)));    // 座ぐり径が範囲外
+                Assert.True(match("DRILL-6.6", Rule(2, 6, 7, "#000000", 10, 12)));         // 単純穴は座ぐりを見ない
+                Assert.False(match("CBORE-M5", Rule(2, null, null, "#000000")));           // 種類が違う
+                Assert.False(match("STD-1", Rule(2, null, null, "#000000")));               // 規格(Standard2)が 9 以外は対象外
+                Assert.False(match("Boss-Extrude1", Rule(2, null, null, "#000000")));      // 穴でない
+            }
+        }
+
+        [Fact]
+        public void UpdateToADuplicateRuleIsRefused()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    h.Write("p.SLDPRT", PART);
+                    h.Open("p.SLDPRT");
+                    SaveRules(Rule(2, 1, 2, "#FF0000"), Rule(2, 3, 4, "#0000FF"));
+                    FrmHoleMain f = Start(h);
+                    Ui.On<FrmHoleColoring>(d =>
+                    {
+                        Ui.Get<NumericUpDown>(d, "numDia_s").Value = 3;
+                        Ui.Get<NumericUpDown>(d, "numDia_e").Value = 4;
+                        Ui.Answer(DialogResult.OK);
+                        Ui.Click(d, "btnUpdate");   // 先頭のルールを2番目と同じにする
+                        d.Close();
+                    });
+                    Ui.Click(f, "btnSetting");
+                    Assert.Equal("名称の重複があります。", Ui.Messages.Single());
+                    Assert.Equal(2.0, Ui.Get<DsHole>(f, "dsHole").TFILTER.FindByid(1).Dia_e);
                 }
             });
         }
