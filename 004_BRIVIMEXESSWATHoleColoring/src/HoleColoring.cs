@@ -31,6 +31,18 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
             swApp = _swApp;
         }
 
+        /// <summary>
+        /// サブアプリケーション実行(部品の編集中も自動色付けが働くようにモードレスで表示する)
+        /// </summary>
+        /// <returns>成功ならばtrue</returns>
+        public bool Run()
+        {
+            frmMain = new FrmHoleMain(swApp);
+            frmMain.FormClosed += frm_FormClosed;
+            frmMain.Show();
+            return true;
+        }
+
         private void frm_FormClosed(object sender, FormClosedEventArgs e)
         {
             ((FrmHoleMain)sender).FormClosed -= frm_FormClosed;
