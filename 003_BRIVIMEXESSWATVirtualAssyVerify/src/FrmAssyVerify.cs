@@ -457,6 +457,39 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
 		}
 
 		/// <summary>
+		/// 手順リストのボタンセルのクリック(実行、内容設定)
+		/// </summary>
+		/// <param name="sender">イベント発生元</param>
+		/// <param name="e">クリックされたセル</param>
+		private void dgv_ProcList_CellContentClick(object sender, DataGridViewCellEventArgs e)
+		{
+			if (e.RowIndex < 0)
+			{
+				return;
+			}
+			ModelDoc2 model = (ModelDoc2)swApp.ActiveDoc;
+			if (e.ColumnIndex == D_LIDX_EXEC)
+			{
+				// 指定手順までの構成部品を表示し、それ以外を非表示
+				datas.func_SetComponentDisp(model, e.RowIndex + 1);
+				// 実行した手順までの背景色を変更
+				for (int idx = 0; idx < dgv_ProcList.RowCount; idx++)
+				{
+					dgv_ProcList.Rows[idx].DefaultCellStyle.BackColor = (idx <= e.RowIndex) ? D_BACK_EXEC : D_BACK_NOLMAL;
+				}
+			}
+			else if (e.ColumnIndex == D_LIDX_SET)
+			{
+				// 手順の内容設定画面を開く(設定画面が閉じる時にこの画面を再表示)
+				Component2 topCmp = ((Configuration)model.GetActiveConfiguration()).GetRootComponent3(true);
+				string title = (string)dgv_ProcList.Rows[e.RowIndex].Cells[D_LIDX_NAME].Value;
+				FrmProcSetting frm = new FrmProcSetting(this, topCmp, e.RowIndex + 1, title, ref datas.allCompList);
+				Hide();
+				frm.Show();
+			}
+		}
+
+		/// <summary>
 		/// 実行結果のクリア
 		/// </summary>
 		/// <param name="sender">イベント発生元</param>

@@ -12,6 +12,23 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify {
         AssemblyDoc swAsmDoc = null;
         List<Component2> hiddenComps = null;
 
+        /// <summary>
+        /// 画面を開く(CAD画面での選択を受け取り始める)
+        /// </summary>
+        /// <param name="parent">内容設定画面</param>
+        /// <param name="asm">対象アセンブリ</param>
+        public FrmSelectPart(FrmProcSetting parent, AssemblyDoc asm) {
+            InitializeComponent();
+            parentFrm = parent;
+            swAsmDoc = asm;
+            hiddenComps = new List<Component2>();
+            swAsmDoc.NewSelectionNotify += swModel_NewSelectionNotify;
+        }
+        // 画面を閉じた後は選択を受け取らない
+        private void FrmSelectPart_FormClosed(object sender, FormClosedEventArgs e) {
+            swAsmDoc.NewSelectionNotify -= swModel_NewSelectionNotify;
+        }
+
         //----------------------------------
         //  SOLIDWORKS呼び出し処理
         //----------------------------------

@@ -181,7 +181,7 @@ namespace SolidWorks.Interop.sldworks
         }
 
         #region フィーチャー・コンフィギュレーション
-        internal IEnumerable<XElement> FeatureElements
+        internal virtual IEnumerable<XElement> FeatureElements
         {
             get { return Root.Elements("Feature"); }
         }
@@ -434,12 +434,12 @@ namespace SolidWorks.Interop.sldworks
 
         public string GetTypeName2()
         {
-            return (string)X.Attribute("Type") ?? "";
+            return X.Name == "Component" ? "Reference" : (string)X.Attribute("Type") ?? "";
         }
 
         public object GetNextFeature()
         {
-            return Doc.WrapFeature(X.ElementsAfterSelf("Feature").FirstOrDefault());
+            return Doc.WrapFeature(Doc.FeatureElements.SkipWhile(e => e != X).Skip(1).FirstOrDefault());
         }
 
         public int GetID()
