@@ -35,6 +35,18 @@ namespace AdvancedDataGridView
             return (TreeGridNode)Rows[rowIndex];
         }
 
+        /// <summary>
+        /// Mono のチェックボックスセルは EditProgrammatically でもクリックで値を切り替えるため、その時はセルに渡さない
+        /// (.NET と同じく値はコードだけが変える)
+        /// </summary>
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
+        {
+            if (EditMode != DataGridViewEditMode.EditProgrammatically)
+            {
+                base.OnCellContentClick(e);
+            }
+        }
+
         protected override void OnCellMouseClick(DataGridViewCellMouseEventArgs e)
         {
             base.OnCellMouseClick(e);
