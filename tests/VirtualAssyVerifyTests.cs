@@ -34,14 +34,26 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         /// <summary>
-        /// アセンブリを開いてコマンドを実行し、構成部品一覧ができるまで待つ
+        /// アセンブリを開いてコマンドを実行し、構成部品一覧ができてから body を実行する。最後に開いていれば終了する。
         /// </summary>
-        private static FrmAssyVerify Start(TestHost h)
+        private static void RunTool(Action<TestHost, FrmAssyVerify> body, string subAttributes = "")
         {
-            h.Open("top.SLDASM");
-            Assert.True(h.App.RunCommand("VirtualAssyVerify"));
-            Ui.WaitFor(() => Ui.Form<FrmAssyVerify>() != null && Ui.Get<bool>(Ui.Form<FrmAssyVerify>(), "initCompDisp"));
-            return Ui.Form<FrmAssyVerify>();
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    WriteAssembly(h, subAttributes);
+                    h.Open("top.SLDASM");
+                    Assert.True(h.App.RunCommand("VirtualAssyVerify"));
+                    Ui.WaitFor(() => Ui.Form<FrmAssyVerify>() != null && Ui.Get<bool>(Ui.Form<FrmAssyVerify>(), "initCompDisp"));
+                    FrmAssyVerify f = Ui.Form<FrmAssyVerify>();
+                    body(h, f);
+                    if (Ui.Form<FrmAssyVerify>() != null)
+                    {
+                        End(f);
+                    }
+                }
+            });
         }
 
         private static List<CompData> Comps(FrmAssyVerify f)
@@ -122,215 +134,174 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void OpenResolvesLightweightAndListsComponentsInTreeOrder()
         {
-            Ui.Run(() =>
+            Ui.Answer(DialogResult.OK);     // 軽量化の解除
+            RunTool((h, f) =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WriteAssembly(h, "Lightweight=\"true\"");
-                    Ui.Answer(DialogResult.OK);     // 軽量化の解除
-                    FrmAssyVerify f = Start(h);
-                    Assert.Contains("軽量化", Ui.Messages[0]);
-                    Assert.Equal(0, ((AssemblyDoc)h.App.ActiveDoc).GetLightWeightComponentCount());
-                    Assert.Equal(new[] { "top/sub-1", "top/sub-1/partA-2", "top/sub-1/partC-1", "top/partA-1", "top/partB-1" }, Comps(f).Select(c => c.name));
-                    Assert.Equal(new[] { 1, 2, 2, 1, 1 }, Comps(f).Select(c => c.level));
-                    Assert.Equal("sub-1/partC-1", Comps(f)[2].comp.Name2);
-                    Assert.Equal(new[] { false, false, false, false, true }, Comps(f).Select(c => c.hidden));
-                    End(f);
-                }
-            });
+                Assert.Contains("軽量化", Ui.Messages[0]);
+                Assert.Equal(0, ((AssemblyDoc)h.App.ActiveDoc).GetLightWeightComponentCount());
+                Assert.Equal(new[] { "top/sub-1", "top/sub-1/partA-2", "top/sub-1/partC-1", "top/partA-1", "top/partB-1" }, Comps(f).Select(c => c.name));
+                Assert.Equal(new[] { 1, 2, 2, 1, 1 }, Comps(f).Select(c => c.level));
+                Assert.Equal("sub-1/partC-1", Comps(f)[2].comp.Name2);
+                Assert.Equal(new[] { false, false, false, false, true }, Comps(f).Select(c => c.hidden));
+            }, "Lightweight=\"true\"");
         }
 
         [Fact]
         public void StepsAreInsertedDeletedAndMovedWithTheirComponents()
         {
-            Ui.Run(() =>
+            RunTool((h, f) =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WriteAssembly(h);
-                    FrmAssyVerify f = Start(h);
-                    AddSteps(f, 3, 1, 1, 2, 3, -1);
-                    Select(f, 1);
-                    Ui.Click(f, "btn_Insert");
-                    Assert.Equal(new[] { "手順1", "手順2", "手順2", "手順3" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
-                    Assert.Equal(new[] { 1, 2, 3, 4 }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells[0].Value));
-                    Assert.Equal(new[] { 1, 1, 3, 4, -1 }, ProcNos(f));
+                AddSteps(f, 3, 1, 1, 2, 3, -1);
+                Select(f, 1);
+                Ui.Click(f, "btn_Insert");
+                Assert.Equal(new[] { "手順1", "手順2", "手順2", "手順3" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
+                Assert.Equal(new[] { 1, 2, 3, 4 }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (int)r.Cells[0].Value));
+                Assert.Equal(new[] { 1, 1, 3, 4, -1 }, ProcNos(f));
 
-                    Select(f, 2);
-                    Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btn_Delete");
-                    Assert.Equal("手順「手順2」を削除します。よろしいですか？", Ui.Messages[0]);
-                    Assert.Equal(3, Grid(f).RowCount);
-                    Assert.Equal(new[] { 1, 1, -1, 3, -1 }, ProcNos(f));
+                Select(f, 2);
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btn_Delete");
+                Assert.Equal("手順「手順2」を削除します。よろしいですか？", Ui.Messages[0]);
+                Assert.Equal(3, Grid(f).RowCount);
+                Assert.Equal(new[] { 1, 1, -1, 3, -1 }, ProcNos(f));
 
-                    Select(f, 0);
-                    Ui.Click(f, "btn_Down");
-                    Assert.Equal("手順2", Grid(f).Rows[0].Cells[2].Value);
-                    Assert.Equal(new[] { 2, 2, -1, 3, -1 }, ProcNos(f));
-                    Ui.Click(f, "btn_Up");
-                    Assert.Equal("手順1", Grid(f).Rows[0].Cells[2].Value);
-                    Assert.Equal(new[] { 1, 1, -1, 3, -1 }, ProcNos(f));
-                    End(f);
-                }
+                Select(f, 0);
+                Ui.Click(f, "btn_Down");
+                Assert.Equal("手順2", Grid(f).Rows[0].Cells[2].Value);
+                Assert.Equal(new[] { 2, 2, -1, 3, -1 }, ProcNos(f));
+                Ui.Click(f, "btn_Up");
+                Assert.Equal("手順1", Grid(f).Rows[0].Cells[2].Value);
+                Assert.Equal(new[] { 1, 1, -1, 3, -1 }, ProcNos(f));
             });
         }
 
         [Fact]
         public void StepContentsAreSetFromTheTreeAndFromPicksInTheModel()
         {
-            Ui.Run(() =>
+            RunTool((h, f) =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WriteAssembly(h);
-                    FrmAssyVerify f = Start(h);
-                    AddSteps(f, 2);
-                    ClickCell(Grid(f), "OnCellContentClick", 3, 0);
-                    FrmProcSetting s = Ui.Form<FrmProcSetting>();
-                    Assert.False(f.Visible);
-                    Assert.True(Hidden(f).All(x => x));     // 未登録の構成部品は非表示
-                    AdvancedDataGridView.TreeGridView tree = Ui.Get<AdvancedDataGridView.TreeGridView>(s, "tgv_CompTree");
-                    Assert.Equal(4, tree.RowCount);          // top, sub-1, partA-1, partB-1(sub-1 は閉じている)
+                AddSteps(f, 2);
+                ClickCell(Grid(f), "OnCellContentClick", 3, 0);
+                FrmProcSetting s = Ui.Form<FrmProcSetting>();
+                Assert.False(f.Visible);
+                Assert.True(Hidden(f).All(x => x));     // 未登録の構成部品は非表示
+                AdvancedDataGridView.TreeGridView tree = Ui.Get<AdvancedDataGridView.TreeGridView>(s, "tgv_CompTree");
+                Assert.Equal(4, tree.RowCount);          // top, sub-1, partA-1, partB-1(sub-1 は閉じている)
 
-                    ClickCell(tree, "OnCellClick", 2, 2);    // partA-1 のプレビュー
-                    Assert.False(Comps(f)[3].comp.IsHidden(false));
-                    ClickCell(tree, "OnCellClick", 1, 2);    // partA-1 をチェック
-                    Assert.True((bool)tree.Rows[2].Cells[1].Value);
+                ClickCell(tree, "OnCellClick", 2, 2);    // partA-1 のプレビュー
+                Assert.False(Comps(f)[3].comp.IsHidden(false));
+                ClickCell(tree, "OnCellClick", 1, 2);    // partA-1 をチェック
+                Assert.True((bool)tree.Rows[2].Cells[1].Value);
 
-                    Ui.Click(s, "btn_DispSelect");
-                    Assert.True(Comps(f)[3].comp.IsHidden(false));     // チェックした部品は隠れ、他が見える
-                    Assert.False(Comps(f)[2].comp.IsHidden(false));
-                    ((SwDocument)h.App.ActiveDoc).UserSelect("sub-1/partC-1", false);
-                    Assert.True(Comps(f)[2].comp.IsHidden(false));
-                    Ui.Click(Ui.Form<FrmSelectPart>(), "btn_Comp");
-                    Assert.True(s.Visible);
-                    Ui.Click(s, "btn_OK");
-                    Assert.True(f.Visible);
-                    Assert.Equal(new[] { 1, -1, 1, 1, -1 }, ProcNos(f));
+                Ui.Click(s, "btn_DispSelect");
+                Assert.True(Comps(f)[3].comp.IsHidden(false));     // チェックした部品は隠れ、他が見える
+                Assert.False(Comps(f)[2].comp.IsHidden(false));
+                ((SwDocument)h.App.ActiveDoc).UserSelect("sub-1/partC-1", false);
+                Assert.True(Comps(f)[2].comp.IsHidden(false));
+                Ui.Click(Ui.Form<FrmSelectPart>(), "btn_Comp");
+                Assert.True(s.Visible);
+                Ui.Click(s, "btn_OK");
+                Assert.True(f.Visible);
+                Assert.Equal(new[] { 1, -1, 1, 1, -1 }, ProcNos(f));
 
-                    ClickCell(Grid(f), "OnCellContentClick", 3, 1);
-                    tree = Ui.Get<AdvancedDataGridView.TreeGridView>(Ui.Form<FrmProcSetting>(), "tgv_CompTree");
-                    Assert.True(tree.Rows[2].ReadOnly);      // 前の手順の部品は変更不可
-                    Assert.True((bool)tree.Rows[2].Cells[1].Value);
-                    Ui.Click(Ui.Form<FrmProcSetting>(), "btn_Cancel");
-                    End(f);
-                }
+                ClickCell(Grid(f), "OnCellContentClick", 3, 1);
+                tree = Ui.Get<AdvancedDataGridView.TreeGridView>(Ui.Form<FrmProcSetting>(), "tgv_CompTree");
+                Assert.True(tree.Rows[2].ReadOnly);      // 前の手順の部品は変更不可
+                Assert.True((bool)tree.Rows[2].Cells[1].Value);
+                Ui.Click(Ui.Form<FrmProcSetting>(), "btn_Cancel");
             });
         }
 
         [Fact]
         public void ExecuteShowsStepsUpToTheRowAndClearRestores()
         {
-            Ui.Run(() =>
+            RunTool((h, f) =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WriteAssembly(h);
-                    FrmAssyVerify f = Start(h);
-                    AddSteps(f, 2, 1, 1, 2, 2, -1);
-                    ClickCell(Grid(f), "OnCellContentClick", 1, 0);
-                    Assert.Equal(new[] { false, false, true, true, true }, Hidden(f));
-                    Assert.Equal(new[] { System.Drawing.Color.Olive, System.Drawing.Color.White }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
-                    Ui.Click(f, "btn_ExecClear");
-                    Assert.Equal(new[] { false, false, false, false, true }, Hidden(f));
-                    Assert.Equal(System.Drawing.Color.White, Grid(f).Rows[0].DefaultCellStyle.BackColor);
-                    End(f);
-                }
+                AddSteps(f, 2, 1, 1, 2, 2, -1);
+                ClickCell(Grid(f), "OnCellContentClick", 1, 0);
+                Assert.Equal(new[] { false, false, true, true, true }, Hidden(f));
+                Assert.Equal(new[] { System.Drawing.Color.Olive, System.Drawing.Color.White }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
+                Ui.Click(f, "btn_ExecClear");
+                Assert.Equal(new[] { false, false, false, false, true }, Hidden(f));
+                Assert.Equal(System.Drawing.Color.White, Grid(f).Rows[0].DefaultCellStyle.BackColor);
             });
         }
 
         [Fact]
         public void StepsAreSavedAndOpenedOnlyForTheSameAssembly()
         {
-            Ui.Run(() =>
+            RunTool((h, f) =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WriteAssembly(h);
-                    FrmAssyVerify f = Start(h);
-                    AddSteps(f, 2, 1, 1, 2, 2, -1);
-                    Grid(f).Rows[1].Cells[2].Value = "仕上げ";
-                    Ui.Get<TextBox>(f, "txt_OutPass").Text = h.Dir;
-                    Ui.Get<ComboBox>(f, "cmb_Format").SelectedIndex = 2;
-                    string file = Path.Combine(h.Dir, "steps.csv");
-                    AnswerFile(f, "btn_Save", file);
+                AddSteps(f, 2, 1, 1, 2, 2, -1);
+                Grid(f).Rows[1].Cells[2].Value = "仕上げ";
+                Ui.Get<TextBox>(f, "txt_OutPass").Text = h.Dir;
+                Ui.Get<ComboBox>(f, "cmb_Format").SelectedIndex = 2;
+                string file = Path.Combine(h.Dir, "steps.csv");
+                AnswerFile(f, "btn_Save", file);
 
-                    Ui.Click(f, "btn_Add");
-                    Comps(f)[0].procNo = -1;
-                    Ui.Get<ComboBox>(f, "cmb_Format").SelectedIndex = 0;
-                    AnswerFile(f, "btn_Open", file, DialogResult.OK);     // 上書きの確認
-                    Assert.Equal(new[] { "手順1", "仕上げ" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
-                    Assert.Equal(new[] { 1, 1, 2, 2, -1 }, ProcNos(f));
-                    Assert.Equal(h.Dir, Ui.Get<TextBox>(f, "txt_OutPass").Text);
-                    Assert.Equal(2, Ui.Get<ComboBox>(f, "cmb_Format").SelectedIndex);
+                Ui.Click(f, "btn_Add");
+                Comps(f)[0].procNo = -1;
+                Ui.Get<ComboBox>(f, "cmb_Format").SelectedIndex = 0;
+                AnswerFile(f, "btn_Open", file, DialogResult.OK);     // 上書きの確認
+                Assert.Equal(new[] { "手順1", "仕上げ" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
+                Assert.Equal(new[] { 1, 1, 2, 2, -1 }, ProcNos(f));
+                Assert.Equal(h.Dir, Ui.Get<TextBox>(f, "txt_OutPass").Text);
+                Assert.Equal(2, Ui.Get<ComboBox>(f, "cmb_Format").SelectedIndex);
 
-                    Encoding sjis = Encoding.GetEncoding("shift_jis");
-                    string other = Path.Combine(h.Dir, "other.csv");
-                    File.WriteAllText(other, File.ReadAllText(file, sjis).Replace("partB-1", "partX-1"), sjis);
-                    AnswerFile(f, "btn_Open", other, DialogResult.OK, DialogResult.OK);
-                    Assert.Contains("一致しない", Ui.Messages[2]);
-                    End(f);
-                }
+                Encoding sjis = Encoding.GetEncoding("shift_jis");
+                string other = Path.Combine(h.Dir, "other.csv");
+                File.WriteAllText(other, File.ReadAllText(file, sjis).Replace("partB-1", "partX-1"), sjis);
+                AnswerFile(f, "btn_Open", other, DialogResult.OK, DialogResult.OK);
+                Assert.Contains("一致しない", Ui.Messages[2]);
             });
         }
 
         [Fact]
         public void ImagesOfTheViewAndOfEachStepAreWritten()
         {
-            Ui.Run(() =>
+            RunTool((h, f) =>
             {
-                using (TestHost h = new TestHost())
+                AddSteps(f, 2, 1, 1, 2, 2, -1);
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btn_OutOne");
+                Assert.Contains("出力先フォルダを指定", Ui.Messages[0]);
+
+                string dir = Path.Combine(h.Dir, "out");
+                Directory.CreateDirectory(dir);
+                Ui.Get<TextBox>(f, "txt_OutPass").Text = dir;
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btn_OutOne");
+                Assert.Contains("完了", Ui.Messages[1]);
+                using (System.Drawing.Image img = System.Drawing.Image.FromFile(Directory.GetFiles(dir, "*.png").Single()))
                 {
-                    WriteAssembly(h);
-                    FrmAssyVerify f = Start(h);
-                    AddSteps(f, 2, 1, 1, 2, 2, -1);
-                    Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btn_OutOne");
-                    Assert.Contains("出力先フォルダを指定", Ui.Messages[0]);
-
-                    string dir = Path.Combine(h.Dir, "out");
-                    Directory.CreateDirectory(dir);
-                    Ui.Get<TextBox>(f, "txt_OutPass").Text = dir;
-                    Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btn_OutOne");
-                    Assert.Contains("完了", Ui.Messages[1]);
-                    using (System.Drawing.Image img = System.Drawing.Image.FromFile(Directory.GetFiles(dir, "*.png").Single()))
-                    {
-                        Assert.Equal(600, img.Width);       // 正方形(800x600 の小さい方)で出力
-                        Assert.Equal(600, img.Height);
-                    }
-                    Assert.Equal(800, ((ModelView)((ModelDoc2)h.App.ActiveDoc).ActiveView).FrameWidth);
-
-                    Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btn_OutAuto");
-                    string[] images = Directory.GetFiles(Directory.GetDirectories(dir).Single()).OrderBy(p => p).ToArray();
-                    Assert.Equal(new[] { "1_手順1.png", "2_手順2.png" }, images.Select(Path.GetFileName));
-                    Assert.NotEqual(File.ReadAllBytes(images[0]), File.ReadAllBytes(images[1]));
-                    Assert.Equal(new[] { false, false, false, false, true }, Hidden(f));    // 出力後は元の表示
-                    End(f);
+                    Assert.Equal(600, img.Width);       // 正方形(800x600 の小さい方)で出力
+                    Assert.Equal(600, img.Height);
                 }
+                Assert.Equal(800, ((ModelView)((ModelDoc2)h.App.ActiveDoc).ActiveView).FrameWidth);
+
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btn_OutAuto");
+                string[] images = Directory.GetFiles(Directory.GetDirectories(dir).Single()).OrderBy(p => p).ToArray();
+                Assert.Equal(new[] { "1_手順1.png", "2_手順2.png" }, images.Select(Path.GetFileName));
+                Assert.NotEqual(File.ReadAllBytes(images[0]), File.ReadAllBytes(images[1]));
+                Assert.Equal(new[] { false, false, false, false, true }, Hidden(f));    // 出力後は元の表示
             });
         }
 
         [Fact]
         public void CloseAsksThenRestoresTheDisplayAndFinishes()
         {
-            Ui.Run(() =>
+            RunTool((h, f) =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WriteAssembly(h);
-                    FrmAssyVerify f = Start(h);
-                    AddSteps(f, 1, 1);
-                    ClickCell(Grid(f), "OnCellContentClick", 1, 0);
-                    Ui.Answer(DialogResult.Cancel);
-                    Ui.Click(f, "btn_End");
-                    Assert.True(f.Visible);
-                    End(f);
-                    Assert.Null(Ui.Form<FrmAssyVerify>());
-                    Assert.Equal(new[] { false, false, false, false, true }, Comps(f).Select(c => c.comp.IsHidden(false)));
-                    Assert.Empty(Ui.Get<List<object>>(h.AddIn, "runningCommands"));
-                }
+                AddSteps(f, 1, 1);
+                ClickCell(Grid(f), "OnCellContentClick", 1, 0);
+                Ui.Answer(DialogResult.Cancel);
+                Ui.Click(f, "btn_End");
+                Assert.True(f.Visible);
+                End(f);
+                Assert.Null(Ui.Form<FrmAssyVerify>());
+                Assert.Equal(new[] { false, false, false, false, true }, Comps(f).Select(c => c.comp.IsHidden(false)));
+                Assert.Empty(Ui.Get<List<object>>(h.AddIn, "runningCommands"));
             });
         }
 
@@ -348,21 +319,21 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void StepFileWithoutASectionOrWithABadComponentLineFailsToLoad()
         {
-            using (TestHost h = new TestHost())
+            string path = Path.GetTempFileName();
+            Func<string, bool> load = text =>
             {
-                Encoding sjis = Encoding.GetEncoding("shift_jis");
-                string ok = "[手順名]\r\n手順1\r\n[構成部品]\r\n1,top/a-1,1\r\n[画像出力]\r\n出力先=C:\\out\r\n形式=1\r\n";
-                foreach (string text in new[] { ok.Replace("[画像出力]", ""), ok.Replace("1,top/a-1,1", "1,top/a-1") })
-                {
-                    string path = h.Write("bad.csv", "");
-                    File.WriteAllText(path, text, sjis);
-                    List<string> names = new List<string>();
-                    List<CompData> comps = new List<CompData>();
-                    string outPath = "";
-                    int format = 0;
-                    Assert.False(new Cls_AssyVerifyDataFile().func_LoadFile(path, ref names, ref comps, ref outPath, ref format));
-                }
-            }
+                File.WriteAllText(path, text, Encoding.GetEncoding("shift_jis"));
+                List<string> names = new List<string>();
+                List<CompData> comps = new List<CompData>();
+                string outPath = "";
+                int format = 0;
+                return new Cls_AssyVerifyDataFile().func_LoadFile(path, ref names, ref comps, ref outPath, ref format);
+            };
+            string ok = "[手順名]\r\n手順1\r\n[構成部品]\r\n1,top/a-1,1\r\n[画像出力]\r\n出力先=C:\\out\r\n形式=1\r\n";
+            Assert.True(load(ok));
+            Assert.False(load(ok.Replace("[画像出力]", "")));            // 見出しが無い
+            Assert.False(load(ok.Replace("1,top/a-1,1", "1,top/a-1")));  // 項目の数が違う
+            File.Delete(path);
         }
     }
 }
