@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -7,6 +8,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using BRIVIMEX.ES.SWAT.DesignTableEditSupport;
+using SolidWorks.Interop.sldworks;
+using SolidWorks.Interop.swconst;
 using Xunit;
 
 namespace BRIVIMEX.ES.SWAT.Tests
@@ -20,8 +23,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
             "<Configuration Name=\"Default\"><Property Name=\"Weight\" Type=\"Number\" Value=\"10\"/></Configuration>" +
             "<Configuration Name=\"Large\"><Property Name=\"Weight\" Type=\"Number\" Value=\"20\"/></Configuration>" +
             "<Configuration Name=\"Small\" Parent=\"Default\"/>" +
-            "<Dimension Name=\"D1@Sketch1\" Value=\"10\"/><Dimension Name=\"A1@Sketch2\" Value=\"90\" Angular=\"true\"/>" +
-            "<Feature Name=\"Cut1\" Type=\"Cut\"/>";
+            "<Dimension Name=\"D1@Sketch1\" Value=\"10\"><Configuration Name=\"Large\" Value=\"20\"/></Dimension><Dimension Name=\"A1@Sketch2\" Value=\"90\" Angular=\"true\"/>" +
+            "<Feature Name=\"Cut1\" Type=\"Cut\"><Configuration Name=\"Large\" Suppressed=\"true\"/></Feature>";
 
         private static readonly string[] TABLE =
         {
@@ -322,6 +325,283 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     XElement table = XDocument.Load(Path.Combine(h.Dir, "block.SLDPRT")).Root.Element("DesignTable");
                     double[] written = table.Elements("Cell").Where(c => (int)c.Attribute("Column") == 2 && (int)c.Attribute("Row") > 2).Select(c => System.Math.Round(double.Parse(c.Value), 9)).ToArray();
                     Assert.Equal(new[] { 90.0, 45.0 }, written);
+                }
+            });
+        }
+
+        private static string[] Rows(DesignTableEdit f)
+        {
+            return Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
+        }
+
+        private static string[] Headers(DesignTableEdit f)
+        {
+            return Grid(f).Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
+        }
+
+        /// <summary>
+        /// 選択画面 T のコンボ combo で name を選び(チェック check を付けて)OK
+        /// </summary>
+        private static void Choose<T>(string combo, string name, string check = null) where T : Form
+        {
+            Ui.On<T>(d =>
+            {
+                ComboBox cmb = Ui.Get<ComboBox>(d, combo);
+                cmb.SelectedItem = cmb.Items.Cast<object>().First(i => (i as ListItem)?.Name == name || i as string == name);
+                if (check != null)
+                {
+                    Ui.Get<CheckBox>(d, check).Checked = true;
+                }
+                Ui.Click(d, "btnOK");
+            });
+        }
+
+        /// <summary>
+        /// 項目の追加画面で種類 radio を選び、pick があれば button から選択画面を開いてモデルで pick を選択し、OK
+        /// </summary>
+        private static void AddItem(TestHost h, DesignTableEdit f, string radio, string button = null, params string[] pick)
+        {
+            Ui.Click(f, "btnAddItem");
+            AddItemSelect a = Ui.Form<AddItemSelect>();
+            Ui.Get<RadioButton>(a, radio).Checked = true;
+            if (button != null)
+            {
+                Ui.Click(a, button);
+                foreach (string name in pick)
+                {
+                    ((SwDocument)h.App.ActiveDoc).UserSelect(name, false);
+                }
+            }
+            Ui.Click(a, "btnOK");
+        }
+
+        /// <summary>
+        /// 編集画面 T のテキスト box に text を入れて OK
+        /// </summary>
+        private static void Type<T>(string box, string text) where T : Form
+        {
+            Ui.On<T>(d =>
+            {
+                Ui.Get<TextBox>(d, box).Text = text;
+                Ui.Click(d, "btnOK");
+            });
+        }
+
+        [Fact]
+        public void AddConfigAddsAModelConfigAndADerivedOneUpToFiftyRows()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    WritePart(h, Table(2, 1, TABLE));
+                    DesignTableEdit f = Run(h, DialogResult.No);
+                    // 設計表にないモデルのコンフィグ(Small)
+                    Ui.On<AddConfigSelect>(d => Ui.Click(d, "btnOK"));
+                    Ui.Click(f, "btnAddConfig");
+                    // 新しい派生コンフィグ: 設計表にある名前は大文字小文字によらず断られる
+                    Ui.On<AddConfigSelect>(d =>
+                    {
+                        Ui.Get<RadioButton>(d, "rdoNewConfig").Checked = true;
+                        Ui.Get<CheckBox>(d, "chkReference").Checked = true;
+                        Ui.Get<ComboBox>(d, "cmbParent").SelectedItem = "Large";
+                        Ui.Answer(DialogResult.OK);
+                        Type<AddConfigSelect>("txtConfigName", "Large2");
+                        Ui.Get<TextBox>(d, "txtConfigName").Text = "large";
+                        Ui.Click(d, "btnOK");
+                    });
+                    Ui.Click(f, "btnAddConfig");
+                    Assert.Equal(new[] { "Default", "Large", "Derived", "Small", "Large2" }, Rows(f));
+                    Assert.False(((AbstractItem)Grid(f).Rows[3].Cells[1].Value).IsEditable);
+                    Assert.Equal("Large", Cell(f, 4, 1));
+                    Assert.True(((AbstractItem)Grid(f).Rows[4].Cells[1].Value).IsEditable);
+                    Assert.Equal("同じ名前のコンフィグが既に設計表にあります。", Ui.Messages.Last());
+
+                    // 50行あれば追加できない
+                    DataTable dt = (DataTable)Grid(f).DataSource;
+                    while (dt.Rows.Count < 50)
+                    {
+                        dt.Rows.Add("C" + dt.Rows.Count);
+                    }
+                    Ui.Answer(DialogResult.OK);
+                    Ui.Click(f, "btnAddConfig");
+                    Assert.Equal("コンフィグは50行までです。", Ui.Messages.Last());
+                }
+            });
+        }
+
+        [Fact]
+        public void AddItemAddsAColumnOfEachTypeWithTheModelsValues()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    WritePart(h, Table(2, 1, new[] { "", "|$COMMENT", "Default|c", "Large|" }));
+                    DesignTableEdit f = Run(h, DialogResult.No);
+                    ModelDoc2 doc = h.App.IActiveDoc2;
+                    doc.SetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions, false);
+                    // 寸法を選ぶ時のフィーチャーの選択は無視される
+                    AddItem(h, f, "rdoDimension", "btnDimensionSelect", "Cut1", "D1@Sketch1");
+                    Assert.False(doc.GetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions));
+                    AddItem(h, f, "rdoTolerance", "btnToleranceSelect", "D1@Sketch1");
+                    AddItem(h, f, "rdoState", "btnStateSelect", "Cut1");
+                    AddItem(h, f, "rdoColor");
+                    AddItem(h, f, "rdoDescription");
+                    AddItem(h, f, "rdoPrp");
+                    AddItem(h, f, "rdoParent");
+                    Assert.Equal(new[] { "", "$PARENT", "$COMMENT", "D1@Sketch1", "$TOLERANCE@D1@Sketch1", "$STATE@Cut1", "$COLOR", "$DESCRIPTION", "$PRP@Weight" }, Headers(f));
+                    Assert.Equal(new[] { "10", "", "U", "", "", "10" }, Enumerable.Range(3, 6).Select(c => Cell(f, 0, c)));
+                    Assert.Equal(new[] { "20", "", "S", "", "", "20" }, Enumerable.Range(3, 6).Select(c => Cell(f, 1, c)));
+
+                    // 既にある項目、選択なしの OK
+                    Ui.Answer(DialogResult.OK);
+                    AddItem(h, f, "rdoComment");
+                    Ui.Answer(DialogResult.OK);
+                    AddItem(h, f, "rdoDimension");
+                    Assert.Equal(new[] { "同じ項目が既に設計表にあります。", "寸法を選択してください。" }, Ui.Messages.Skip(1));
+                    Ui.Form<AddItemSelect>().Close();
+                    Assert.True(f.Visible);
+                }
+            });
+        }
+
+        [Fact]
+        public void DeleteRemovesRowsWithOrWithoutTheirDescendantsAndColumns()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    WritePart(h, Table(2, 1, new[] { "", "|$PARENT|$COMMENT", "Default", "T1", "T2|T1", "T3|T2", "U1", "U2|U1" }));
+                    DesignTableEdit f = Run(h, DialogResult.No);
+                    // 親だけ消すと、子の親が空になる
+                    Choose<DeleteConfigSelect>("cmbConfig", "U1");
+                    Ui.Answer(DialogResult.OK);
+                    Ui.Click(f, "btnDeleteConfig");
+                    Assert.Equal("", Cell(f, 4, 1));
+                    // 派生するものも消すと、孫まで消える
+                    Choose<DeleteConfigSelect>("cmbConfig", "T1", "chkDeleteReference");
+                    Ui.Answer(DialogResult.OK);
+                    Ui.Click(f, "btnDeleteConfig");
+                    Assert.Equal(new[] { "Default", "U2" }, Rows(f));
+                    Assert.Equal(new[] { "次のコンフィグの親を解除しました。\n   「U2」", "次の参照するコンフィグも削除しました。\n   「T2」\n   「T3」" },
+                        Ui.Messages.Skip(1).Select(m => m.Replace("\r\n", "\n")));
+
+                    // モデルのコンフィグの行があれば親の列は消せない
+                    Choose<DeleteConfigSelect>("cmbConfig", "Default");
+                    Ui.Click(f, "btnDeleteConfig");
+                    Choose<DeleteItemSelect>("cmbItem", "$COMMENT");
+                    Ui.Click(f, "btnDeleteItem");
+                    Choose<DeleteItemSelect>("cmbItem", "$PARENT");
+                    Ui.Click(f, "btnDeleteItem");
+                    Assert.Equal(new[] { "" }, Headers(f));
+                    Assert.Equal(2, Grid(f).ColumnCount);
+                }
+            });
+        }
+
+        [Fact]
+        public void DoubleClickEditsColourCommentDescriptionPartNumberDimensionAndParent()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    WritePart(h, Table(2, 1, new[] { "", "|$PARENT|D1@Sketch1|$COLOR|$COMMENT|$DESCRIPTION|$PARTNUMBER", "Default||10|255|c|d|$d", "T1|Default|12||||x" }));
+                    DesignTableEdit f = Run(h, DialogResult.No);
+                    Ui.On<EditParent>(d =>
+                    {
+                        Assert.Equal(new[] { "", "Default", "Large", "Small" }, Ui.Get<ComboBox>(d, "cmbParent").Items.Cast<string>());
+                        Ui.Get<ComboBox>(d, "cmbParent").SelectedItem = "Large";
+                        Ui.Click(d, "btnOK");
+                    });
+                    DoubleClick(f, 1, 1);
+                    WrongThenRight<EditDimension>("txtDimension", "abc", "12.5");
+                    DoubleClick(f, 0, 2);
+                    Ui.On<EditColor>(d =>
+                    {
+                        Assert.Equal("255", Ui.Get<TextBox>(d, "txtColor").Text);
+                        ColorDialog cd = Ui.Get<ColorDialog>(d, "colorDialog1");
+                        Ui.On<Form>(c =>
+                        {
+                            Assert.Equal(Color.Red.ToArgb(), cd.Color.ToArgb());
+                            cd.Color = Color.FromArgb(0, 255, 0);
+                            Ui.Click(cd, "okButton");
+                        });
+                        Ui.Click(d, "btnSelect");
+                        Ui.Click(d, "btnOK");
+                    });
+                    DoubleClick(f, 0, 3);
+                    Type<EditComment>("txtComment", "コメント");
+                    DoubleClick(f, 0, 4);
+                    Type<EditDescription>("txtDescription", "注記");
+                    DoubleClick(f, 0, 5);
+                    Ui.On<EditPartNumber>(d =>
+                    {
+                        Assert.True(Ui.Get<RadioButton>(d, "rdoDocument").Checked);
+                        Ui.Get<RadioButton>(d, "rdoConfig").Checked = true;
+                        Ui.Click(d, "btnOK");
+                    });
+                    DoubleClick(f, 0, 6);
+                    Type<EditPartNumber>("txtPartNumber", "P-1");
+                    DoubleClick(f, 1, 6);
+                    Assert.Equal(new[] { "12.5", "65280", "コメント", "注記", "$C" }, Enumerable.Range(2, 5).Select(c => Cell(f, 0, c)));
+                    Assert.Equal("Large", Cell(f, 1, 1));
+                    Assert.Equal("P-1", Cell(f, 1, 6));
+                }
+            });
+        }
+
+        [Fact]
+        public void BulkEditByItemEditsEachCellOrSetsOneValueForAll()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    WritePart(h, Table(2, 1, TABLE));
+                    DesignTableEdit f = Run(h, DialogResult.No);
+                    Choose<BulkEditItemSelect>("cmbItem", "$COMMENT");
+                    Type<EditComment>("txtComment", "a");
+                    Type<EditComment>("txtComment", "b");
+                    Type<EditComment>("txtComment", "c");
+                    Ui.Click(f, "btnEditItem");
+                    Assert.Equal(new[] { "a", "b", "c" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));
+
+                    Choose<BulkEditItemSelect>("cmbItem", "$COMMENT", "chkSetAllConfig");
+                    Type<EditComment>("txtComment", "all");
+                    Ui.Click(f, "btnEditItem");
+                    Assert.Equal(new[] { "all", "all", "all" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));
+                }
+            });
+        }
+
+        [Fact]
+        public void SaveWritesTheAddedRowsColumnsAndValues()
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    WritePart(h, Table(2, 1, new[] { "", "|D1@Sketch1", "Default|10" }));
+                    DesignTableEdit f = Run(h, DialogResult.No);
+                    Ui.On<AddConfigSelect>(d =>
+                    {
+                        Ui.Get<RadioButton>(d, "rdoNewConfig").Checked = true;
+                        Ui.Get<TextBox>(d, "txtConfigName").Text = "New1";
+                        Ui.Click(d, "btnOK");
+                    });
+                    Ui.Click(f, "btnAddConfig");
+                    AddItem(h, f, "rdoState", "btnStateSelect", "Cut1");
+                    Type<EditDimension>("txtDimension", "30");
+                    DoubleClick(f, 1, 2);
+                    Ui.Click(f, "btnSave");
+
+                    f = Run(h, DialogResult.No);
+                    Assert.Equal(new[] { "Default", "New1" }, Rows(f));
+                    Assert.Equal(new[] { "", "D1@Sketch1", "$STATE@Cut1" }, Headers(f));
+                    Assert.Equal(new[] { "10", "U", "30", "" }, new[] { Cell(f, 0, 2), Cell(f, 0, 3), Cell(f, 1, 2), Cell(f, 1, 3) });
                 }
             });
         }

@@ -580,6 +580,9 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
             // DataTable and the grid. This relies on the grid columns being generated from the
             // DataTable in the same order.
             dt_.Columns.Add(itemName, dt);
+            // Mono の DataGridView は連結した DataTable に加えた列を表示しないため、グリッドにも加える
+            if (dgvDesignTable.ColumnCount < dt_.Columns.Count)
+                dgvDesignTable.Columns.Add(new DataGridViewTextBoxColumn { Name = itemName, DataPropertyName = itemName, ValueType = dt });
             dgvDesignTable.Columns[dt_.Columns.Count - 1].HeaderText = itemName;
             dgvDesignTable.Columns[dt_.Columns.Count - 1].SortMode = DataGridViewColumnSortMode.NotSortable;
 
@@ -831,6 +834,18 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 {
                     // 選択した列を削除
                     dt_.Columns.RemoveAt(dis.ItemIndex);
+                    // Mono の DataGridView は DataTable から消した列を残し、後ろの列の結び付けもずれるため、
+                    // グリッドの列を消し、後ろの列を加え直す
+                    if (dgvDesignTable.ColumnCount > dt_.Columns.Count)
+                    {
+                        dgvDesignTable.Columns.RemoveAt(dis.ItemIndex);
+                        for (int i = dis.ItemIndex; i < dt_.Columns.Count; i++)
+                        {
+                            DataGridViewColumn col = dgvDesignTable.Columns[dis.ItemIndex];
+                            dgvDesignTable.Columns.Remove(col);
+                            dgvDesignTable.Columns.Add(col);
+                        }
+                    }
                     this.SetReadOnlyCellBackColor(); //セルの色の設定
                 }
             }

@@ -92,6 +92,17 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
         {
             // 状態はフィーチャー、寸法・公差は寸法を選択する
             lblMsg.Text = (type == ObjectType.State) ? Properties.Resources.lblMsg_2 : Properties.Resources.lblMsg_1;
+
+            // 選択の間、親画面を隠す(閉じる時に戻す)
+            owner.Visible = false;
+
+            // 注記と寸法を表示して選べるようにする(元の設定は閉じる時に戻す)
+            defaultDisplayAnnotations = swModel.GetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayAnnotations);
+            defaultDisplayFeatureDimensions = swModel.GetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions);
+            swModel.SetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayAnnotations, true);
+            swModel.SetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions, true);
+
+            ((PartDoc)swModel).NewSelectionNotify += new DPartDocEvents_NewSelectionNotifyEventHandler(swPart_NewSelectionNotify);
         }
 
         /// <summary>
@@ -99,7 +110,50 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
         /// </summary>
         private void SelectObject_FormClosed(object sender, FormClosedEventArgs e)
         {
+            ((PartDoc)swModel).NewSelectionNotify -= new DPartDocEvents_NewSelectionNotifyEventHandler(swPart_NewSelectionNotify);
+            swModel.SetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayAnnotations, defaultDisplayAnnotations);
+            swModel.SetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions, defaultDisplayFeatureDimensions);
+            owner.Visible = true;
             OnFinish(e);
+        }
+
+        #endregion
+        #region モデルでの選択
+
+        /// <summary>
+        /// モデルで選択された時。種別に合うもの(寸法・公差は寸法、状態はフィーチャー)なら確定して閉じる。
+        /// </summary>
+        private int swPart_NewSelectionNotify()
+        {
+            SelectionMgr swSelMgr = swModel.SelectionManager;
+            // 最後に選択されたもの
+            object selected = swSelMgr.GetSelectedObject6(swSelMgr.GetSelectedObjectCount(), -1);
+
+            if (type == ObjectType.State)
+            {
+                Feature swFeature = selected as Feature;
+                if (swFeature == null)
+                {
+                    return 0;
+                }
+                objectName = swFeature.Name;
+            }
+            else
+            {
+                DisplayDimension swDisplayDimension = selected as DisplayDimension;
+                if (swDisplayDimension == null)
+                {
+                    return 0;
+                }
+                // 設計表の見出しと同じ「D1@Sketch1」の形の名前。角度寸法は1
+                Dimension swDimension = swDisplayDimension.GetDimension2(0);
+                objectName = swDimension.FullName;
+                dimensionType = (swDimension.GetType() == (int)swDimensionParamType_e.swDimensionParamTypeDoubleAngular) ? 1 : 0;
+            }
+
+            OnCommit(EventArgs.Empty);
+            Close();
+            return 0;
         }
 
         #endregion

@@ -17,6 +17,8 @@ namespace SolidWorks.Interop.sldworks
         void InsertFamilyTableNew();
         void DeleteDesignTable();
         void ViewZoomtofit2();
+        bool GetUserPreferenceToggle(int UserPreferenceValue);
+        void SetUserPreferenceToggle(int UserPreferenceValue, bool OnFlag);
     }
 
     public partial interface ModelDocExtension
@@ -43,7 +45,13 @@ namespace SolidWorks.Interop.sldworks
     public partial interface Dimension
     {
         int GetType();
+        string FullName { get; }
         object GetValue3(int WhichConfigurations, object Config_names);
+    }
+
+    public partial interface DisplayDimension
+    {
+        Dimension GetDimension2(int Index);
     }
 
     public partial interface IFeature
@@ -108,6 +116,22 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
+        /// ドキュメントのユーザー設定(オン・オフ。このスタンドインではファイルに書かず、既定はオフ)
+        /// </summary>
+        private readonly Dictionary<int, bool> toggles = new Dictionary<int, bool>();
+
+        public bool GetUserPreferenceToggle(int UserPreferenceValue)
+        {
+            bool value;
+            return toggles.TryGetValue(UserPreferenceValue, out value) && value;
+        }
+
+        public void SetUserPreferenceToggle(int UserPreferenceValue, bool OnFlag)
+        {
+            toggles[UserPreferenceValue] = OnFlag;
+        }
+
+        /// <summary>
         /// swInConfigurationOpts_e で指定されたコンフィギュレーション名
         /// </summary>
         internal IEnumerable<string> ConfigurationsFor(int opts, object names)
@@ -126,6 +150,17 @@ namespace SolidWorks.Interop.sldworks
         {
             XElement c = x.Elements("Configuration").FirstOrDefault(e => (string)e.Attribute("Name") == configuration);
             return (string)c?.Attribute(attribute) ?? (string)x.Attribute(attribute);
+        }
+    }
+
+    public partial class SwPart
+    {
+        /// <summary>
+        /// 選択できる対象: フィーチャーと、寸法(画面上の寸法 DisplayDimension として)
+        /// </summary>
+        internal override object FindByName(string name)
+        {
+            return base.FindByName(name) ?? Parameter(name);
         }
     }
 
@@ -211,9 +246,10 @@ namespace SolidWorks.Interop.sldworks
     }
 
     /// <summary>
-    /// 寸法(&lt;Dimension Name Value Angular&gt;、コンフィギュレーションごとの値は子の &lt;Configuration Name Value&gt;)
+    /// 寸法(&lt;Dimension Name Value Angular&gt;、コンフィギュレーションごとの値は子の &lt;Configuration Name Value&gt;)。
+    /// 画面で選択される寸法(DisplayDimension)も兼ねる。
     /// </summary>
-    public class SwDimension : Dimension
+    public class SwDimension : Dimension, DisplayDimension, ISwSelectable
     {
         private readonly SwDocument doc;
         private readonly XElement x;
@@ -222,6 +258,24 @@ namespace SolidWorks.Interop.sldworks
         {
             this.doc = doc;
             this.x = x;
+        }
+
+        public int SelectType
+        {
+            get { return 14; } // swSelDIMENSIONS
+        }
+
+        public Dimension GetDimension2(int Index)
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// 設計表の見出しと同じ名前(D1@Sketch1)
+        /// </summary>
+        public string FullName
+        {
+            get { return (string)x.Attribute("Name"); }
         }
 
         /// <summary>
@@ -320,6 +374,12 @@ namespace SolidWorks.Interop.swconst
         swCustomInfoYesOrNo = 11,
         swCustomInfoText = 30,
         swCustomInfoDate = 64
+    }
+
+    public enum swUserPreferenceToggle_e
+    {
+        swDisplayAnnotations = 192,
+        swDisplayFeatureDimensions = 196
     }
 
     public enum swDimensionParamType_e
