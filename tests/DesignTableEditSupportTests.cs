@@ -473,7 +473,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
             {
                 using (TestHost h = new TestHost())
                 {
-                    WritePart(h, Table(2, 1, new[] { "", "|$PARENT|$COMMENT", "Default", "T1", "T2|T1", "T3|T2", "U1", "U2|U1" }));
+                    WritePart(h, Table(2, 1, new[] { "", "|$PARENT|$COMMENT|$DESCRIPTION", "Default", "T1", "T2|T1", "T3|T2", "U1", "U2|U1|c|d" }));
                     DesignTableEdit f = Run(h, DialogResult.No);
                     // 親だけ消すと、子の親が空になる
                     Choose<DeleteConfigSelect>("cmbConfig", "U1");
@@ -495,8 +495,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     Ui.Click(f, "btnDeleteItem");
                     Choose<DeleteItemSelect>("cmbItem", "$PARENT");
                     Ui.Click(f, "btnDeleteItem");
-                    Assert.Equal(new[] { "" }, Headers(f));
-                    Assert.Equal(2, Grid(f).ColumnCount);
+                    Assert.Equal(new[] { "", "$DESCRIPTION" }, Headers(f));
+                    Assert.Equal("d", Cell(f, 0, 2));
                 }
             });
         }

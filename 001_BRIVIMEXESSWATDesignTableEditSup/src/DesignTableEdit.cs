@@ -835,16 +835,15 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                     // 選択した列を削除
                     dt_.Columns.RemoveAt(dis.ItemIndex);
                     // Mono の DataGridView は DataTable から消した列を残し、後ろの列の結び付けもずれるため、
-                    // グリッドの列を消し、後ろの列を加え直す
+                    // グリッドの列を後ろから消して、後ろの列を加え直す
                     if (dgvDesignTable.ColumnCount > dt_.Columns.Count)
                     {
-                        dgvDesignTable.Columns.RemoveAt(dis.ItemIndex);
-                        for (int i = dis.ItemIndex; i < dt_.Columns.Count; i++)
+                        DataGridViewColumn[] laterCols = dgvDesignTable.Columns.Cast<DataGridViewColumn>().Skip(dis.ItemIndex + 1).ToArray();
+                        for (int i = dgvDesignTable.ColumnCount - 1; i >= dis.ItemIndex; i--)
                         {
-                            DataGridViewColumn col = dgvDesignTable.Columns[dis.ItemIndex];
-                            dgvDesignTable.Columns.Remove(col);
-                            dgvDesignTable.Columns.Add(col);
+                            dgvDesignTable.Columns.RemoveAt(i);
                         }
+                        dgvDesignTable.Columns.AddRange(laterCols);
                     }
                     this.SetReadOnlyCellBackColor(); //セルの色の設定
                 }
