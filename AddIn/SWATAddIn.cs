@@ -35,6 +35,7 @@ namespace BRIVIMEX.ES.SWAT.AddIn
             int option = (int)(swCommandItemType_e.swMenuItem | swCommandItemType_e.swToolbarItem);
             cmdMgr = swApp.GetCommandManager(addinCookie);
             CommandGroup cmdGroup = cmdMgr.CreateCommandGroup2(MAIN_CMD_GROUP_ID, "SWAT", "SWAT", "", -1, true, ref err);
+            cmdGroup.AddCommandItem2("DimensionInsert", -1, "補助線と交差するエッジ間の寸法挿入", "DimensionInsert", 1, "RunDimensionInsert", "EnableDrawing", 1, option);
             cmdGroup.AddCommandItem2("RenameFiles", -1, "部品ファイル名の変更", "RenameFiles", 4, "RunRenameFiles", "EnableAssembly", 4, option);
             cmdGroup.AddCommandItem2("SuitableDXF", -1, "DXF出力(欠ける曲線を補う)", "SuitableDXF", 5, "RunSuitableDXF", "EnableDrawing", 5, option);
             cmdGroup.HasMenu = true;
@@ -52,6 +53,14 @@ namespace BRIVIMEX.ES.SWAT.AddIn
         }
 
         #region コマンド
+        public void RunDimensionInsert()
+        {
+            DimensionInsert.DimensionInsert cmd = new DimensionInsert.DimensionInsert(swApp);
+            cmd.CommandFinished += cmd_CommandFinished;
+            runningCommands.Add(cmd);
+            cmd.Run();
+        }
+
         public void RunRenameFiles()
         {
             RenameFiles.RenameFiles cmd = new RenameFiles.RenameFiles(swApp);

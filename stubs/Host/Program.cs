@@ -2,6 +2,7 @@
 // 標準入力の1行ごとにホストの操作(ドキュメントを開く・保存・閉じる、コマンド実行)と、ツールが待つ
 // ユーザーの CAD 画面での操作(選択、クリック、フィーチャー追加)を行う。ツールのフォームは待つ間も動く。
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -97,6 +98,11 @@ namespace Host
                         // 選択: select <名前> [append]
                         bool append = arg.EndsWith(" append");
                         active.UserSelect(append ? arg.Substring(0, arg.Length - 7) : arg, append);
+                        break;
+                    case "click":
+                        // ビューでのクリック: click <x> <y>(シート上の座標、メートル)
+                        string[] xy = arg.Split(' ');
+                        active.UserClick(double.Parse(xy[0], CultureInfo.InvariantCulture), double.Parse(xy[1], CultureInfo.InvariantCulture));
                         break;
                     case "forms":
                         foreach (Form f in Application.OpenForms)

@@ -442,7 +442,7 @@ namespace SolidWorks.Interop.sldworks
             return Doc.WrapFeature(X.ElementsAfterSelf("Feature").FirstOrDefault());
         }
 
-        public int GetID()
+        public virtual int GetID()
         {
             return (int?)X.Attribute("Id") ?? Doc.FeatureElements.ToList().IndexOf(X) + 1;
         }

@@ -475,8 +475,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         private double[] ToView(double[] p)
         {
-            double[] r = View.Orientation;
-            return Enumerable.Range(0, 3).Select(i => r[3 * i] * p[0] + r[3 * i + 1] * p[1] + r[3 * i + 2] * p[2]).ToArray();
+            return ((SwMathTransform)View.ModelToViewTransform).Apply(p);
         }
 
         /// <summary>
@@ -506,7 +505,7 @@ namespace SolidWorks.Interop.sldworks
     {
         internal readonly SwView View;
 
-        internal SwSketch(SwView view)
+        internal SwSketch(SwView view) : base(view.Doc, view.X)
         {
             View = view;
         }

@@ -11,7 +11,10 @@ namespace SolidWorks.Interop.swpublished
     }
 }
 
-// スタンドイン: SolidWorks.Interop.swcommands(プロジェクトは using するだけ)
+// スタンドイン: SolidWorks.Interop.swcommands(プロジェクトは using するだけ。名前空間があるように型を1つ置く)
 namespace SolidWorks.Interop.swcommands
 {
+    public enum swCommands_e
+    {
+    }
 }

@@ -54,5 +54,36 @@ namespace BRIVIMEX.ES.SWAT.DimensionInsert
             // isComplete decides whether FrmMain reports success and may delete the helper line.
             mainForm.func_SuccessCallback(isComplete);
         }
+
+        /// <summary>
+        /// ビューでのクリック(マウスの選択通知)の受信を切り替える
+        /// </summary>
+        private void func_SetMouseEvent(bool set)
+        {
+            swMouse.MouseSelectNotify -= new DMouseEvents_MouseSelectNotifyEventHandler(swMouse_MouseSelectNotify);
+            if (set)
+            {
+                swMouse.MouseSelectNotify += new DMouseEvents_MouseSelectNotifyEventHandler(swMouse_MouseSelectNotify);
+            }
+        }
+
+        /// <summary>
+        /// クリックした位置に、交差したエッジの隣り合う2本ずつの間の寸法を挿入して閉じる
+        /// </summary>
+        private int swMouse_MouseSelectNotify(int ix, int iy, double x, double y, double z)
+        {
+            dimPos.AddRange(new double[] { x, y, z });
+            for (int i = 0; i + 1 < insTarget.Count; i++)
+            {
+                ((Entity)insTarget[i].clossEdg).Select4(false, null);
+                ((Entity)insTarget[i + 1].clossEdg).Select4(true, null);
+                swModel.AddDimension2(dimPos[0], dimPos[1], dimPos[2]);
+            }
+            swModel.ClearSelection2(true);
+
+            isComplete = true;
+            this.Close();
+            return 0;
+        }
     }
 }

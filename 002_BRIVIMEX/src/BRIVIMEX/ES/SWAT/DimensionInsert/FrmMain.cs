@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using SolidWorks.Interop.sldworks;
 using SolidWorks.Interop.swconst;
+using View = SolidWorks.Interop.sldworks.View;
 
 namespace BRIVIMEX.ES.SWAT.DimensionInsert
 {
@@ -218,6 +219,19 @@ namespace BRIVIMEX.ES.SWAT.DimensionInsert
         }
 
         /// <summary>
+        /// 図面の選択通知の受信と選択フィルターを切り替える(二重に受信しないよう、一度外してから登録する)
+        /// </summary>
+        private void func_SetSelectEvent(bool set)
+        {
+            swDraw.NewSelectionNotify -= new DDrawingDocEvents_NewSelectionNotifyEventHandler(swDraw_NewSelectionNotify);
+            if (set)
+            {
+                swDraw.NewSelectionNotify += new DDrawingDocEvents_NewSelectionNotifyEventHandler(swDraw_NewSelectionNotify);
+            }
+            func_SetSelectionFilters(set);
+        }
+
+        /// <summary>
         /// The current filters are always switched off first. Then either only sketch segments are
         /// allowed, or the filters saved at construction are restored. If none were saved, no
         /// filter is applied.
@@ -260,7 +274,7 @@ namespace BRIVIMEX.ES.SWAT.DimensionInsert
             View targView = null;
             for (View view = (View)swDraw.GetFirstView(); view != null; view = (View)view.GetNextView())
             {
-                if (view.Type != (int)swDrawingViewTypes_e.swDrawingSheetView)
+                if (view.Type != (int)swDrawingViewTypes_e.swDrawingSheet)
                 {
                     Feature swSketch = (Feature)view.GetSketch();
                     if (swSketch != null && targID == swSketch.GetID())
@@ -273,6 +287,40 @@ namespace BRIVIMEX.ES.SWAT.DimensionInsert
             return targView;
         }
         
+        /// <summary>
+        /// 選択線に垂直な直線エッジを返す。エッジの端点はビューの変換で選択線と同じ座標にする。
+        /// </summary>
+        private List<Cls_CrossInfo> func_GetVerticalEdge(SketchSegment seg, List<Edge> edges, MathTransform modelToView)
+        {
+            List<Cls_CrossInfo> vertList = new List<Cls_CrossInfo>();
+            MathVector refVec = (MathVector)func_GetVector(func_GetSketchPoint(seg)).Normalise();
+            foreach (Edge edg in edges)
+            {
+                Curve crv = (Curve)edg.GetCurve();
+                if (!crv.IsLine())
+                {
+                    continue;
+                }
+
+                // 始点・終点(モデル座標)をビューの座標にする
+                double[] prm = (double[])edg.GetCurveParams2();
+                MathPoint[] line = new MathPoint[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    MathPoint pt = (MathPoint)mathUtil.CreatePoint(new double[] { prm[3 * i], prm[3 * i + 1], prm[3 * i + 2] });
+                    line[i] = (MathPoint)pt.MultiplyTransform(modelToView);
+                }
+
+                // 向きの内積が 0 なら垂直
+                MathVector edgVec = (MathVector)func_GetVector(line).Normalise();
+                if (func_IsDoubleZero(refVec.Dot(edgVec)))
+                {
+                    vertList.Add(new Cls_CrossInfo(edg, line));
+                }
+            }
+            return vertList;
+        }
+
         /// <summary>
         /// Keeps only edges crossed within both segments and writes the crossing into each kept
         /// item. Distances are measured from the picked line's start point.
