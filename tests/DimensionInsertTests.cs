@@ -51,7 +51,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
         {
             int err = 0, warn = 0;
             doc.Save3(1, ref err, ref warn);
-            return XElement.Load(h.Dir + "/block.SLDDRW");
+            return XElement.Load(System.IO.Path.Combine(h.Dir, "block.SLDDRW"));
         }
 
         private static List<string> Dimensions(XElement drawing)
@@ -145,16 +145,15 @@ namespace BRIVIMEX.ES.SWAT.Tests
             {
                 using (TestHost h = new TestHost())
                 {
-                    // 上面のビュー(モデルの z がビューの -y): z 方向のエッジ x=0, 0.03 が線に垂直。
-                    // 斜めの線、線の上の円弧、線の端より先の z 方向のエッジは数えない
+                    // 上面のビュー(モデルの z がビューの -y): z 方向のエッジ x=0 だけが線に垂直で交わる。
+                    // 斜めの線、線と交わる円弧、線の端より先の z 方向のエッジは数えない(1本だけなので短すぎる)
                     SwDocument doc = Start(h, @"<Drawing><Sheet><View Name='Top' Position='0.1 0.1' Orientation='1 0 0 0 0 -1 0 1 0'>
-  <Line Start='0 0 0' End='0 0 -0.02'/><Line Start='0.03 0 0' End='0.03 0 -0.02'/><Line Start='0.01 0 0' End='0.02 0 -0.02'/>
-  <Arc Center='0.045 0 -0.01' Start='0.045 0 0' End='0.045 0 -0.02' Normal='0 1 0'/><Line Start='0.08 0 0' End='0.08 0 -0.02'/>
+  <Line Start='0 0 0' End='0 0 -0.02'/><Line Start='0.01 0 0' End='0.02 0 -0.02'/><Line Start='0.08 0 0' End='0.08 0 -0.02'/>
+  <Arc Center='0.045 0 -0.01' Start='0.045 0 0' End='0.045 0 -0.02' Normal='0 1 0'/>
   <Sketch><Line Name='Line1' Start='-0.01 0.01' End='0.06 0.01'/></Sketch></View></Sheet></Drawing>");
-                    Pick(doc, "Line1");
                     Ui.Answer(DialogResult.OK);
-                    doc.UserClick(0.12, 0.13);
-                    Assert.Equal(new[] { "0.03 0.12 0.13" }, Dimensions(Saved(h, doc)));
+                    doc.UserSelect("Line1", false);
+                    Assert.Equal(new[] { "中心線が短すぎるため、寸法補助線を追加することが出来ません。\n" }, Ui.Messages);
                 }
             });
         }
