@@ -35,7 +35,10 @@ namespace BRIVIMEX.ES.SWAT.AddIn
             int option = (int)(swCommandItemType_e.swMenuItem | swCommandItemType_e.swToolbarItem);
             cmdMgr = swApp.GetCommandManager(addinCookie);
             CommandGroup cmdGroup = cmdMgr.CreateCommandGroup2(MAIN_CMD_GROUP_ID, "SWAT", "SWAT", "", -1, true, ref err);
+            cmdGroup.AddCommandItem2("DesignTableEditSupport", -1, "設計表の編集", "DesignTableEditSupport", 0, "RunDesignTableEditSupport", "EnablePart", 0, option);
             cmdGroup.AddCommandItem2("DimensionInsert", -1, "補助線と交差するエッジ間の寸法挿入", "DimensionInsert", 1, "RunDimensionInsert", "EnableDrawing", 1, option);
+            cmdGroup.AddCommandItem2("HoleColoring", -1, "穴の色付け", "HoleColoring", 3, "RunHoleColoring", "EnablePart", 3, option);
+            cmdGroup.AddCommandItem2("VirtualAssyVerify", -1, "組立手順ごとの表示と画像出力", "VirtualAssyVerify", 2, "RunVirtualAssyVerify", "EnableAssembly", 2, option);
             cmdGroup.AddCommandItem2("RenameFiles", -1, "部品ファイル名の変更", "RenameFiles", 4, "RunRenameFiles", "EnableAssembly", 4, option);
             cmdGroup.AddCommandItem2("SuitableDXF", -1, "DXF出力(欠ける曲線を補う)", "SuitableDXF", 5, "RunSuitableDXF", "EnableDrawing", 5, option);
             cmdGroup.HasMenu = true;
@@ -53,9 +56,33 @@ namespace BRIVIMEX.ES.SWAT.AddIn
         }
 
         #region コマンド
+        public void RunDesignTableEditSupport()
+        {
+            DesignTableEditSupport.DesignTableEditSupport cmd = new DesignTableEditSupport.DesignTableEditSupport(swApp);
+            cmd.CommandFinished += cmd_CommandFinished;
+            runningCommands.Add(cmd);
+            cmd.Run();
+        }
+
         public void RunDimensionInsert()
         {
             DimensionInsert.DimensionInsert cmd = new DimensionInsert.DimensionInsert(swApp);
+            cmd.CommandFinished += cmd_CommandFinished;
+            runningCommands.Add(cmd);
+            cmd.Run();
+        }
+
+        public void RunHoleColoring()
+        {
+            HoleColoring.HoleColoring cmd = new HoleColoring.HoleColoring(swApp);
+            cmd.CommandFinished += cmd_CommandFinished;
+            runningCommands.Add(cmd);
+            cmd.Run();
+        }
+
+        public void RunVirtualAssyVerify()
+        {
+            VirtualAssyVerify.VirtualAssyVerify cmd = new VirtualAssyVerify.VirtualAssyVerify(swApp);
             cmd.CommandFinished += cmd_CommandFinished;
             runningCommands.Add(cmd);
             cmd.Run();
@@ -84,6 +111,11 @@ namespace BRIVIMEX.ES.SWAT.AddIn
         #endregion
 
         #region 有効判定(フォームが扱うドキュメントの種類の時だけ有効)
+        public int EnablePart()
+        {
+            return IsActive(swDocumentTypes_e.swDocPART);
+        }
+
         public int EnableAssembly()
         {
             return IsActive(swDocumentTypes_e.swDocASSEMBLY);

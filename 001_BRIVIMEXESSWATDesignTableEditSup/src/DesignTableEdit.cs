@@ -52,6 +52,32 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
         private bool autoAddNewParams = false;
         private bool autoAddNewConfigs = false;
 
+        /// <summary>
+        /// アクティブな部品の設計表を編集する画面
+        /// </summary>
+        public DesignTableEdit(SldWorks _swApp)
+        {
+            InitializeComponent();
+
+            swApp = _swApp;
+            swModel = (ModelDoc2)swApp.ActiveDoc;
+            swPart = (PartDoc)swModel;
+            swPart.DestroyNotify += new DPartDocEvents_DestroyNotifyEventHandler(swPart_DestroyNotify);
+            modelConfigNames = GetConfigNames(swModel);
+            dimensionTypes = new Dictionary<string, int>();
+            isJapanese = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ja";
+            unitType = swModel.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitSystem);
+            linearUnitType = swModel.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsLinear);
+            angleUnitType = swModel.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsAngular);
+        }
+
+        // 閉じたとき、パートのイベントを外してコマンドの終了を通知する
+        private void DesignTableEdit_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            swPart.DestroyNotify -= new DPartDocEvents_DestroyNotifyEventHandler(swPart_DestroyNotify);
+            OnCommandFinished(e);
+        }
+
 
         #region Windows.FormsView events
 
@@ -835,7 +861,8 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                         // String cells are skipped before the cast, and the hidden Parent cell is
                         // skipped by Visible. Each remaining editable cell opens its editor in
                         // turn through the double-click handler.
-                        if (!cell.ValueType.Equals(typeof(string)) && ((AbstractItem)cell.Value).IsEditable && cell.Visible)
+                        // Mono ではセルの ValueType が列の型でなく object を返すため、列の型を見る
+                        if (!cell.OwningColumn.ValueType.Equals(typeof(string)) && ((AbstractItem)cell.Value).IsEditable && cell.Visible)
                         {
                             dgvDesignTable.CurrentCell = cell;
                             DataGridViewCellEventArgs e2 = new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex);
@@ -1132,7 +1159,8 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
             {
                 foreach (DataGridViewCell cell in row.Cells)
                 {
-                    if (!cell.ValueType.Equals(typeof(string)) && !((AbstractItem)cell.Value).IsEditable)
+                    // Mono ではセルの ValueType が列の型でなく object を返すため、列の型を見る
+                    if (!cell.OwningColumn.ValueType.Equals(typeof(string)) && !((AbstractItem)cell.Value).IsEditable)
                     {
                         cell.Style.BackColor = SystemColors.Control;
                     }

@@ -104,6 +104,10 @@ namespace Host
                         string[] xy = arg.Split(' ');
                         active.UserClick(double.Parse(xy[0], CultureInfo.InvariantCulture), double.Parse(xy[1], CultureInfo.InvariantCulture));
                         break;
+                    case "addfeature":
+                        // フィーチャー追加: addfeature <Feature 要素の XML>(追加の通知が出る)
+                        ((SwPart)active).UserAddFeature(arg);
+                        break;
                     case "forms":
                         foreach (Form f in Application.OpenForms)
                         {

@@ -14,7 +14,6 @@ namespace SolidWorks.Interop.sldworks
 
     public partial interface ModelDoc2
     {
-        object ActiveView { get; }
         bool DeleteSelection(bool ConfirmFlag);
         bool SelectAt(int Flags, double X, double Y, double Z);
         object AddDimension2(double X, double Y, double Z);
@@ -138,13 +137,6 @@ namespace SolidWorks.Interop.sldworks
 
     public abstract partial class SwDocument
     {
-        private SwModelView modelView;
-
-        public object ActiveView
-        {
-            get { return modelView ?? (modelView = new SwModelView()); }
-        }
-
         /// <summary>
         /// 選択したスケッチ要素を削除する(削除したものがあれば true)
         /// </summary>
@@ -283,10 +275,18 @@ namespace SolidWorks.Interop.sldworks
     }
 
     /// <summary>
-    /// ビューに表示するモデル
+    /// ビューに表示するモデル(寸法挿入はビューのエッジを分けるのに使うだけで、アセンブリの構成部品としての情報は持たない)
     /// </summary>
-    public partial class SwViewComponent : Component2
+    public class SwViewComponent : Component2
     {
+        string Component2.Name2 => throw new NotSupportedException();
+        bool Component2.IsHidden(bool ConsiderSuppressed) => throw new NotSupportedException();
+        bool Component2.IsSuppressed() => throw new NotSupportedException();
+        object Component2.GetModelDoc2() => throw new NotSupportedException();
+        int Component2.IGetChildrenCount() => throw new NotSupportedException();
+        object Component2.GetChildren() => throw new NotSupportedException();
+        string Component2.ReferencedConfiguration => throw new NotSupportedException();
+        int Component2.Visible { set { throw new NotSupportedException(); } }
     }
 
     /// <summary>
@@ -447,11 +447,6 @@ namespace SolidWorks.Interop.sldworks
 
 namespace SolidWorks.Interop.swconst
 {
-    public enum swSelectType_e
-    {
-        swSelSKETCHSEGS = 10
-    }
-
     public enum swDrawingViewTypes_e
     {
         swDrawingSheet = 1,
