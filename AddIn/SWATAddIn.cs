@@ -36,6 +36,7 @@ namespace BRIVIMEX.ES.SWAT.AddIn
             cmdMgr = swApp.GetCommandManager(addinCookie);
             CommandGroup cmdGroup = cmdMgr.CreateCommandGroup2(MAIN_CMD_GROUP_ID, "SWAT", "SWAT", "", -1, true, ref err);
             cmdGroup.AddCommandItem2("DesignTableEditSupport", -1, "設計表の編集", "DesignTableEditSupport", 0, "RunDesignTableEditSupport", "EnablePart", 0, option);
+            cmdGroup.AddCommandItem2("DimensionInsert", -1, "補助線と交差するエッジ間の寸法挿入", "DimensionInsert", 1, "RunDimensionInsert", "EnableDrawing", 1, option);
             cmdGroup.AddCommandItem2("HoleColoring", -1, "穴の色付け", "HoleColoring", 3, "RunHoleColoring", "EnablePart", 3, option);
             cmdGroup.AddCommandItem2("VirtualAssyVerify", -1, "組立手順ごとの表示と画像出力", "VirtualAssyVerify", 2, "RunVirtualAssyVerify", "EnableAssembly", 2, option);
             cmdGroup.AddCommandItem2("RenameFiles", -1, "部品ファイル名の変更", "RenameFiles", 4, "RunRenameFiles", "EnableAssembly", 4, option);
@@ -58,6 +59,14 @@ namespace BRIVIMEX.ES.SWAT.AddIn
         public void RunDesignTableEditSupport()
         {
             DesignTableEditSupport.DesignTableEditSupport cmd = new DesignTableEditSupport.DesignTableEditSupport(swApp);
+            cmd.CommandFinished += cmd_CommandFinished;
+            runningCommands.Add(cmd);
+            cmd.Run();
+        }
+
+        public void RunDimensionInsert()
+        {
+            DimensionInsert.DimensionInsert cmd = new DimensionInsert.DimensionInsert(swApp);
             cmd.CommandFinished += cmd_CommandFinished;
             runningCommands.Add(cmd);
             cmd.Run();

@@ -265,7 +265,7 @@ namespace SolidWorks.Interop.sldworks
     /// <summary>
     /// モデルビュー(ウィンドウの状態と大きさ)
     /// </summary>
-    public class SwModelView : ModelView
+    public partial class SwModelView : ModelView
     {
         public int FrameState { get; set; }
         public int FrameWidth { get; set; } = 800;
@@ -418,6 +418,7 @@ namespace SolidWorks.Interop.swconst
         swSelEDGES = 1,
         swSelFACES = 2,
         swSelVERTICES = 3,
+        swSelSKETCHSEGS = 10,
         swSelCOMPONENTS = 20
     }
 

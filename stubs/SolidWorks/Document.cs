@@ -442,7 +442,7 @@ namespace SolidWorks.Interop.sldworks
             return Doc.WrapFeature(Doc.FeatureElements.SkipWhile(e => e != X).Skip(1).FirstOrDefault());
         }
 
-        public int GetID()
+        public virtual int GetID()
         {
             return (int?)X.Attribute("Id") ?? Doc.FeatureElements.ToList().IndexOf(X) + 1;
         }
