@@ -491,9 +491,9 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     // モデルのコンフィグの行があれば親の列は消せない
                     Choose<DeleteConfigSelect>("cmbConfig", "Default");
                     Ui.Click(f, "btnDeleteConfig");
-                    Choose<DeleteItemSelect>("cmbItem", "$COMMENT");
+                    Choose<DeleteItemSelect>("cmbConfig", "$COMMENT");
                     Ui.Click(f, "btnDeleteItem");
-                    Choose<DeleteItemSelect>("cmbItem", "$PARENT");
+                    Choose<DeleteItemSelect>("cmbConfig", "$PARENT");
                     Ui.Click(f, "btnDeleteItem");
                     Assert.Equal(new[] { "", "$DESCRIPTION" }, Headers(f));
                     Assert.Equal("d", Cell(f, 0, 2));
@@ -535,7 +535,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     DoubleClick(f, 0, 3);
                     Type<EditComment>("txtComment", "コメント");
                     DoubleClick(f, 0, 4);
-                    Type<EditDescription>("txtDescription", "注記");
+                    Type<EditDescription>("txtComment", "注記");
                     DoubleClick(f, 0, 5);
                     Ui.On<EditPartNumber>(d =>
                     {
@@ -562,14 +562,14 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 {
                     WritePart(h, Table(2, 1, TABLE));
                     DesignTableEdit f = Run(h, DialogResult.No);
-                    Choose<BulkEditItemSelect>("cmbItem", "$COMMENT");
+                    Choose<BulkEditItemSelect>("cmbConfig", "$COMMENT");
                     Type<EditComment>("txtComment", "a");
                     Type<EditComment>("txtComment", "b");
                     Type<EditComment>("txtComment", "c");
                     Ui.Click(f, "btnEditItem");
                     Assert.Equal(new[] { "a", "b", "c" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));
 
-                    Choose<BulkEditItemSelect>("cmbItem", "$COMMENT", "chkSetAllConfig");
+                    Choose<BulkEditItemSelect>("cmbConfig", "$COMMENT", "chkSetAllConfig");
                     Type<EditComment>("txtComment", "all");
                     Ui.Click(f, "btnEditItem");
                     Assert.Equal(new[] { "all", "all", "all" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));

@@ -136,9 +136,10 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
             this.PerformLayout();
         }
 
-        private Button btnClose;
-        private Button btnOK;
-        private ComboBox cmbConfig;
-        private Label label1;
+        // 選択画面(DeleteConfigSelect など)が継承して使う
+        protected Button btnClose;
+        protected Button btnOK;
+        protected ComboBox cmbConfig;
+        protected Label label1;
     }
 }

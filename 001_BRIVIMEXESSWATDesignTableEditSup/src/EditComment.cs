@@ -11,10 +11,11 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
         private string defaultValue;
 
         private System.ComponentModel.IContainer components = null;
-        private Button btnClose;
-        private Button btnOK;
-        private Label label1;
-        private TextBox txtComment;
+        // 注記の編集画面(EditDescription)が継承して使う
+        protected Button btnClose;
+        protected Button btnOK;
+        protected Label label1;
+        protected TextBox txtComment;
 
         public EditComment(string _comment)
         {
