@@ -347,7 +347,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
             Ui.On<T>(d =>
             {
                 ComboBox cmb = Ui.Get<ComboBox>(d, combo);
-                cmb.SelectedItem = cmb.Items.Cast<object>().First(i => (i as ListItem)?.Name == name || i as string == name);
+                cmb.SelectedItem = cmb.Items.Cast<ListItem>().First(i => i.Name == name);
                 if (check != null)
                 {
                     Ui.Get<CheckBox>(d, check).Checked = true;
