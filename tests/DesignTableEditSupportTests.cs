@@ -113,219 +113,189 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void OpenShowsTheTableWithParentsAndLockedCellsGreyed()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, TABLE));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    DataGridView grid = Grid(f);
-                    Assert.Equal(new[] { "", "$PARENT", "D1@Sketch1", "$STATE@Cut1", "$TOLERANCE@D1@Sketch1", "$COMMENT", "$DESCRIPTION", "$PRP@Weight" },
-                        grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
-                    Assert.Equal(new[] { "Default", "Large", "Derived" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
-                    Assert.Equal("BILATERAL;0.1;-0.05", Cell(f, 0, 4));
-                    Assert.True(grid.Columns[1].Visible);
-                    // モデルのコンフィグの親は編集できず灰色、表だけのコンフィグの親は編集できる
-                    Assert.Equal(SystemColors.Control, grid.Rows[0].Cells[1].Style.BackColor);
-                    Assert.Equal("Default", Cell(f, 2, 1));
-                    Assert.True(((AbstractItem)grid.Rows[2].Cells[1].Value).IsEditable);
-                }
+                WritePart(h, Table(2, 1, TABLE));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                DataGridView grid = Grid(f);
+                Assert.Equal(new[] { "", "$PARENT", "D1@Sketch1", "$STATE@Cut1", "$TOLERANCE@D1@Sketch1", "$COMMENT", "$DESCRIPTION", "$PRP@Weight" },
+                    grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
+                Assert.Equal(new[] { "Default", "Large", "Derived" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                Assert.Equal("BILATERAL;0.1;-0.05", Cell(f, 0, 4));
+                Assert.True(grid.Columns[1].Visible);
+                // モデルのコンフィグの親は編集できず灰色、表だけのコンフィグの親は編集できる
+                Assert.Equal(SystemColors.Control, grid.Rows[0].Cells[1].Style.BackColor);
+                Assert.Equal("Default", Cell(f, 2, 1));
+                Assert.True(((AbstractItem)grid.Rows[2].Cells[1].Value).IsEditable);
             });
         }
 
         [Fact]
         public void FamilyNotAtA2GivesAnErrorAndCloses()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 2, TABLE));
-                    Run(h, DialogResult.OK);
-                    Ui.WaitFor(() => Ui.Form<DesignTableEdit>() == null && RunningCommands(h) == 0);
-                    Assert.StartsWith("設計表の形式が正しくありません", Ui.Messages[0]);
-                }
+                WritePart(h, Table(2, 2, TABLE));
+                Run(h, DialogResult.OK);
+                Ui.WaitFor(() => Ui.Form<DesignTableEdit>() == null && RunningCommands(h) == 0);
+                Assert.StartsWith("設計表の形式が正しくありません", Ui.Messages[0]);
             });
         }
 
         [Fact]
         public void YesAddsTheMissingModelConfigurationsWithLockedParents()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, TABLE));
-                    DesignTableEdit f = Run(h, DialogResult.Yes);
-                    DataGridView grid = Grid(f);
-                    Assert.Equal(4, grid.Rows.Count);
-                    Assert.Equal("Small", grid.Rows[3].Cells[0].Value);
-                    Assert.Equal("Default", Cell(f, 3, 1));
-                    Assert.False(((AbstractItem)grid.Rows[3].Cells[1].Value).IsEditable);
-                    Assert.Equal(SystemColors.Control, grid.Rows[3].Cells[1].Style.BackColor);
-                }
+                WritePart(h, Table(2, 1, TABLE));
+                DesignTableEdit f = Run(h, DialogResult.Yes);
+                DataGridView grid = Grid(f);
+                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal("Small", grid.Rows[3].Cells[0].Value);
+                Assert.Equal("Default", Cell(f, 3, 1));
+                Assert.False(((AbstractItem)grid.Rows[3].Cells[1].Value).IsEditable);
+                Assert.Equal(SystemColors.Control, grid.Rows[3].Cells[1].Style.BackColor);
             });
         }
 
         [Fact]
         public void DoubleClickEditsCellsAndWrongValuesKeepTheDialogOpen()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                WritePart(h, Table(2, 1, TABLE));
+                DesignTableEdit f = Run(h, DialogResult.No);
+
+                Ui.On<EditState>(d =>
                 {
-                    WritePart(h, Table(2, 1, TABLE));
-                    DesignTableEdit f = Run(h, DialogResult.No);
+                    Ui.Get<RadioButton>(d, "rdoSupress").Checked = true;
+                    Ui.Click(d, "btnOK");
+                });
+                DoubleClick(f, 0, 3);
+                Assert.Equal("S", Cell(f, 0, 3));
 
-                    Ui.On<EditState>(d =>
-                    {
-                        Ui.Get<RadioButton>(d, "rdoSupress").Checked = true;
-                        Ui.Click(d, "btnOK");
-                    });
-                    DoubleClick(f, 0, 3);
-                    Assert.Equal("S", Cell(f, 0, 3));
+                // 数値のプロパティに文字
+                WrongThenRight<EditPrp>("txtPrp", "abc", "12");
+                DoubleClick(f, 1, 7);
+                Assert.Equal("12", Cell(f, 1, 7));
 
-                    // 数値のプロパティに文字
-                    WrongThenRight<EditPrp>("txtPrp", "abc", "12");
-                    DoubleClick(f, 1, 7);
-                    Assert.Equal("12", Cell(f, 1, 7));
-
-                    // 範囲外の下限値
-                    WrongThenRight<EditTolerance>("txtLower", "11", "0.02");
-                    DoubleClick(f, 0, 4);
-                    Assert.Equal("BILATERAL;0.1;-0.02", Cell(f, 0, 4));
-                    Assert.Equal(new[] { "数値を入力してください。", "数値の下限値の範囲は、0以上から10以下となります。" }, Ui.Messages.Skip(1));
-                }
+                // 範囲外の下限値
+                WrongThenRight<EditTolerance>("txtLower", "11", "0.02");
+                DoubleClick(f, 0, 4);
+                Assert.Equal("BILATERAL;0.1;-0.02", Cell(f, 0, 4));
+                Assert.Equal(new[] { "数値を入力してください。", "数値の下限値の範囲は、0以上から10以下となります。" }, Ui.Messages.Skip(1));
             });
         }
 
         [Fact]
         public void BulkEditByConfigurationOpensEveryEditableCellOfTheRow()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                WritePart(h, Table(2, 1, TABLE));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                List<string> opened = new List<string>();
+                Ui.On<BulkEditConfigSelect>(d =>
                 {
-                    WritePart(h, Table(2, 1, TABLE));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    List<string> opened = new List<string>();
-                    Ui.On<BulkEditConfigSelect>(d =>
-                    {
-                        Ui.Get<ComboBox>(d, "cmbConfig").SelectedIndex = 1;
-                        Ui.Click(d, "btnOK");
-                    });
-                    Ui.On<EditDimension>(d => { opened.Add(d.GetType().Name); d.Close(); });
-                    Ui.On<EditState>(d => { opened.Add(d.GetType().Name); Ui.Click(d, "btnClear"); Ui.Click(d, "btnOK"); });
-                    Ui.On<EditTolerance>(d => { opened.Add(d.GetType().Name); d.Close(); });
-                    Ui.On<EditComment>(d => { opened.Add(d.GetType().Name); d.Close(); });
-                    Ui.On<EditDescription>(d => { opened.Add(d.GetType().Name); d.Close(); });
-                    Ui.On<EditPrp>(d => { opened.Add(d.GetType().Name); d.Close(); });
-                    Ui.Click(f, "btnEditConfig");
-                    Assert.Equal(6, opened.Count);
-                    Assert.Equal("", Cell(f, 1, 3));
-                }
+                    Ui.Get<ComboBox>(d, "cmbConfig").SelectedIndex = 1;
+                    Ui.Click(d, "btnOK");
+                });
+                Ui.On<EditDimension>(d => { opened.Add(d.GetType().Name); d.Close(); });
+                Ui.On<EditState>(d => { opened.Add(d.GetType().Name); Ui.Click(d, "btnClear"); Ui.Click(d, "btnOK"); });
+                Ui.On<EditTolerance>(d => { opened.Add(d.GetType().Name); d.Close(); });
+                Ui.On<EditComment>(d => { opened.Add(d.GetType().Name); d.Close(); });
+                Ui.On<EditDescription>(d => { opened.Add(d.GetType().Name); d.Close(); });
+                Ui.On<EditPrp>(d => { opened.Add(d.GetType().Name); d.Close(); });
+                Ui.Click(f, "btnEditConfig");
+                Assert.Equal(6, opened.Count);
+                Assert.Equal("", Cell(f, 1, 3));
             });
         }
 
         [Fact]
         public void SaveWritesTheGridToTheDesignTableAndCancelWritesNothing()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, TABLE));
-                    DesignTableEdit f = Run(h, DialogResult.Yes);
-                    Ui.Click(f, "btnSave");
-                    Assert.Null(Ui.Form<DesignTableEdit>());
+                WritePart(h, Table(2, 1, TABLE));
+                DesignTableEdit f = Run(h, DialogResult.Yes);
+                Ui.Click(f, "btnSave");
+                Assert.Null(Ui.Form<DesignTableEdit>());
 
-                    // 全コンフィグが表にあるため問いは出ない
-                    Assert.True(h.App.RunCommand("DesignTableEditSupport"));
-                    f = Ui.Form<DesignTableEdit>();
-                    Assert.Equal(new[] { "Default", "Large", "Derived", "Small" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
-                    Assert.Equal("$PRP@Weight", Grid(f).Columns[7].HeaderText);
-                    Assert.Equal("Default", Cell(f, 3, 1));
-                    Assert.Equal("基本", Cell(f, 0, 5));
+                // 全コンフィグが表にあるため問いは出ない
+                Assert.True(h.App.RunCommand("DesignTableEditSupport"));
+                f = Ui.Form<DesignTableEdit>();
+                Assert.Equal(new[] { "Default", "Large", "Derived", "Small" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                Assert.Equal("$PRP@Weight", Grid(f).Columns[7].HeaderText);
+                Assert.Equal("Default", Cell(f, 3, 1));
+                Assert.Equal("基本", Cell(f, 0, 5));
 
-                    ((AbstractItem)Grid(f).Rows[0].Cells[3].Value).Value = "S";
-                    Ui.Click(f, "btnCancel");
-                    Assert.True(h.App.RunCommand("DesignTableEditSupport"));
-                    Assert.Equal("U", Cell(Ui.Form<DesignTableEdit>(), 0, 3));
-                }
+                ((AbstractItem)Grid(f).Rows[0].Cells[3].Value).Value = "S";
+                Ui.Click(f, "btnCancel");
+                Assert.True(h.App.RunCommand("DesignTableEditSupport"));
+                Assert.Equal("U", Cell(Ui.Form<DesignTableEdit>(), 0, 3));
             });
         }
 
         [Fact]
         public void AnEmptyGridIsNotWritten()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, "");
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btnSave");
-                    Assert.Equal("設計表にコンフィグが無いため、書き込みません。", Ui.Messages[1]);
-                    Assert.False(h.App.IActiveDoc2.Extension.HasDesignTable());
-                }
+                WritePart(h, "");
+                DesignTableEdit f = Run(h, DialogResult.No);
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btnSave");
+                Assert.Equal("設計表にコンフィグが無いため、書き込みません。", Ui.Messages[1]);
+                Assert.False(h.App.IActiveDoc2.Extension.HasDesignTable());
             });
         }
 
         [Fact]
         public void ClosingThePartClosesTheEditorAndFinishesTheCommand()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, TABLE));
-                    Run(h, DialogResult.No);
-                    Assert.Equal(1, RunningCommands(h));
-                    h.App.QuitDoc("block.SLDPRT");
-                    Assert.Null(Ui.Form<DesignTableEdit>());
-                    Assert.Equal(0, RunningCommands(h));
-                }
+                WritePart(h, Table(2, 1, TABLE));
+                Run(h, DialogResult.No);
+                Assert.Equal(1, RunningCommands(h));
+                h.App.QuitDoc("block.SLDPRT");
+                Assert.Null(Ui.Form<DesignTableEdit>());
+                Assert.Equal(0, RunningCommands(h));
             });
         }
 
         [Fact]
         public void HeadersAreClassifiedInEitherLanguageAndUnknownOnesKeptAsText()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, new[] { "", "|$状態@Cut1|$comment|Note|$PRP|D1@Sketch1", "Default|S|c|n|p|10" }));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    DataGridView grid = Grid(f);
-                    // 英語では日本語の種別だけ英語にし、大文字小文字はそのまま
-                    Assert.Equal(new[] { "$STATE@Cut1", "$comment", "Note", "$PRP", "D1@Sketch1" }, grid.Columns.Cast<DataGridViewColumn>().Skip(2).Select(c => c.HeaderText));
-                    Assert.Equal(new[] { typeof(ItemState), typeof(ItemComment), typeof(string), typeof(string), typeof(ItemDimension) },
-                        grid.Columns.Cast<DataGridViewColumn>().Skip(2).Select(c => c.ValueType));
-                    Assert.Equal(SystemColors.Control, grid.Columns[4].DefaultCellStyle.BackColor);
-                }
+                WritePart(h, Table(2, 1, new[] { "", "|$状態@Cut1|$comment|Note|$PRP|D1@Sketch1", "Default|S|c|n|p|10" }));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                DataGridView grid = Grid(f);
+                // 英語では日本語の種別だけ英語にし、大文字小文字はそのまま
+                Assert.Equal(new[] { "$STATE@Cut1", "$comment", "Note", "$PRP", "D1@Sketch1" }, grid.Columns.Cast<DataGridViewColumn>().Skip(2).Select(c => c.HeaderText));
+                Assert.Equal(new[] { typeof(ItemState), typeof(ItemComment), typeof(string), typeof(string), typeof(ItemDimension) },
+                    grid.Columns.Cast<DataGridViewColumn>().Skip(2).Select(c => c.ValueType));
+                Assert.Equal(SystemColors.Control, grid.Columns[4].DefaultCellStyle.BackColor);
             });
         }
 
         [Fact]
         public void AngleDimensionsShowInTheDocumentUnitAndAreWrittenInDegrees()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    // 角度の単位はラジアン(swRADIANS = 3)
-                    WritePart(h, "<UserPreference Name=\"swUnitsAngular\" Value=\"3\"/>" + Table(2, 1, new[] { "", "|A1@Sketch2", "Default|90", "Large|45" }));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    Assert.Equal(System.Math.PI / 2, double.Parse(Cell(f, 0, 2)), 10);
-                    Ui.Click(f, "btnSave");
-                    int err = 0, warn = 0;
-                    h.App.IActiveDoc2.Save3(1, ref err, ref warn);
-                    XElement table = XDocument.Load(Path.Combine(h.Dir, "block.SLDPRT")).Root.Element("DesignTable");
-                    double[] written = table.Elements("Cell").Where(c => (int)c.Attribute("Column") == 2 && (int)c.Attribute("Row") > 2).Select(c => System.Math.Round(double.Parse(c.Value), 9)).ToArray();
-                    Assert.Equal(new[] { 90.0, 45.0 }, written);
-                }
+                // 角度の単位はラジアン(swRADIANS = 3)
+                WritePart(h, "<UserPreference Name=\"swUnitsAngular\" Value=\"3\"/>" + Table(2, 1, new[] { "", "|A1@Sketch2", "Default|90", "Large|45" }));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                Assert.Equal(System.Math.PI / 2, double.Parse(Cell(f, 0, 2)), 10);
+                Ui.Click(f, "btnSave");
+                int err = 0, warn = 0;
+                h.App.IActiveDoc2.Save3(1, ref err, ref warn);
+                XElement table = XDocument.Load(Path.Combine(h.Dir, "block.SLDPRT")).Root.Element("DesignTable");
+                double[] written = table.Elements("Cell").Where(c => (int)c.Attribute("Column") == 2 && (int)c.Attribute("Row") > 2).Select(c => System.Math.Round(double.Parse(c.Value), 9)).ToArray();
+                Assert.Equal(new[] { 90.0, 45.0 }, written);
             });
         }
 
@@ -390,219 +360,201 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void AddConfigAddsAModelConfigAndADerivedOneUpToFiftyRows()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                WritePart(h, Table(2, 1, TABLE));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                // 設計表にないモデルのコンフィグ(Small)
+                Ui.On<AddConfigSelect>(d => Ui.Click(d, "btnOK"));
+                Ui.Click(f, "btnAddConfig");
+                // 新しい派生コンフィグ: 設計表にある名前は大文字小文字によらず断られる
+                Ui.On<AddConfigSelect>(d =>
                 {
-                    WritePart(h, Table(2, 1, TABLE));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    // 設計表にないモデルのコンフィグ(Small)
-                    Ui.On<AddConfigSelect>(d => Ui.Click(d, "btnOK"));
-                    Ui.Click(f, "btnAddConfig");
-                    // 新しい派生コンフィグ: 設計表にある名前は大文字小文字によらず断られる
-                    Ui.On<AddConfigSelect>(d =>
-                    {
-                        Ui.Get<RadioButton>(d, "rdoNewConfig").Checked = true;
-                        Ui.Get<CheckBox>(d, "chkReference").Checked = true;
-                        Ui.Get<ComboBox>(d, "cmbParent").SelectedItem = "Large";
-                        Ui.Answer(DialogResult.OK);
-                        Type<AddConfigSelect>("txtConfigName", "Large2");
-                        Ui.Get<TextBox>(d, "txtConfigName").Text = "large";
-                        Ui.Click(d, "btnOK");
-                    });
-                    Ui.Click(f, "btnAddConfig");
-                    Assert.Equal(new[] { "Default", "Large", "Derived", "Small", "Large2" }, Rows(f));
-                    Assert.False(((AbstractItem)Grid(f).Rows[3].Cells[1].Value).IsEditable);
-                    Assert.Equal("Large", Cell(f, 4, 1));
-                    Assert.True(((AbstractItem)Grid(f).Rows[4].Cells[1].Value).IsEditable);
-                    Assert.Equal("同じ名前のコンフィグが既に設計表にあります。", Ui.Messages.Last());
-
-                    // 50行あれば追加できない
-                    DataTable dt = (DataTable)Grid(f).DataSource;
-                    while (dt.Rows.Count < 50)
-                    {
-                        dt.Rows.Add("C" + dt.Rows.Count);
-                    }
+                    Ui.Get<RadioButton>(d, "rdoNewConfig").Checked = true;
+                    Ui.Get<CheckBox>(d, "chkReference").Checked = true;
+                    Ui.Get<ComboBox>(d, "cmbParent").SelectedItem = "Large";
                     Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btnAddConfig");
-                    Assert.Equal("コンフィグは50行までです。", Ui.Messages.Last());
+                    Type<AddConfigSelect>("txtConfigName", "Large2");
+                    Ui.Get<TextBox>(d, "txtConfigName").Text = "large";
+                    Ui.Click(d, "btnOK");
+                });
+                Ui.Click(f, "btnAddConfig");
+                Assert.Equal(new[] { "Default", "Large", "Derived", "Small", "Large2" }, Rows(f));
+                Assert.False(((AbstractItem)Grid(f).Rows[3].Cells[1].Value).IsEditable);
+                Assert.Equal("Large", Cell(f, 4, 1));
+                Assert.True(((AbstractItem)Grid(f).Rows[4].Cells[1].Value).IsEditable);
+                Assert.Equal("同じ名前のコンフィグが既に設計表にあります。", Ui.Messages.Last());
+
+                // 50行あれば追加できない
+                DataTable dt = (DataTable)Grid(f).DataSource;
+                while (dt.Rows.Count < 50)
+                {
+                    dt.Rows.Add("C" + dt.Rows.Count);
                 }
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btnAddConfig");
+                Assert.Equal("コンフィグは50行までです。", Ui.Messages.Last());
             });
         }
 
         [Fact]
         public void AddItemAddsAColumnOfEachTypeWithTheModelsValues()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, new[] { "", "|$COMMENT", "Default|c", "Large|" }));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    ModelDoc2 doc = h.App.IActiveDoc2;
-                    doc.SetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions, false);
-                    // 寸法を選ぶ時のフィーチャーの選択は無視される
-                    AddItem(h, f, "rdoDimension", "btnDimensionSelect", "Cut1", "D1@Sketch1");
-                    Assert.False(doc.GetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions));
-                    AddItem(h, f, "rdoTolerance", "btnToleranceSelect", "D1@Sketch1");
-                    AddItem(h, f, "rdoState", "btnStateSelect", "Cut1");
-                    AddItem(h, f, "rdoColor");
-                    AddItem(h, f, "rdoDescription");
-                    AddItem(h, f, "rdoPrp");
-                    AddItem(h, f, "rdoParent");
-                    Assert.Equal(new[] { "", "$PARENT", "$COMMENT", "D1@Sketch1", "$TOLERANCE@D1@Sketch1", "$STATE@Cut1", "$COLOR", "$DESCRIPTION", "$PRP@Weight" }, Headers(f));
-                    Assert.Equal(new[] { "10", "", "U", "", "", "10" }, Enumerable.Range(3, 6).Select(c => Cell(f, 0, c)));
-                    Assert.Equal(new[] { "20", "", "S", "", "", "20" }, Enumerable.Range(3, 6).Select(c => Cell(f, 1, c)));
+                WritePart(h, Table(2, 1, new[] { "", "|$COMMENT", "Default|c", "Large|" }));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                ModelDoc2 doc = h.App.IActiveDoc2;
+                doc.SetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions, false);
+                // 寸法を選ぶ時のフィーチャーの選択は無視される
+                AddItem(h, f, "rdoDimension", "btnDimensionSelect", "Cut1", "D1@Sketch1");
+                Assert.False(doc.GetUserPreferenceToggle((int)swUserPreferenceToggle_e.swDisplayFeatureDimensions));
+                AddItem(h, f, "rdoTolerance", "btnToleranceSelect", "D1@Sketch1");
+                AddItem(h, f, "rdoState", "btnStateSelect", "Cut1");
+                AddItem(h, f, "rdoColor");
+                AddItem(h, f, "rdoDescription");
+                AddItem(h, f, "rdoPrp");
+                AddItem(h, f, "rdoParent");
+                Assert.Equal(new[] { "", "$PARENT", "$COMMENT", "D1@Sketch1", "$TOLERANCE@D1@Sketch1", "$STATE@Cut1", "$COLOR", "$DESCRIPTION", "$PRP@Weight" }, Headers(f));
+                Assert.Equal(new[] { "10", "", "U", "", "", "10" }, Enumerable.Range(3, 6).Select(c => Cell(f, 0, c)));
+                Assert.Equal(new[] { "20", "", "S", "", "", "20" }, Enumerable.Range(3, 6).Select(c => Cell(f, 1, c)));
 
-                    // 既にある項目、選択なしの OK
-                    Ui.Answer(DialogResult.OK);
-                    AddItem(h, f, "rdoComment");
-                    Ui.Answer(DialogResult.OK);
-                    AddItem(h, f, "rdoDimension");
-                    Assert.Equal(new[] { "同じ項目が既に設計表にあります。", "寸法を選択してください。" }, Ui.Messages.Skip(1));
-                    Ui.Form<AddItemSelect>().Close();
-                    Assert.True(f.Visible);
-                }
+                // 既にある項目、選択なしの OK
+                Ui.Answer(DialogResult.OK);
+                AddItem(h, f, "rdoComment");
+                Ui.Answer(DialogResult.OK);
+                AddItem(h, f, "rdoDimension");
+                Assert.Equal(new[] { "同じ項目が既に設計表にあります。", "寸法を選択してください。" }, Ui.Messages.Skip(1));
+                Ui.Form<AddItemSelect>().Close();
+                Assert.True(f.Visible);
             });
         }
 
         [Fact]
         public void DeleteRemovesRowsWithOrWithoutTheirDescendantsAndColumns()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, new[] { "", "|$PARENT|$COMMENT|$DESCRIPTION", "Default", "T1", "T2|T1", "T3|T2", "U1", "U2|U1|c|d" }));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    // 親だけ消すと、子の親が空になる
-                    Choose<DeleteConfigSelect>("cmbConfig", "U1");
-                    Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btnDeleteConfig");
-                    Assert.Equal("", Cell(f, 4, 1));
-                    // 派生するものも消すと、孫まで消える
-                    Choose<DeleteConfigSelect>("cmbConfig", "T1", "chkDeleteReference");
-                    Ui.Answer(DialogResult.OK);
-                    Ui.Click(f, "btnDeleteConfig");
-                    Assert.Equal(new[] { "Default", "U2" }, Rows(f));
-                    Assert.Equal(new[] { "次のコンフィグの親を解除しました。\n   「U2」", "次の参照するコンフィグも削除しました。\n   「T2」\n   「T3」" },
-                        Ui.Messages.Skip(1).Select(m => m.Replace("\r\n", "\n")));
+                WritePart(h, Table(2, 1, new[] { "", "|$PARENT|$COMMENT|$DESCRIPTION", "Default", "T1", "T2|T1", "T3|T2", "U1", "U2|U1|c|d" }));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                // 親だけ消すと、子の親が空になる
+                Choose<DeleteConfigSelect>("cmbConfig", "U1");
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btnDeleteConfig");
+                Assert.Equal("", Cell(f, 4, 1));
+                // 派生するものも消すと、孫まで消える
+                Choose<DeleteConfigSelect>("cmbConfig", "T1", "chkDeleteReference");
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btnDeleteConfig");
+                Assert.Equal(new[] { "Default", "U2" }, Rows(f));
+                Assert.Equal(new[] { "次のコンフィグの親を解除しました。\n   「U2」", "次の参照するコンフィグも削除しました。\n   「T2」\n   「T3」" },
+                    Ui.Messages.Skip(1).Select(m => m.Replace("\r\n", "\n")));
 
-                    // モデルのコンフィグの行があれば親の列は消せない
-                    Choose<DeleteConfigSelect>("cmbConfig", "Default");
-                    Ui.Click(f, "btnDeleteConfig");
-                    Choose<DeleteItemSelect>("cmbConfig", "$COMMENT");
-                    Ui.Click(f, "btnDeleteItem");
-                    Choose<DeleteItemSelect>("cmbConfig", "$PARENT");
-                    Ui.Click(f, "btnDeleteItem");
-                    Assert.Equal(new[] { "", "$DESCRIPTION" }, Headers(f));
-                    Assert.Equal("d", Cell(f, 0, 2));
-                }
+                // モデルのコンフィグの行があれば親の列は消せない
+                Choose<DeleteConfigSelect>("cmbConfig", "Default");
+                Ui.Click(f, "btnDeleteConfig");
+                Choose<DeleteItemSelect>("cmbConfig", "$COMMENT");
+                Ui.Click(f, "btnDeleteItem");
+                Choose<DeleteItemSelect>("cmbConfig", "$PARENT");
+                Ui.Click(f, "btnDeleteItem");
+                Assert.Equal(new[] { "", "$DESCRIPTION" }, Headers(f));
+                Assert.Equal("d", Cell(f, 0, 2));
             });
         }
 
         [Fact]
         public void DoubleClickEditsColourCommentDescriptionPartNumberDimensionAndParent()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                WritePart(h, Table(2, 1, new[] { "", "|$PARENT|D1@Sketch1|$COLOR|$COMMENT|$DESCRIPTION|$PARTNUMBER", "Default||10|255|c|d|$d", "T1|Default|12||||x" }));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                Ui.On<EditParent>(d =>
                 {
-                    WritePart(h, Table(2, 1, new[] { "", "|$PARENT|D1@Sketch1|$COLOR|$COMMENT|$DESCRIPTION|$PARTNUMBER", "Default||10|255|c|d|$d", "T1|Default|12||||x" }));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    Ui.On<EditParent>(d =>
+                    Assert.Equal(new[] { "", "Default", "Large", "Small" }, Ui.Get<ComboBox>(d, "cmbParent").Items.Cast<string>());
+                    Ui.Get<ComboBox>(d, "cmbParent").SelectedItem = "Large";
+                    Ui.Click(d, "btnOK");
+                });
+                DoubleClick(f, 1, 1);
+                WrongThenRight<EditDimension>("txtDimension", "abc", "12.5");
+                DoubleClick(f, 0, 2);
+                Ui.On<EditColor>(d =>
+                {
+                    Assert.Equal("255", Ui.Get<TextBox>(d, "txtColor").Text);
+                    ColorDialog cd = Ui.Get<ColorDialog>(d, "colorDialog1");
+                    Ui.On<Form>(c =>
                     {
-                        Assert.Equal(new[] { "", "Default", "Large", "Small" }, Ui.Get<ComboBox>(d, "cmbParent").Items.Cast<string>());
-                        Ui.Get<ComboBox>(d, "cmbParent").SelectedItem = "Large";
-                        Ui.Click(d, "btnOK");
+                        Assert.Equal(Color.Red.ToArgb(), cd.Color.ToArgb());
+                        cd.Color = Color.FromArgb(0, 255, 0);
+                        Ui.Click(cd, "okButton");
                     });
-                    DoubleClick(f, 1, 1);
-                    WrongThenRight<EditDimension>("txtDimension", "abc", "12.5");
-                    DoubleClick(f, 0, 2);
-                    Ui.On<EditColor>(d =>
-                    {
-                        Assert.Equal("255", Ui.Get<TextBox>(d, "txtColor").Text);
-                        ColorDialog cd = Ui.Get<ColorDialog>(d, "colorDialog1");
-                        Ui.On<Form>(c =>
-                        {
-                            Assert.Equal(Color.Red.ToArgb(), cd.Color.ToArgb());
-                            cd.Color = Color.FromArgb(0, 255, 0);
-                            Ui.Click(cd, "okButton");
-                        });
-                        Ui.Click(d, "btnSelect");
-                        Ui.Click(d, "btnOK");
-                    });
-                    DoubleClick(f, 0, 3);
-                    Type<EditComment>("txtComment", "コメント");
-                    DoubleClick(f, 0, 4);
-                    Type<EditDescription>("txtComment", "注記");
-                    DoubleClick(f, 0, 5);
-                    Ui.On<EditPartNumber>(d =>
-                    {
-                        Assert.True(Ui.Get<RadioButton>(d, "rdoDocument").Checked);
-                        Ui.Get<RadioButton>(d, "rdoConfig").Checked = true;
-                        Ui.Click(d, "btnOK");
-                    });
-                    DoubleClick(f, 0, 6);
-                    Type<EditPartNumber>("txtPartNumber", "P-1");
-                    DoubleClick(f, 1, 6);
-                    Assert.Equal(new[] { "12.5", "65280", "コメント", "注記", "$C" }, Enumerable.Range(2, 5).Select(c => Cell(f, 0, c)));
-                    Assert.Equal("Large", Cell(f, 1, 1));
-                    Assert.Equal("P-1", Cell(f, 1, 6));
-                }
+                    Ui.Click(d, "btnSelect");
+                    Ui.Click(d, "btnOK");
+                });
+                DoubleClick(f, 0, 3);
+                Type<EditComment>("txtComment", "コメント");
+                DoubleClick(f, 0, 4);
+                Type<EditDescription>("txtComment", "注記");
+                DoubleClick(f, 0, 5);
+                Ui.On<EditPartNumber>(d =>
+                {
+                    Assert.True(Ui.Get<RadioButton>(d, "rdoDocument").Checked);
+                    Ui.Get<RadioButton>(d, "rdoConfig").Checked = true;
+                    Ui.Click(d, "btnOK");
+                });
+                DoubleClick(f, 0, 6);
+                Type<EditPartNumber>("txtPartNumber", "P-1");
+                DoubleClick(f, 1, 6);
+                Assert.Equal(new[] { "12.5", "65280", "コメント", "注記", "$C" }, Enumerable.Range(2, 5).Select(c => Cell(f, 0, c)));
+                Assert.Equal("Large", Cell(f, 1, 1));
+                Assert.Equal("P-1", Cell(f, 1, 6));
             });
         }
 
         [Fact]
         public void BulkEditByItemEditsEachCellOrSetsOneValueForAll()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    WritePart(h, Table(2, 1, TABLE));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    Choose<BulkEditItemSelect>("cmbConfig", "$COMMENT");
-                    Type<EditComment>("txtComment", "a");
-                    Type<EditComment>("txtComment", "b");
-                    Type<EditComment>("txtComment", "c");
-                    Ui.Click(f, "btnEditItem");
-                    Assert.Equal(new[] { "a", "b", "c" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));
+                WritePart(h, Table(2, 1, TABLE));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                Choose<BulkEditItemSelect>("cmbConfig", "$COMMENT");
+                Type<EditComment>("txtComment", "a");
+                Type<EditComment>("txtComment", "b");
+                Type<EditComment>("txtComment", "c");
+                Ui.Click(f, "btnEditItem");
+                Assert.Equal(new[] { "a", "b", "c" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));
 
-                    Choose<BulkEditItemSelect>("cmbConfig", "$COMMENT", "chkSetAllConfig");
-                    Type<EditComment>("txtComment", "all");
-                    Ui.Click(f, "btnEditItem");
-                    Assert.Equal(new[] { "all", "all", "all" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));
-                }
+                Choose<BulkEditItemSelect>("cmbConfig", "$COMMENT", "chkSetAllConfig");
+                Type<EditComment>("txtComment", "all");
+                Ui.Click(f, "btnEditItem");
+                Assert.Equal(new[] { "all", "all", "all" }, Enumerable.Range(0, 3).Select(r => Cell(f, r, 5)));
             });
         }
 
         [Fact]
         public void SaveWritesTheAddedRowsColumnsAndValues()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                WritePart(h, Table(2, 1, new[] { "", "|D1@Sketch1", "Default|10" }));
+                DesignTableEdit f = Run(h, DialogResult.No);
+                Ui.On<AddConfigSelect>(d =>
                 {
-                    WritePart(h, Table(2, 1, new[] { "", "|D1@Sketch1", "Default|10" }));
-                    DesignTableEdit f = Run(h, DialogResult.No);
-                    Ui.On<AddConfigSelect>(d =>
-                    {
-                        Ui.Get<RadioButton>(d, "rdoNewConfig").Checked = true;
-                        Ui.Get<TextBox>(d, "txtConfigName").Text = "New1";
-                        Ui.Click(d, "btnOK");
-                    });
-                    Ui.Click(f, "btnAddConfig");
-                    AddItem(h, f, "rdoState", "btnStateSelect", "Cut1");
-                    Type<EditDimension>("txtDimension", "30");
-                    DoubleClick(f, 1, 2);
-                    Ui.Click(f, "btnSave");
+                    Ui.Get<RadioButton>(d, "rdoNewConfig").Checked = true;
+                    Ui.Get<TextBox>(d, "txtConfigName").Text = "New1";
+                    Ui.Click(d, "btnOK");
+                });
+                Ui.Click(f, "btnAddConfig");
+                AddItem(h, f, "rdoState", "btnStateSelect", "Cut1");
+                Type<EditDimension>("txtDimension", "30");
+                DoubleClick(f, 1, 2);
+                Ui.Click(f, "btnSave");
 
-                    f = Run(h, DialogResult.No);
-                    Assert.Equal(new[] { "Default", "New1" }, Rows(f));
-                    Assert.Equal(new[] { "", "D1@Sketch1", "$STATE@Cut1" }, Headers(f));
-                    Assert.Equal(new[] { "10", "U", "30", "" }, new[] { Cell(f, 0, 2), Cell(f, 0, 3), Cell(f, 1, 2), Cell(f, 1, 3) });
-                }
+                f = Run(h, DialogResult.No);
+                Assert.Equal(new[] { "Default", "New1" }, Rows(f));
+                Assert.Equal(new[] { "", "D1@Sketch1", "$STATE@Cut1" }, Headers(f));
+                Assert.Equal(new[] { "10", "U", "30", "" }, new[] { Cell(f, 0, 2), Cell(f, 0, 3), Cell(f, 1, 2), Cell(f, 1, 3) });
             });
         }
     }

@@ -67,94 +67,82 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void ClickInsertsDimensionsBetweenCrossedEdgesInLineOrder()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    SwDocument doc = Start(h, DRAWING);
-                    Pick(doc, "Line1");
-                    Ui.Answer(DialogResult.OK);     // 追加完了
-                    doc.UserClick(0.2, 0.1);
-                    Assert.Equal(new[] { "寸法補助線の追加が完了しました。" }, Ui.Messages);
-                    // 線の始点に近い順(x=0.04, 0.01, 0)の隣り合う2本ずつ
-                    Assert.Equal(new[] { "0.03 0.2 0.1", "0.01 0.2 0.1" }, Dimensions(Saved(h, doc)));
-                    Assert.DoesNotContain("Line1", SketchNames(Saved(h, doc)));
+                SwDocument doc = Start(h, DRAWING);
+                Pick(doc, "Line1");
+                Ui.Answer(DialogResult.OK);     // 追加完了
+                doc.UserClick(0.2, 0.1);
+                Assert.Equal(new[] { "寸法補助線の追加が完了しました。" }, Ui.Messages);
+                // 線の始点に近い順(x=0.04, 0.01, 0)の隣り合う2本ずつ
+                Assert.Equal(new[] { "0.03 0.2 0.1", "0.01 0.2 0.1" }, Dimensions(Saved(h, doc)));
+                Assert.DoesNotContain("Line1", SketchNames(Saved(h, doc)));
 
-                    // 「削除する」を外すと補助線は残る
-                    Ui.Get<CheckBox>(Ui.Form<FrmMain>(), "chbDelete").Checked = false;
-                    Pick(doc, "Line2");
-                    Ui.Answer(DialogResult.OK);
-                    doc.UserClick(0.15, 0.12);
-                    XElement saved = Saved(h, doc);
-                    Assert.Equal(4, Dimensions(saved).Count);
-                    Assert.Contains("Line2", SketchNames(saved));
-                }
+                // 「削除する」を外すと補助線は残る
+                Ui.Get<CheckBox>(Ui.Form<FrmMain>(), "chbDelete").Checked = false;
+                Pick(doc, "Line2");
+                Ui.Answer(DialogResult.OK);
+                doc.UserClick(0.15, 0.12);
+                XElement saved = Saved(h, doc);
+                Assert.Equal(4, Dimensions(saved).Count);
+                Assert.Contains("Line2", SketchNames(saved));
             });
         }
 
         [Fact]
         public void LinesCrossingFewerThanTwoEdgesAndOtherSelectionsAreRefused()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                SwDocument doc = Start(h, DRAWING);
+                foreach (string name in new[] { "Short", "None", "Arc1" })
                 {
-                    SwDocument doc = Start(h, DRAWING);
-                    foreach (string name in new[] { "Short", "None", "Arc1" })
-                    {
-                        Ui.Answer(DialogResult.OK);
-                        doc.UserSelect(name, false);
-                    }
-                    Assert.Equal(new[] { "中心線が短すぎるため、寸法補助線を追加することが出来ません。\n",
-                        "寸法補助線の位置を決定するために削除された中心線が見つかりませんでした。", "削除した寸法補助線は一つのみです。" }, Ui.Messages);
-                    Assert.Null(Ui.Form<FrmInsertPos>());
-                    Assert.Empty(Dimensions(Saved(h, doc)));
+                    Ui.Answer(DialogResult.OK);
+                    doc.UserSelect(name, false);
                 }
+                Assert.Equal(new[] { "中心線が短すぎるため、寸法補助線を追加することが出来ません。\n",
+                    "寸法補助線の位置を決定するために削除された中心線が見つかりませんでした。", "削除した寸法補助線は一つのみです。" }, Ui.Messages);
+                Assert.Null(Ui.Form<FrmInsertPos>());
+                Assert.Empty(Dimensions(Saved(h, doc)));
             });
         }
 
         [Fact]
         public void EndRestoresUserFiltersAndFinishesCommand()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    h.App.SetSelectionFilters(new[] { 1, 2 }, true);
-                    SwDocument doc = Start(h, DRAWING);
-                    // 位置を決めずに終了: 寸法は入らず、補助線も残り、また選択を待つ
-                    Ui.Click(Pick(doc, "Line1"), "btnEnd");
-                    Assert.True(Ui.Form<FrmMain>().Visible);
-                    Assert.Equal(new[] { 10 }, h.App.GetSelectionFilters());
+                h.App.SetSelectionFilters(new[] { 1, 2 }, true);
+                SwDocument doc = Start(h, DRAWING);
+                // 位置を決めずに終了: 寸法は入らず、補助線も残り、また選択を待つ
+                Ui.Click(Pick(doc, "Line1"), "btnEnd");
+                Assert.True(Ui.Form<FrmMain>().Visible);
+                Assert.Equal(new[] { 10 }, h.App.GetSelectionFilters());
 
-                    Ui.Click(Ui.Form<FrmMain>(), "btnEnd");
-                    Assert.Null(Ui.Form<FrmMain>());
-                    Assert.Equal(new[] { 1, 2 }, h.App.GetSelectionFilters());
-                    Assert.Empty(Ui.Get<List<object>>(h.AddIn, "runningCommands"));
-                    XElement saved = Saved(h, doc);
-                    Assert.Empty(Dimensions(saved));
-                    Assert.Contains("Line1", SketchNames(saved));
-                }
+                Ui.Click(Ui.Form<FrmMain>(), "btnEnd");
+                Assert.Null(Ui.Form<FrmMain>());
+                Assert.Equal(new[] { 1, 2 }, h.App.GetSelectionFilters());
+                Assert.Empty(Ui.Get<List<object>>(h.AddIn, "runningCommands"));
+                XElement saved = Saved(h, doc);
+                Assert.Empty(Dimensions(saved));
+                Assert.Contains("Line1", SketchNames(saved));
             });
         }
 
         [Fact]
         public void OnlyStraightEdgesPerpendicularInTheViewAndCrossedCount()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    // 上面のビュー(モデルの z がビューの -y): z 方向のエッジ x=0 だけが線に垂直で交わる。
-                    // 斜めの線、線と交わる円弧、線の端より先の z 方向のエッジは数えない(1本だけなので短すぎる)
-                    SwDocument doc = Start(h, @"<Drawing><Sheet><View Name='Top' Position='0.1 0.1' Orientation='1 0 0 0 0 -1 0 1 0'>
+                // 上面のビュー(モデルの z がビューの -y): z 方向のエッジ x=0 だけが線に垂直で交わる。
+                // 斜めの線、線と交わる円弧、線の端より先の z 方向のエッジは数えない(1本だけなので短すぎる)
+                SwDocument doc = Start(h, @"<Drawing><Sheet><View Name='Top' Position='0.1 0.1' Orientation='1 0 0 0 0 -1 0 1 0'>
   <Line Start='0 0 0' End='0 0 -0.02'/><Line Start='0.01 0 0' End='0.02 0 -0.02'/><Line Start='0.08 0 0' End='0.08 0 -0.02'/>
   <Arc Center='0.045 0 -0.01' Start='0.045 0 0' End='0.045 0 -0.02' Normal='0 1 0'/>
   <Sketch><Line Name='Line1' Start='-0.01 0.01' End='0.06 0.01'/></Sketch></View></Sheet></Drawing>");
-                    Ui.Answer(DialogResult.OK);
-                    doc.UserSelect("Line1", false);
-                    Assert.Equal(new[] { "中心線が短すぎるため、寸法補助線を追加することが出来ません。\n" }, Ui.Messages);
-                }
+                Ui.Answer(DialogResult.OK);
+                doc.UserSelect("Line1", false);
+                Assert.Equal(new[] { "中心線が短すぎるため、寸法補助線を追加することが出来ません。\n" }, Ui.Messages);
             });
         }
     }

@@ -64,130 +64,115 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void SettingAddsUpdatesMovesAndDeletesRules()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                h.Write("p.SLDPRT", PART);
+                h.Open("p.SLDPRT");
+                FrmHoleMain f = Start(h);
+                Ui.On<FrmHoleColoring>(d =>
                 {
-                    h.Write("p.SLDPRT", PART);
-                    h.Open("p.SLDPRT");
-                    FrmHoleMain f = Start(h);
-                    Ui.On<FrmHoleColoring>(d =>
-                    {
-                        DataGridView grid = Ui.Get<DataGridView>(d, "dgvFilter");
-                        Ui.Get<ComboBox>(d, "cmbType").SelectedValue = 1;
-                        Ui.Get<NumericUpDown>(d, "numDia_s").Value = 6;
-                        Ui.Get<NumericUpDown>(d, "numDia_e").Value = 5;
-                        Ui.Get<NumericUpDown>(d, "numBoreDia_e").Value = 10;
-                        Ui.Click(d, "btnAdd");
-                        Ui.Answer(DialogResult.OK);     // 同じルールの追加は重複
-                        Ui.Click(d, "btnAdd");
-                        Ui.Get<ComboBox>(d, "cmbType").SelectedValue = 2;
-                        Ui.Click(d, "btnAdd");
-                        Ui.Get<NumericUpDown>(d, "numDia_e").Value = 8;
-                        Ui.Click(d, "btnUpdate");
-                        Ui.Click(d, "btnUp");
-                        Assert.Equal(new object[] { 2, 8.0 }, new[] { grid.Rows[0].Cells[1].Value, grid.Rows[0].Cells[4].Value });
-                        Ui.Click(d, "btnDown");
-                        Ui.Click(d, "btnDel");
-                        d.Close();
-                    });
-                    Ui.Click(f, "btnSetting");
-                    Assert.Equal("名称の重複があります。", Ui.Messages.Single());
-                    DsHole.TFILTERRow rule = Ui.Get<DsHole>(f, "dsHole").TFILTER.Single();
-                    Assert.Equal(new object[] { 1, 1, 5.0, 6.0, 0.0, 10.0, 0.0, 0.0, "#FF0000" },
-                        new object[] { rule.id, rule.Type_id, rule.Dia_s, rule.Dia_e, rule.BoreDia_s, rule.BoreDia_e, rule.BoreDepth_s, rule.BoreDepth_e, rule.Color });
-                    Assert.True(Ui.Get<Button>(f, "btnRun").Enabled);
-                }
+                    DataGridView grid = Ui.Get<DataGridView>(d, "dgvFilter");
+                    Ui.Get<ComboBox>(d, "cmbType").SelectedValue = 1;
+                    Ui.Get<NumericUpDown>(d, "numDia_s").Value = 6;
+                    Ui.Get<NumericUpDown>(d, "numDia_e").Value = 5;
+                    Ui.Get<NumericUpDown>(d, "numBoreDia_e").Value = 10;
+                    Ui.Click(d, "btnAdd");
+                    Ui.Answer(DialogResult.OK);     // 同じルールの追加は重複
+                    Ui.Click(d, "btnAdd");
+                    Ui.Get<ComboBox>(d, "cmbType").SelectedValue = 2;
+                    Ui.Click(d, "btnAdd");
+                    Ui.Get<NumericUpDown>(d, "numDia_e").Value = 8;
+                    Ui.Click(d, "btnUpdate");
+                    Ui.Click(d, "btnUp");
+                    Assert.Equal(new object[] { 2, 8.0 }, new[] { grid.Rows[0].Cells[1].Value, grid.Rows[0].Cells[4].Value });
+                    Ui.Click(d, "btnDown");
+                    Ui.Click(d, "btnDel");
+                    d.Close();
+                });
+                Ui.Click(f, "btnSetting");
+                Assert.Equal("名称の重複があります。", Ui.Messages.Single());
+                DsHole.TFILTERRow rule = Ui.Get<DsHole>(f, "dsHole").TFILTER.Single();
+                Assert.Equal(new object[] { 1, 1, 5.0, 6.0, 0.0, 10.0, 0.0, 0.0, "#FF0000" },
+                    new object[] { rule.id, rule.Type_id, rule.Dia_s, rule.Dia_e, rule.BoreDia_s, rule.BoreDia_e, rule.BoreDepth_s, rule.BoreDepth_e, rule.Color });
+                Assert.True(Ui.Get<Button>(f, "btnRun").Enabled);
             });
         }
 
         [Fact]
         public void RunColoursEachMatchedHoleWithTheFirstMatchingRule()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    h.Write("p.SLDPRT", PART);
-                    ModelDoc2 part = h.Open("p.SLDPRT");
-                    SaveRules(Rule(1, 5, 6, "#FF0000"), Rule(1, null, null, "#0000FF"), Rule(2, 7, 6, "#FFFF00"));
-                    Ui.Click(Start(h), "btnRun");
-                    Assert.Equal(new[] { 1, 0, 0, 1, 1, 0.5, 0.4, 0, 0 }, (double[])((IFeature)((PartDoc)part).FeatureByName("CBORE-M5")).GetMaterialPropertyValues2(1, null));
-                    Assert.Equal(new double[] { 0, 0, 1 }, Rgb(part, "CBORE-M8"));
-                    Assert.Equal(new double[] { 1, 1, 0 }, Rgb(part, "DRILL-6.6"));
-                    Assert.Equal(new double[] { 0, 1, 0 }, Rgb(part, "DRILL-10"));
-                    Assert.Equal(NONE, Rgb(part, "Boss-Extrude1"));
-                    Assert.True(part.GetSaveFlag());
-                    part.ShowConfiguration2("Alt");
-                    Assert.Equal(NONE, Rgb(part, "CBORE-M5"));
-                }
+                h.Write("p.SLDPRT", PART);
+                ModelDoc2 part = h.Open("p.SLDPRT");
+                SaveRules(Rule(1, 5, 6, "#FF0000"), Rule(1, null, null, "#0000FF"), Rule(2, 7, 6, "#FFFF00"));
+                Ui.Click(Start(h), "btnRun");
+                Assert.Equal(new[] { 1, 0, 0, 1, 1, 0.5, 0.4, 0, 0 }, (double[])((IFeature)((PartDoc)part).FeatureByName("CBORE-M5")).GetMaterialPropertyValues2(1, null));
+                Assert.Equal(new double[] { 0, 0, 1 }, Rgb(part, "CBORE-M8"));
+                Assert.Equal(new double[] { 1, 1, 0 }, Rgb(part, "DRILL-6.6"));
+                Assert.Equal(new double[] { 0, 1, 0 }, Rgb(part, "DRILL-10"));
+                Assert.Equal(NONE, Rgb(part, "Boss-Extrude1"));
+                Assert.True(part.GetSaveFlag());
+                part.ShowConfiguration2("Alt");
+                Assert.Equal(NONE, Rgb(part, "CBORE-M5"));
             });
         }
 
         [Fact]
         public void DelRemovesTheColourOfMatchedHolesOnly()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    h.Write("p.SLDPRT", PART.Replace("<HoleWizard Type=\"10\"", "<Appearance Configuration=\"Default\" Values=\"1 0 0 1 1 0.5 0.4 0 0\"/><HoleWizard Type=\"10\""));
-                    ModelDoc2 part = h.Open("p.SLDPRT");
-                    SaveRules(Rule(1, null, null, "#0000FF"));
-                    Ui.Click(Start(h), "btnDel");
-                    Assert.Equal(NONE, Rgb(part, "CBORE-M5"));
-                    Assert.Equal(new double[] { 0, 1, 0 }, Rgb(part, "DRILL-10"));
-                }
+                h.Write("p.SLDPRT", PART.Replace("<HoleWizard Type=\"10\"", "<Appearance Configuration=\"Default\" Values=\"1 0 0 1 1 0.5 0.4 0 0\"/><HoleWizard Type=\"10\""));
+                ModelDoc2 part = h.Open("p.SLDPRT");
+                SaveRules(Rule(1, null, null, "#0000FF"));
+                Ui.Click(Start(h), "btnDel");
+                Assert.Equal(NONE, Rgb(part, "CBORE-M5"));
+                Assert.Equal(new double[] { 0, 1, 0 }, Rgb(part, "DRILL-10"));
             });
         }
 
         [Fact]
         public void AutoColoursHolesAddedToTheActivePart()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    const string HOLE = "<Feature Name=\"H\" Type=\"HoleWzd\"><HoleWizard Type=\"22\" Standard2=\"9\" HoleDiameter=\"0.005\"/></Feature>";
-                    h.Write("p.SLDPRT", PART);
-                    h.Write("q.SLDPRT", PART);
-                    SwPart p = (SwPart)h.Open("p.SLDPRT");
-                    SaveRules(Rule(2, null, null, "#FF0000"));
-                    FrmHoleMain f = Start(h);
-                    SwPart q = (SwPart)h.Open("q.SLDPRT");
-                    q.UserAddFeature(HOLE);
-                    Assert.Equal(new double[] { 1, 0, 0 }, Rgb(q, "H"));
-                    h.App.QuitDoc("q.SLDPRT");
-                    p.UserAddFeature(HOLE);
-                    Assert.Equal(new double[] { 1, 0, 0 }, Rgb(p, "H"));
-                    Ui.Get<CheckBox>(f, "cbAuto").Checked = false;
-                    p.UserAddFeature(HOLE.Replace("\"H\"", "\"H2\""));
-                    Assert.Equal(NONE, Rgb(p, "H2"));
-                }
+                const string HOLE = "<Feature Name=\"H\" Type=\"HoleWzd\"><HoleWizard Type=\"22\" Standard2=\"9\" HoleDiameter=\"0.005\"/></Feature>";
+                h.Write("p.SLDPRT", PART);
+                h.Write("q.SLDPRT", PART);
+                SwPart p = (SwPart)h.Open("p.SLDPRT");
+                SaveRules(Rule(2, null, null, "#FF0000"));
+                FrmHoleMain f = Start(h);
+                SwPart q = (SwPart)h.Open("q.SLDPRT");
+                q.UserAddFeature(HOLE);
+                Assert.Equal(new double[] { 1, 0, 0 }, Rgb(q, "H"));
+                h.App.QuitDoc("q.SLDPRT");
+                p.UserAddFeature(HOLE);
+                Assert.Equal(new double[] { 1, 0, 0 }, Rgb(p, "H"));
+                Ui.Get<CheckBox>(f, "cbAuto").Checked = false;
+                p.UserAddFeature(HOLE.Replace("\"H\"", "\"H2\""));
+                Assert.Equal(NONE, Rgb(p, "H2"));
             });
         }
 
         [Fact]
         public void CloseAndRunAgainRestoresRulesChecksAndSize()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    h.Write("p.SLDPRT", PART);
-                    h.Open("p.SLDPRT");
-                    FrmHoleMain f = Start(h);
-                    Ui.Get<DsHole>(f, "dsHole").TFILTER.Rows.Add(Rule(2, 1, 2, "#00FF00"));
-                    Ui.Get<CheckBox>(f, "cbAuto").Checked = false;
-                    Ui.Get<CheckBox>(f, "cbRebuild").Checked = true;
-                    f.Size = new System.Drawing.Size(260, 300);
-                    Ui.Click(f, "btnClose");
-                    f = Start(h);
-                    Assert.Equal("#00FF00", Ui.Get<DsHole>(f, "dsHole").TFILTER.Single().Color);
-                    Assert.False(Ui.Get<CheckBox>(f, "cbAuto").Checked);
-                    Assert.True(Ui.Get<CheckBox>(f, "cbRebuild").Checked);
-                    Assert.Equal(new System.Drawing.Size(260, 300), f.Size);
-                }
+                h.Write("p.SLDPRT", PART);
+                h.Open("p.SLDPRT");
+                FrmHoleMain f = Start(h);
+                Ui.Get<DsHole>(f, "dsHole").TFILTER.Rows.Add(Rule(2, 1, 2, "#00FF00"));
+                Ui.Get<CheckBox>(f, "cbAuto").Checked = false;
+                Ui.Get<CheckBox>(f, "cbRebuild").Checked = true;
+                f.Size = new System.Drawing.Size(260, 300);
+                Ui.Click(f, "btnClose");
+                f = Start(h);
+                Assert.Equal("#00FF00", Ui.Get<DsHole>(f, "dsHole").TFILTER.Single().Color);
+                Assert.False(Ui.Get<CheckBox>(f, "cbAuto").Checked);
+                Assert.True(Ui.Get<CheckBox>(f, "cbRebuild").Checked);
+                Assert.Equal(new System.Drawing.Size(260, 300), f.Size);
             });
         }
 
@@ -212,26 +197,23 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void UpdateToADuplicateRuleIsRefused()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                h.Write("p.SLDPRT", PART);
+                h.Open("p.SLDPRT");
+                SaveRules(Rule(2, 1, 2, "#FF0000"), Rule(2, 3, 4, "#0000FF"));
+                FrmHoleMain f = Start(h);
+                Ui.On<FrmHoleColoring>(d =>
                 {
-                    h.Write("p.SLDPRT", PART);
-                    h.Open("p.SLDPRT");
-                    SaveRules(Rule(2, 1, 2, "#FF0000"), Rule(2, 3, 4, "#0000FF"));
-                    FrmHoleMain f = Start(h);
-                    Ui.On<FrmHoleColoring>(d =>
-                    {
-                        Ui.Get<NumericUpDown>(d, "numDia_s").Value = 3;
-                        Ui.Get<NumericUpDown>(d, "numDia_e").Value = 4;
-                        Ui.Answer(DialogResult.OK);
-                        Ui.Click(d, "btnUpdate");   // 先頭のルールを2番目と同じにする
-                        d.Close();
-                    });
-                    Ui.Click(f, "btnSetting");
-                    Assert.Equal("名称の重複があります。", Ui.Messages.Single());
-                    Assert.Equal(2.0, Ui.Get<DsHole>(f, "dsHole").TFILTER.FindByid(1).Dia_e);
-                }
+                    Ui.Get<NumericUpDown>(d, "numDia_s").Value = 3;
+                    Ui.Get<NumericUpDown>(d, "numDia_e").Value = 4;
+                    Ui.Answer(DialogResult.OK);
+                    Ui.Click(d, "btnUpdate");   // 先頭のルールを2番目と同じにする
+                    d.Close();
+                });
+                Ui.Click(f, "btnSetting");
+                Assert.Equal("名称の重複があります。", Ui.Messages.Single());
+                Assert.Equal(2.0, Ui.Get<DsHole>(f, "dsHole").TFILTER.FindByid(1).Dia_e);
             });
         }
     }

@@ -63,73 +63,64 @@ namespace BRIVIMEX.ES.SWAT.Tests
         [Fact]
         public void RunAddsLackingCurvesAndRoundsDecimals()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    h.Write("block.SLDDRW", DRAWING);
-                    h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion, 3);
-                    h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption, 1);
-                    ModelDoc2 doc = h.Open("block.SLDDRW");
-                    string dxf = Convert(h, 2);     // 小数点第3位
+                h.Write("block.SLDDRW", DRAWING);
+                h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion, 3);
+                h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption, 1);
+                ModelDoc2 doc = h.Open("block.SLDDRW");
+                string dxf = Convert(h, 2);     // 小数点第3位
 
-                    Assert.Matches(@"block_\d{12}\.DXF$", dxf);
-                    List<string> entities = Entities(dxf);
-                    Assert.Equal(new[] { "LINE AdjustedCurve 118.457 81.543 153.457 81.543", "ARC AdjustedCurve 123.457 81.543 5 270 90", "CIRCLE AdjustedCurve 133.457 81.543 4" },
-                        entities.Where(e => e.Contains("AdjustedCurve")));
-                    Assert.Contains("LINE 0 123.457 76.543 143.457 76.543", entities);
-                    Assert.Equal(8, entities.Count);
-                    Assert.Equal(3, doc.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsLinearDecimalPlaces));
-                    Assert.Equal(3, h.App.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion));
-                    Assert.Equal(1, h.App.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption));
-                }
+                Assert.Matches(@"block_\d{12}\.DXF$", dxf);
+                List<string> entities = Entities(dxf);
+                Assert.Equal(new[] { "LINE AdjustedCurve 118.457 81.543 153.457 81.543", "ARC AdjustedCurve 123.457 81.543 5 270 90", "CIRCLE AdjustedCurve 133.457 81.543 4" },
+                    entities.Where(e => e.Contains("AdjustedCurve")));
+                Assert.Contains("LINE 0 123.457 76.543 143.457 76.543", entities);
+                Assert.Equal(8, entities.Count);
+                Assert.Equal(3, doc.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsLinearDecimalPlaces));
+                Assert.Equal(3, h.App.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion));
+                Assert.Equal(1, h.App.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption));
             });
         }
 
         [Fact]
         public void RunOnUnsavedDrawingWarnsAndWritesNothing()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                Action run = () =>
                 {
-                    Action run = () =>
+                    Ui.On<SuitableDXFDialog>(f =>
                     {
-                        Ui.On<SuitableDXFDialog>(f =>
-                        {
-                            Ui.Answer(DialogResult.OK);
-                            Ui.Click(f, "btnChange");
-                            f.Close();
-                        });
-                        h.App.RunCommand("SuitableDXF");
-                    };
-                    // 一度も保存されていない図面
-                    h.App.NewDocument(h.Write("new.SLDDRW", DRAWING), 0, 0, 0);
-                    run();
-                    // 未保存の変更がある図面
-                    h.Write("block.SLDDRW", DRAWING);
-                    h.Open("block.SLDDRW").SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsLinearDecimalPlaces, 2);
-                    run();
-                    Assert.Equal(2, Ui.Messages.Count(m => m.StartsWith("フォルダのパスを取得出来ませんでした。")));
-                    Assert.Empty(Directory.GetFiles(h.Dir, "*.DXF"));
-                }
+                        Ui.Answer(DialogResult.OK);
+                        Ui.Click(f, "btnChange");
+                        f.Close();
+                    });
+                    h.App.RunCommand("SuitableDXF");
+                };
+                // 一度も保存されていない図面
+                h.App.NewDocument(h.Write("new.SLDDRW", DRAWING), 0, 0, 0);
+                run();
+                // 未保存の変更がある図面
+                h.Write("block.SLDDRW", DRAWING);
+                h.Open("block.SLDDRW").SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swUnitsLinearDecimalPlaces, 2);
+                run();
+                Assert.Equal(2, Ui.Messages.Count(m => m.StartsWith("フォルダのパスを取得出来ませんでした。")));
+                Assert.Empty(Directory.GetFiles(h.Dir, "*.DXF"));
             });
         }
 
         [Fact]
         public void OutputAtFullScaleMultipliesBySheetScale()
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
-                {
-                    // 1:2 のシート、DXF 出力の尺度 1:1: エクスポートも補う線も実寸(シートの2倍)
-                    h.Write("plate.SLDDRW", "<Drawing><Sheet Scale='1:2'><View Name='View1' Position='0.1 0.05'><Line Start='0 0 0' End='0.02 0 0'/>"
-                        + "<Sketch><Line Start='0 0.01' End='0.02 0.01'/></Sketch></View></Sheet></Drawing>");
-                    h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfOutputNoScale, 1);
-                    h.Open("plate.SLDDRW");
-                    Assert.Equal(new[] { "LINE AdjustedCurve 200 120 240 120", "LINE 0 200 100 240 100" }, Entities(Convert(h, 7)));
-                }
+                // 1:2 のシート、DXF 出力の尺度 1:1: エクスポートも補う線も実寸(シートの2倍)
+                h.Write("plate.SLDDRW", "<Drawing><Sheet Scale='1:2'><View Name='View1' Position='0.1 0.05'><Line Start='0 0 0' End='0.02 0 0'/>"
+                    + "<Sketch><Line Start='0 0.01' End='0.02 0.01'/></Sketch></View></Sheet></Drawing>");
+                h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfOutputNoScale, 1);
+                h.Open("plate.SLDDRW");
+                Assert.Equal(new[] { "LINE AdjustedCurve 200 120 240 120", "LINE 0 200 100 240 100" }, Entities(Convert(h, 7)));
             });
         }
     }

@@ -24,6 +24,20 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         /// <summary>
+        /// 新しいホストで本体を UI スレッドで実行する(Ui.Run)
+        /// </summary>
+        public static void Run(Action<TestHost> body)
+        {
+            Ui.Run(() =>
+            {
+                using (TestHost h = new TestHost())
+                {
+                    body(h);
+                }
+            });
+        }
+
+        /// <summary>
         /// ドキュメントを書く(相対パス)
         /// </summary>
         public string Write(string name, string xml)

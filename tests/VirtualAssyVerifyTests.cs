@@ -38,20 +38,17 @@ namespace BRIVIMEX.ES.SWAT.Tests
         /// </summary>
         private static void RunTool(Action<TestHost, FrmAssyVerify> body, string subAttributes = "")
         {
-            Ui.Run(() =>
+            TestHost.Run(h =>
             {
-                using (TestHost h = new TestHost())
+                WriteAssembly(h, subAttributes);
+                h.Open("top.SLDASM");
+                Assert.True(h.App.RunCommand("VirtualAssyVerify"));
+                Ui.WaitFor(() => Ui.Form<FrmAssyVerify>() != null && Ui.Get<bool>(Ui.Form<FrmAssyVerify>(), "initCompDisp"));
+                FrmAssyVerify f = Ui.Form<FrmAssyVerify>();
+                body(h, f);
+                if (Ui.Form<FrmAssyVerify>() != null)
                 {
-                    WriteAssembly(h, subAttributes);
-                    h.Open("top.SLDASM");
-                    Assert.True(h.App.RunCommand("VirtualAssyVerify"));
-                    Ui.WaitFor(() => Ui.Form<FrmAssyVerify>() != null && Ui.Get<bool>(Ui.Form<FrmAssyVerify>(), "initCompDisp"));
-                    FrmAssyVerify f = Ui.Form<FrmAssyVerify>();
-                    body(h, f);
-                    if (Ui.Form<FrmAssyVerify>() != null)
-                    {
-                        End(f);
-                    }
+                    End(f);
                 }
             });
         }
