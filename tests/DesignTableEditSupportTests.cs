@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -83,8 +81,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
 
         private static void DoubleClick(DesignTableEdit f, int row, int column)
         {
-            typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Grid(f), new object[] { new DataGridViewCellEventArgs(column, row) });
+            Ui.ClickCell(Grid(f), "OnCellDoubleClick", column, row);
         }
 
         /// <summary>
@@ -96,18 +93,9 @@ namespace BRIVIMEX.ES.SWAT.Tests
             {
                 Ui.Get<TextBox>(d, box).Text = wrong;
                 Ui.Answer(DialogResult.OK);
-                Ui.On<T>(d2 =>
-                {
-                    Ui.Get<TextBox>(d2, box).Text = right;
-                    Ui.Click(d2, "btnOK");
-                });
+                Type<T>(box, right);
                 Ui.Click(d, "btnOK");
             });
-        }
-
-        private static int RunningCommands(TestHost h)
-        {
-            return Ui.Get<List<object>>(h.AddIn, "runningCommands").Count;
         }
 
         [Fact]
@@ -137,7 +125,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
             {
                 WritePart(h, Table(2, 2, TABLE));
                 Run(h, DialogResult.OK);
-                Ui.WaitFor(() => Ui.Form<DesignTableEdit>() == null && RunningCommands(h) == 0);
+                Ui.WaitFor(() => Ui.Form<DesignTableEdit>() == null && h.RunningCommands.Count == 0);
                 Assert.StartsWith("設計表の形式が正しくありません", Ui.Messages[0]);
             });
         }
@@ -258,10 +246,10 @@ namespace BRIVIMEX.ES.SWAT.Tests
             {
                 WritePart(h, Table(2, 1, TABLE));
                 Run(h, DialogResult.No);
-                Assert.Equal(1, RunningCommands(h));
+                Assert.Equal(1, h.RunningCommands.Count);
                 h.App.QuitDoc("block.SLDPRT");
                 Assert.Null(Ui.Form<DesignTableEdit>());
-                Assert.Equal(0, RunningCommands(h));
+                Assert.Equal(0, h.RunningCommands.Count);
             });
         }
 
@@ -291,9 +279,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 DesignTableEdit f = Run(h, DialogResult.No);
                 Assert.Equal(System.Math.PI / 2, double.Parse(Cell(f, 0, 2)), 10);
                 Ui.Click(f, "btnSave");
-                int err = 0, warn = 0;
-                h.App.IActiveDoc2.Save3(1, ref err, ref warn);
-                XElement table = XDocument.Load(Path.Combine(h.Dir, "block.SLDPRT")).Root.Element("DesignTable");
+                XElement table = TestHost.Save(h.App.IActiveDoc2).Element("DesignTable");
                 double[] written = table.Elements("Cell").Where(c => (int)c.Attribute("Column") == 2 && (int)c.Attribute("Row") > 2).Select(c => System.Math.Round(double.Parse(c.Value), 9)).ToArray();
                 Assert.Equal(new[] { 90.0, 45.0 }, written);
             });

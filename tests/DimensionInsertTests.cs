@@ -45,15 +45,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         /// <summary>
-        /// 保存した図面(ビューの寸法「値 位置」と、スケッチ要素の名前)
+        /// 保存した図面のビューの寸法「値 位置」と、スケッチ要素の名前
         /// </summary>
-        private static XElement Saved(TestHost h, ModelDoc2 doc)
-        {
-            int err = 0, warn = 0;
-            doc.Save3(1, ref err, ref warn);
-            return XElement.Load(System.IO.Path.Combine(h.Dir, "block.SLDDRW"));
-        }
-
         private static List<string> Dimensions(XElement drawing)
         {
             return drawing.Descendants("Dimension").Select(d => Math.Round((double)d.Attribute("Value"), 9).ToString(CultureInfo.InvariantCulture) + " " + d.Attribute("Position").Value).ToList();
@@ -75,15 +68,15 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 doc.UserClick(0.2, 0.1);
                 Assert.Equal(new[] { "寸法補助線の追加が完了しました。" }, Ui.Messages);
                 // 線の始点に近い順(x=0.04, 0.01, 0)の隣り合う2本ずつ
-                Assert.Equal(new[] { "0.03 0.2 0.1", "0.01 0.2 0.1" }, Dimensions(Saved(h, doc)));
-                Assert.DoesNotContain("Line1", SketchNames(Saved(h, doc)));
+                Assert.Equal(new[] { "0.03 0.2 0.1", "0.01 0.2 0.1" }, Dimensions(TestHost.Save(doc)));
+                Assert.DoesNotContain("Line1", SketchNames(TestHost.Save(doc)));
 
                 // 「削除する」を外すと補助線は残る
                 Ui.Get<CheckBox>(Ui.Form<FrmMain>(), "chbDelete").Checked = false;
                 Pick(doc, "Line2");
                 Ui.Answer(DialogResult.OK);
                 doc.UserClick(0.15, 0.12);
-                XElement saved = Saved(h, doc);
+                XElement saved = TestHost.Save(doc);
                 Assert.Equal(4, Dimensions(saved).Count);
                 Assert.Contains("Line2", SketchNames(saved));
             });
@@ -103,7 +96,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Assert.Equal(new[] { "中心線が短すぎるため、寸法補助線を追加することが出来ません。\n",
                     "寸法補助線の位置を決定するために削除された中心線が見つかりませんでした。", "削除した寸法補助線は一つのみです。" }, Ui.Messages);
                 Assert.Null(Ui.Form<FrmInsertPos>());
-                Assert.Empty(Dimensions(Saved(h, doc)));
+                Assert.Empty(Dimensions(TestHost.Save(doc)));
             });
         }
 
@@ -122,8 +115,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Ui.Click(Ui.Form<FrmMain>(), "btnEnd");
                 Assert.Null(Ui.Form<FrmMain>());
                 Assert.Equal(new[] { 1, 2 }, h.App.GetSelectionFilters());
-                Assert.Empty(Ui.Get<List<object>>(h.AddIn, "runningCommands"));
-                XElement saved = Saved(h, doc);
+                Assert.Empty(h.RunningCommands);
+                XElement saved = TestHost.Save(doc);
                 Assert.Empty(Dimensions(saved));
                 Assert.Contains("Line1", SketchNames(saved));
             });

@@ -192,8 +192,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     Ui.Answer(DialogResult.OK);     // 下位アセンブリも変更
                     Ui.Answer(DialogResult.OK);     // 未保存
                     Ui.Click(f, "btnRun");
-                    int err = 0, warn = 0;
-                    sub.Save3(1, ref err, ref warn);
+                    TestHost.Save(sub);
                     Ui.Answer(DialogResult.OK);     // 下位アセンブリも変更
                     Ui.Answer(DialogResult.Cancel); // 開いている2つを閉じるか
                     Ui.Click(f, "btnRun");

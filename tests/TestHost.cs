@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Xml.Linq;
 using BRIVIMEX.ES.SWAT.AddIn;
 using SolidWorks.Interop.sldworks;
 
@@ -52,6 +54,24 @@ namespace BRIVIMEX.ES.SWAT.Tests
         {
             int err = 0, warn = 0;
             return App.OpenDoc6(Path.Combine(Dir, name), 0, 1, "", ref err, ref warn);
+        }
+
+        /// <summary>
+        /// ドキュメントを保存し、保存したファイルの XML を返す
+        /// </summary>
+        public static XElement Save(ModelDoc2 doc)
+        {
+            int err = 0, warn = 0;
+            doc.Save3(1, ref err, ref warn);
+            return XElement.Load(doc.GetPathName());
+        }
+
+        /// <summary>
+        /// アドインで実行中のコマンド(CommandFinished で消える)
+        /// </summary>
+        public List<object> RunningCommands
+        {
+            get { return Ui.Get<List<object>>(AddIn, "runningCommands"); }
         }
 
         public void Dispose()

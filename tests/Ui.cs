@@ -186,6 +186,14 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         /// <summary>
+        /// グリッドのセルのイベント(handler は OnCellClick、OnCellContentClick、OnCellDoubleClick など)
+        /// </summary>
+        public static void ClickCell(DataGridView grid, string handler, int column, int row)
+        {
+            typeof(DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+        }
+
+        /// <summary>
         /// ボタンを押す
         /// </summary>
         public static void Click(object owner, string button)

@@ -97,14 +97,6 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         /// <summary>
-        /// グリッドのセルのクリック(ボタンセルは CellContentClick)
-        /// </summary>
-        private static void ClickCell(DataGridView grid, string handler, int column, int row)
-        {
-            typeof(DataGridView).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
-        }
-
-        /// <summary>
         /// ボタンで開くファイルダイアログにパスを入れて決定し、続くメッセージに answers で答える
         /// </summary>
         private static void AnswerFile(FrmAssyVerify f, string button, string path, params DialogResult[] answers)
@@ -178,16 +170,16 @@ namespace BRIVIMEX.ES.SWAT.Tests
             RunTool((h, f) =>
             {
                 AddSteps(f, 2);
-                ClickCell(Grid(f), "OnCellContentClick", 3, 0);
+                Ui.ClickCell(Grid(f), "OnCellContentClick", 3, 0);
                 FrmProcSetting s = Ui.Form<FrmProcSetting>();
                 Assert.False(f.Visible);
                 Assert.True(Hidden(f).All(x => x));     // 未登録の構成部品は非表示
                 AdvancedDataGridView.TreeGridView tree = Ui.Get<AdvancedDataGridView.TreeGridView>(s, "tgv_CompTree");
                 Assert.Equal(4, tree.RowCount);          // top, sub-1, partA-1, partB-1(sub-1 は閉じている)
 
-                ClickCell(tree, "OnCellClick", 2, 2);    // partA-1 のプレビュー
+                Ui.ClickCell(tree, "OnCellClick", 2, 2);    // partA-1 のプレビュー
                 Assert.False(Comps(f)[3].comp.IsHidden(false));
-                ClickCell(tree, "OnCellClick", 1, 2);    // partA-1 をチェック
+                Ui.ClickCell(tree, "OnCellClick", 1, 2);    // partA-1 をチェック
                 Assert.True((bool)tree.Rows[2].Cells[1].Value);
 
                 Ui.Click(s, "btn_DispSelect");
@@ -201,7 +193,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Assert.True(f.Visible);
                 Assert.Equal(new[] { 1, -1, 1, 1, -1 }, ProcNos(f));
 
-                ClickCell(Grid(f), "OnCellContentClick", 3, 1);
+                Ui.ClickCell(Grid(f), "OnCellContentClick", 3, 1);
                 tree = Ui.Get<AdvancedDataGridView.TreeGridView>(Ui.Form<FrmProcSetting>(), "tgv_CompTree");
                 Assert.True(tree.Rows[2].ReadOnly);      // 前の手順の部品は変更不可
                 Assert.True((bool)tree.Rows[2].Cells[1].Value);
@@ -215,7 +207,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
             RunTool((h, f) =>
             {
                 AddSteps(f, 2, 1, 1, 2, 2, -1);
-                ClickCell(Grid(f), "OnCellContentClick", 1, 0);
+                Ui.ClickCell(Grid(f), "OnCellContentClick", 1, 0);
                 Assert.Equal(new[] { false, false, true, true, true }, Hidden(f));
                 Assert.Equal(new[] { System.Drawing.Color.Olive, System.Drawing.Color.White }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
                 Ui.Click(f, "btn_ExecClear");
@@ -291,14 +283,14 @@ namespace BRIVIMEX.ES.SWAT.Tests
             RunTool((h, f) =>
             {
                 AddSteps(f, 1, 1);
-                ClickCell(Grid(f), "OnCellContentClick", 1, 0);
+                Ui.ClickCell(Grid(f), "OnCellContentClick", 1, 0);
                 Ui.Answer(DialogResult.Cancel);
                 Ui.Click(f, "btn_End");
                 Assert.True(f.Visible);
                 End(f);
                 Assert.Null(Ui.Form<FrmAssyVerify>());
                 Assert.Equal(new[] { false, false, false, false, true }, Comps(f).Select(c => c.comp.IsHidden(false)));
-                Assert.Empty(Ui.Get<List<object>>(h.AddIn, "runningCommands"));
+                Assert.Empty(h.RunningCommands);
             });
         }
 
