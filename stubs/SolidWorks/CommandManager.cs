@@ -10,7 +10,7 @@ namespace SolidWorks.Interop.sldworks
 
         public CommandGroup CreateCommandGroup2(int UserID, string Title, string ToolTip, string Hint, int Position, bool IgnorePreviousVersion, ref int Errors)
         {
-            CommandGroup group = new CommandGroup(UserID, Title);
+            CommandGroup group = new CommandGroup(UserID);
             groups.Add(group);
             return group;
         }
@@ -34,13 +34,11 @@ namespace SolidWorks.Interop.sldworks
     public class CommandGroup
     {
         internal readonly int UserID;
-        internal readonly string Title;
         internal readonly List<CommandItem> Items = new List<CommandItem>();
 
-        internal CommandGroup(int userID, string title)
+        internal CommandGroup(int userID)
         {
             UserID = userID;
-            Title = title;
         }
 
         public bool HasToolbar { get; set; }

@@ -384,7 +384,6 @@ namespace SolidWorks.Interop.swconst
 
     public enum swDimensionParamType_e
     {
-        swDimensionParamTypeUnknown = 0,
         swDimensionParamTypeDoubleLinear = 1,
         swDimensionParamTypeDoubleAngular = 2
     }

@@ -102,7 +102,6 @@ namespace SolidWorks.Interop.sldworks
     public partial class SldWorks
     {
         private readonly List<int> selectionFilters = new List<int>();
-        private bool applySelectionFilter;
 
         public object GetMathUtility()
         {
@@ -129,9 +128,11 @@ namespace SolidWorks.Interop.sldworks
             }
         }
 
+        /// <summary>
+        /// 選択フィルターを効かせる(スタンドインの選択は名前で行うため、フィルターは選択を妨げない)
+        /// </summary>
         public void SetApplySelectionFilter(bool State)
         {
-            applySelectionFilter = State;
         }
     }
 

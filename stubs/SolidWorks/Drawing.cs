@@ -110,8 +110,6 @@ namespace SolidWorks.Interop.sldworks
 
     public abstract partial class SwDocument
     {
-        private bool addToDB;
-
         /// <summary>
         /// ドキュメントのユーザー設定(&lt;UserPreference Name Value&gt;、Name は swUserPreferenceIntegerValue_e の名前)
         /// </summary>
@@ -140,11 +138,10 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// 推測(スナップ)を使わずに追加する。スタンドインは推測しないので、値を持つだけ。
+        /// 推測(スナップ)を使わずに追加する。スタンドインは推測しないので、何もしない。
         /// </summary>
         public void SetAddToDB(bool SetToDB)
         {
-            addToDB = SetToDB;
         }
 
         /// <summary>

@@ -133,23 +133,9 @@ namespace SolidWorks.Interop.swconst
     }
 
     /// <summary>
-    /// 穴ウィザードの穴の種類(プロジェクトは値で比べる)
+    /// 穴ウィザードの穴の種類(プロジェクトは型に入れて値で比べるだけで、値の名前は使わない)
     /// </summary>
     public enum swWzdHoleTypes_e
     {
-        swCounterBoreBlind = 10,
-        swCounterBoreBlindCounterSinkMiddle = 11,
-        swCounterBoreBlindCounterSinkTop = 12,
-        swCounterBoreBlindCounterSinkTopmiddle = 13,
-        swCounterBoreThru = 14,
-        swCounterBoreThruCounterSinkBottom = 15,
-        swCounterBoreThruCounterSinkMiddle = 16,
-        swCounterBoreThruCounterSinkMiddleBottom = 17,
-        swCounterBoreThruCounterSinkTop = 18,
-        swCounterBoreThruCounterSinkTopBottom = 19,
-        swCounterBoreThruCounterSinkTopMiddle = 20,
-        swCounterBoreThruCounterSinkTopMiddleBottom = 21,
-        swHoleBlind = 22,
-        swHoleThru = 25
     }
 }

@@ -15,8 +15,6 @@ namespace SolidWorks.Interop.sldworks
         internal readonly List<SwDocument> Documents = new List<SwDocument>();
         private SwDocument active;
         private readonly Dictionary<int, int> intPreferences = new Dictionary<int, int>();
-        private readonly Dictionary<int, double> doublePreferences = new Dictionary<int, double>();
-        private readonly Dictionary<int, bool> togglePreferences = new Dictionary<int, bool>();
         private object addinCallbacks;
         private CommandManager commandManager;
 
@@ -96,11 +94,6 @@ namespace SolidWorks.Interop.sldworks
         public object GetDocuments()
         {
             return Documents.Cast<object>().ToArray();
-        }
-
-        public void CloseDoc(string Name)
-        {
-            QuitDoc(Name);
         }
 
         /// <summary>
@@ -213,27 +206,12 @@ namespace SolidWorks.Interop.sldworks
             return true;
         }
 
+        /// <summary>
+        /// 実数の設定(プロジェクトは読むだけで設定しないため、既定の 0)
+        /// </summary>
         public double GetUserPreferenceDoubleValue(int UserPreferenceValue)
         {
-            double value;
-            return doublePreferences.TryGetValue(UserPreferenceValue, out value) ? value : 0;
-        }
-
-        public bool SetUserPreferenceDoubleValue(int UserPreferenceValue, double Value)
-        {
-            doublePreferences[UserPreferenceValue] = Value;
-            return true;
-        }
-
-        public bool GetUserPreferenceToggle(int UserPreferenceValue)
-        {
-            bool value;
-            return togglePreferences.TryGetValue(UserPreferenceValue, out value) && value;
-        }
-
-        public void SetUserPreferenceToggle(int UserPreferenceValue, bool OnFlag)
-        {
-            togglePreferences[UserPreferenceValue] = OnFlag;
+            return 0;
         }
         #endregion
 

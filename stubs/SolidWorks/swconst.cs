@@ -27,8 +27,7 @@ namespace SolidWorks.Interop.swconst
     public enum swInConfigurationOpts_e
     {
         swThisConfiguration = 1,
-        swAllConfiguration = 2,
-        swSpecifyConfiguration = 3
+        swAllConfiguration = 2
     }
 
     public enum swCommandItemType_e
