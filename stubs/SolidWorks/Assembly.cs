@@ -106,7 +106,7 @@ namespace SolidWorks.Interop.sldworks
 
         private void SetSelectedHidden(bool hidden)
         {
-            foreach (SwComponent c in Selection.Items.Select(i => i.Object).OfType<SwComponent>())
+            foreach (SwComponent c in Selection.Items.OfType<SwComponent>())
             {
                 c.Hidden = hidden;
             }

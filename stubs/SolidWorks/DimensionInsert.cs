@@ -143,7 +143,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public bool DeleteSelection(bool ConfirmFlag)
         {
-            bool deleted = Selection.Items.Any(i => i.Object is SwSketchSegment);
+            bool deleted = Selection.Items.OfType<SwSketchSegment>().Any();
             EditDelete();
             return deleted;
         }
@@ -162,7 +162,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public object AddDimension2(double X, double Y, double Z)
         {
-            List<SwEdge> edges = Selection.Items.Select(i => i.Object).OfType<SwEdge>().ToList();
+            List<SwEdge> edges = Selection.Items.OfType<SwEdge>().ToList();
             if (edges.Count != 2 || edges[0].View != edges[1].View || edges.Any(e => !e.IsLine()))
             {
                 return null;

@@ -33,7 +33,7 @@ namespace SolidWorks.Interop.sldworks
             App = app;
             Path = path;
             Xml = xml;
-            Selection = new SwSelectionMgr(this);
+            Selection = new SwSelectionMgr();
             if (!Root.Elements("Configuration").Any())
             {
                 Root.AddFirst(new XElement("Configuration", new XAttribute("Name", "Default")));
@@ -149,7 +149,7 @@ namespace SolidWorks.Interop.sldworks
 
         public void ClearSelection2(bool All)
         {
-            Selection.Clear();
+            Selection.Items.Clear();
         }
 
         /// <summary>
@@ -251,12 +251,21 @@ namespace SolidWorks.Interop.sldworks
             {
                 throw new ArgumentException("no object named " + name);
             }
+            Select(target, append);
+            RaiseNewSelection();
+        }
+
+        /// <summary>
+        /// 選択する(append でなければ前の選択を外す)。API の選択(Select4)もこれを使う。
+        /// </summary>
+        internal bool Select(object target, bool append)
+        {
             if (!append)
             {
-                Selection.Clear();
+                Selection.Items.Clear();
             }
-            Selection.Add(target, null);
-            RaiseNewSelection();
+            Selection.Items.Add(target);
+            return true;
         }
 
         /// <summary>
@@ -353,29 +362,10 @@ namespace SolidWorks.Interop.sldworks
     /// </summary>
     public partial class SwSelectionMgr : SelectionMgr
     {
-        internal class Item
-        {
-            internal object Object;
-            internal object Data;
-        }
-
-        private readonly SwDocument doc;
-        internal readonly List<Item> Items = new List<Item>();
-
-        internal SwSelectionMgr(SwDocument doc)
-        {
-            this.doc = doc;
-        }
-
-        internal void Clear()
-        {
-            Items.Clear();
-        }
-
-        internal void Add(object obj, object data)
-        {
-            Items.Add(new Item { Object = obj, Data = data });
-        }
+        /// <summary>
+        /// 選択されたオブジェクト(選択の順)
+        /// </summary>
+        internal readonly List<object> Items = new List<object>();
 
         public int GetSelectedObjectCount()
         {
@@ -387,22 +377,25 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public int GetSelectedObjectType3(int Index, int Mark)
         {
-            ISwSelectable s = (Index >= 1 && Index <= Items.Count) ? Items[Index - 1].Object as ISwSelectable : null;
+            ISwSelectable s = GetSelectedObject6(Index, Mark) as ISwSelectable;
             return s == null ? 0 : s.SelectType;
         }
 
         public object GetSelectedObject6(int Index, int Mark)
         {
-            return (Index >= 1 && Index <= Items.Count) ? Items[Index - 1].Object : null;
+            return (Index >= 1 && Index <= Items.Count) ? Items[Index - 1] : null;
         }
 
+        /// <summary>
+        /// 選択に加える(Data の印などはこのスタンドインでは使わない)
+        /// </summary>
         public bool AddSelectionListObject(object Object, object Data)
         {
             if (Object == null)
             {
                 return false;
             }
-            Add(Object, Data);
+            Items.Add(Object);
             return true;
         }
     }

@@ -157,25 +157,12 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public void EditDelete()
         {
-            foreach (SwSketchSegment s in Selection.Items.Select(i => i.Object).OfType<SwSketchSegment>().ToList())
+            foreach (SwSketchSegment s in Selection.Items.OfType<SwSketchSegment>().ToList())
             {
                 s.X.Remove();
                 Modified();
             }
-            Selection.Clear();
-        }
-
-        /// <summary>
-        /// API での選択(Select4)
-        /// </summary>
-        internal bool Select(object target, bool append)
-        {
-            if (!append)
-            {
-                Selection.Clear();
-            }
-            Selection.Add(target, null);
-            return true;
+            Selection.Items.Clear();
         }
     }
 
@@ -219,7 +206,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public override bool SketchUseEdge2(bool Chain)
         {
-            List<SwEdge> edges = Selection.Items.Select(i => i.Object).OfType<SwEdge>().Where(e => e.View == activeView).ToList();
+            List<SwEdge> edges = Selection.Items.OfType<SwEdge>().Where(e => e.View == activeView).ToList();
             foreach (SwEdge e in edges)
             {
                 activeView.Sketch.Add(e.ToSketch());
