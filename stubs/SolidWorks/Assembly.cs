@@ -116,19 +116,11 @@ namespace SolidWorks.Interop.sldworks
     public partial class SwAssembly
     {
         /// <summary>
-        /// 要素ごとの構成部品(同じ要素のフィーチャー "Reference" とは別のオブジェクト)
+        /// 要素の構成部品(同じ要素のフィーチャー "Reference" とは別のオブジェクト)
         /// </summary>
-        private readonly Dictionary<XElement, SwComponent> components = new Dictionary<XElement, SwComponent>();
-
         internal SwComponent WrapComponent(XElement x, SwComponent parent)
         {
-            SwComponent c;
-            if (!components.TryGetValue(x, out c))
-            {
-                c = new SwComponent(this, x, parent);
-                components[x] = c;
-            }
-            return c;
+            return Wrap(x, e => new SwComponent(this, e, parent));
         }
 
         /// <summary>

@@ -206,11 +206,11 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// 先頭のビューは現在のシート(GetNextView でシートのビューが続く)
+        /// 先頭のビューは現在のシートそのもの(モデルエッジを持たない。GetNextView でシートのビューが続く)
         /// </summary>
         public object GetFirstView()
         {
-            return ((SwSheet)GetCurrentSheet()).SheetView;
+            return WrapView(((SwSheet)GetCurrentSheet()).X);
         }
 
         /// <summary>
@@ -220,19 +220,6 @@ namespace SolidWorks.Interop.sldworks
         {
             XElement seg = Root.Descendants("Sketch").Elements().FirstOrDefault(e => (string)e.Attribute("Name") == name);
             return seg != null ? Wrap(seg, x => SwSketchSegment.Make(this, x)) : base.FindByName(name);
-        }
-    }
-
-    public partial class SwSheet
-    {
-        private SwView sheetView;
-
-        /// <summary>
-        /// シートそのもののビュー(モデルエッジを持たない)
-        /// </summary>
-        internal SwView SheetView
-        {
-            get { return sheetView ?? (sheetView = new SwView(Doc, X)); }
         }
     }
 

@@ -26,7 +26,7 @@ namespace SolidWorks.Interop.sldworks
         internal string Path;
         internal bool Dirty;
         internal readonly SwSelectionMgr Selection;
-        private readonly Dictionary<XElement, object> wrappers = new Dictionary<XElement, object>();
+        private readonly Dictionary<Tuple<XElement, Type>, object> wrappers = new Dictionary<Tuple<XElement, Type>, object>();
 
         protected SwDocument(SldWorks app, string path, XDocument xml)
         {
@@ -66,7 +66,8 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// XML 要素ごとに同じラッパーを返す(同じ要素は同じオブジェクトになる)
+        /// XML 要素と型ごとに同じラッパーを返す(同じ要素は同じオブジェクトになる。
+        /// 1つの要素が別の型でも見える: アセンブリの Component はフィーチャーと構成部品、図面の Sheet はシートとビュー)
         /// </summary>
         internal T Wrap<T>(XElement x, Func<XElement, T> make) where T : class
         {
@@ -74,11 +75,12 @@ namespace SolidWorks.Interop.sldworks
             {
                 return null;
             }
+            Tuple<XElement, Type> key = Tuple.Create(x, typeof(T));
             object o;
-            if (!wrappers.TryGetValue(x, out o))
+            if (!wrappers.TryGetValue(key, out o))
             {
                 o = make(x);
-                wrappers[x] = o;
+                wrappers[key] = o;
             }
             return (T)o;
         }
