@@ -3,7 +3,6 @@
 // 2本のエッジの間の寸法、モデルビューのマウス(ユーザーのクリック)。XML の形式と座標の約束は stubs/README.md。
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using SolidWorks.Interop.swconst;
@@ -168,7 +167,7 @@ namespace SolidWorks.Interop.sldworks
                 return null;
             }
             XElement a = edges[0].ToSketch(), b = edges[1].ToSketch();
-            double[] a1 = SwView.Numbers(a, "Start"), a2 = SwView.Numbers(a, "End"), b1 = SwView.Numbers(b, "Start"), b2 = SwView.Numbers(b, "End");
+            double[] a1 = Numbers(a, "Start"), a2 = Numbers(a, "End"), b1 = Numbers(b, "Start"), b2 = Numbers(b, "End");
             double[] u = { a2[0] - a1[0], a2[1] - a1[1] }, v = { b2[0] - b1[0], b2[1] - b1[1] };
             double lu = Math.Sqrt(u[0] * u[0] + u[1] * u[1]), lv = Math.Sqrt(v[0] * v[0] + v[1] * v[1]);
             if (Math.Abs(u[0] * v[1] - u[1] * v[0]) > 1e-9 * lu * lv)
@@ -176,8 +175,7 @@ namespace SolidWorks.Interop.sldworks
                 return null;
             }
             double value = Math.Abs(u[0] * (b1[1] - a1[1]) - u[1] * (b1[0] - a1[0])) / lu;
-            XElement dim = new XElement("Dimension", new XAttribute("Value", value.ToString("R", CultureInfo.InvariantCulture)),
-                new XAttribute("Position", string.Format(CultureInfo.InvariantCulture, "{0:R} {1:R}", X, Y)));
+            XElement dim = new XElement("Dimension", new XAttribute("Value", NumberText(value)), new XAttribute("Position", NumberText(X, Y)));
             edges[0].View.X.Add(dim);
             Modified();
             return dim;
@@ -297,9 +295,9 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public object GetCurveParams2()
         {
-            double[] c = SwView.Numbers(X, "Center"), r = View.Orientation;
+            double[] c = SwDocument.Numbers(X, "Center"), r = View.Orientation;
             double[] p = X.Name == "Circle" ? Enumerable.Range(0, 3).Select(i => c[i] + (double)X.Attribute("Radius") * r[i]).ToArray() : null;
-            return (SwView.Numbers(X, "Start") ?? p).Concat(SwView.Numbers(X, "End") ?? p).ToArray();
+            return (SwDocument.Numbers(X, "Start") ?? p).Concat(SwDocument.Numbers(X, "End") ?? p).ToArray();
         }
     }
 

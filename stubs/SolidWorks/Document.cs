@@ -1,6 +1,7 @@
 // スタンドイン: SolidWorks のドキュメント。実物の代わりに XML ファイル(形式は stubs/README.md)を読み書きする。
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -46,6 +47,23 @@ namespace SolidWorks.Interop.sldworks
         }
 
         internal abstract swDocumentTypes_e DocType { get; }
+
+        /// <summary>
+        /// 空白区切りの数値の属性(無ければ null)
+        /// </summary>
+        internal static double[] Numbers(XElement x, string name)
+        {
+            string s = (string)x.Attribute(name);
+            return s == null ? null : s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        /// <summary>
+        /// 数値を空白区切りの文字列にする(Numbers で読み戻せる形)
+        /// </summary>
+        internal static string NumberText(params double[] values)
+        {
+            return string.Join(" ", values.Select(v => v.ToString("R", CultureInfo.InvariantCulture)));
+        }
 
         /// <summary>
         /// XML ファイルを読み、ルート要素の名前(Part / Assembly / Drawing)で種類を決める

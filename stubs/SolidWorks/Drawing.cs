@@ -313,15 +313,6 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// 空白区切りの数値の属性(無ければ null)
-        /// </summary>
-        internal static double[] Numbers(XElement x, string name)
-        {
-            string s = (string)x.Attribute(name);
-            return s == null ? null : s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-        }
-
-        /// <summary>
         /// 尺度 "1:2" を [1, 2] で返す(無ければ 1:1)
         /// </summary>
         internal static double[] Ratio(XElement x)
@@ -334,7 +325,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         internal double[] Orientation
         {
-            get { return Numbers(X, "Orientation") ?? new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }; }
+            get { return SwDocument.Numbers(X, "Orientation") ?? new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }; }
         }
 
         /// <summary>
@@ -366,7 +357,7 @@ namespace SolidWorks.Interop.sldworks
 
         public object Position
         {
-            get { return Numbers(X, "Position") ?? new double[] { 0, 0 }; }
+            get { return SwDocument.Numbers(X, "Position") ?? new double[] { 0, 0 }; }
         }
 
         public object ScaleRatio
@@ -470,11 +461,11 @@ namespace SolidWorks.Interop.sldworks
             XElement seg = new XElement(X.Name);
             foreach (string name in new[] { "Start", "End", "Center" }.Where(n => X.Attribute(n) != null))
             {
-                double[] v = ToView(SwView.Numbers(X, name));
-                seg.SetAttributeValue(name, string.Format(CultureInfo.InvariantCulture, "{0:R} {1:R}", v[0], v[1]));
+                double[] v = ToView(SwDocument.Numbers(X, name));
+                seg.SetAttributeValue(name, SwDocument.NumberText(v[0], v[1]));
             }
             seg.SetAttributeValue("Radius", (string)X.Attribute("Radius"));
-            if (X.Name == "Arc" && ToView(SwView.Numbers(X, "Normal") ?? new double[] { 0, 0, 1 })[2] < 0)
+            if (X.Name == "Arc" && ToView(SwDocument.Numbers(X, "Normal") ?? new double[] { 0, 0, 1 })[2] < 0)
             {
                 seg.SetAttributeValue("Direction", -1);
             }
@@ -539,7 +530,7 @@ namespace SolidWorks.Interop.sldworks
 
         internal double[] Point(string name)
         {
-            return SwView.Numbers(X, name);
+            return SwDocument.Numbers(X, name);
         }
 
         internal static SwSketchPoint ToPoint(double[] p)

@@ -2,7 +2,6 @@
 // 形式は stubs/README.md の「部品: 穴ウィザードと色」。
 using System;
 using System.Linq;
-using System.Xml;
 using System.Xml.Linq;
 using SolidWorks.Interop.swconst;
 
@@ -78,14 +77,14 @@ namespace SolidWorks.Interop.sldworks
         {
             XElement a = Appearance;
             return a == null ? Enumerable.Repeat(-1.0, 9).ToArray()
-                : ((string)a.Attribute("Values")).Split(' ').Select(XmlConvert.ToDouble).ToArray();
+                : SwDocument.Numbers(a, "Values");
         }
 
         public bool SetMaterialPropertyValues2(object Material_property_values, int Config_opt, object Config_names)
         {
             RemoveMaterialProperty();
             X.Add(new XElement("Appearance", new XAttribute("Configuration", Doc.ActiveConfigurationName),
-                new XAttribute("Values", string.Join(" ", ((double[])Material_property_values).Select(XmlConvert.ToString)))));
+                new XAttribute("Values", SwDocument.NumberText((double[])Material_property_values))));
             Doc.Modified();
             return true;
         }
