@@ -7,6 +7,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using SolidWorks.Interop.swconst;
 
 namespace SolidWorks.Interop.sldworks
 {
@@ -289,7 +290,7 @@ namespace SolidWorks.Interop.sldworks
 
         public int SelectType
         {
-            get { return 20; } // swSelCOMPONENTS
+            get { return (int)swSelectType_e.swSelCOMPONENTS; }
         }
 
         /// <summary>

@@ -433,7 +433,7 @@ namespace SolidWorks.Interop.sldworks
 
         public int SelectType
         {
-            get { return 1; } // swSelEDGES
+            get { return (int)swSelectType_e.swSelEDGES; }
         }
 
         /// <summary>
@@ -540,7 +540,7 @@ namespace SolidWorks.Interop.sldworks
 
         public int SelectType
         {
-            get { return 10; } // swSelSKETCHSEGS
+            get { return (int)swSelectType_e.swSelSKETCHSEGS; }
         }
 
         int SketchSegment.GetType()
