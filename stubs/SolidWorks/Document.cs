@@ -180,9 +180,7 @@ namespace SolidWorks.Interop.sldworks
             if (string.Equals(System.IO.Path.GetExtension(Name), System.IO.Path.GetExtension(Path), StringComparison.OrdinalIgnoreCase))
             {
                 Path = Name;
-                Xml.Save(Path);
-                Dirty = false;
-                return true;
+                return Save3(Options, ref Errors, ref Warnings);
             }
             if (Export(Name))
             {
