@@ -219,11 +219,6 @@ namespace SolidWorks.Interop.sldworks
             return WrapFeature(FeatureElements.FirstOrDefault(f => (string)f.Attribute("Name") == Name));
         }
 
-        internal SwConfiguration WrapConfiguration(XElement x)
-        {
-            return Wrap(x, e => new SwConfiguration(this, e));
-        }
-
         public object GetConfigurationNames()
         {
             return Root.Elements("Configuration").Select(c => (string)c.Attribute("Name")).ToArray();
@@ -231,7 +226,7 @@ namespace SolidWorks.Interop.sldworks
 
         public object GetConfigurationByName(string Name)
         {
-            return WrapConfiguration(Root.Elements("Configuration").FirstOrDefault(c => (string)c.Attribute("Name") == Name));
+            return Wrap(Root.Elements("Configuration").FirstOrDefault(c => (string)c.Attribute("Name") == Name), x => new SwConfiguration(this, x));
         }
 
         /// <summary>

@@ -132,7 +132,7 @@ namespace SolidWorks.Interop.sldworks
             {
                 return;
             }
-            foreach (string path in References(document).Select(a => ResolveReference(document, a.Value)).Distinct(StringComparer.OrdinalIgnoreCase))
+            foreach (string path in References(XDocument.Load(document)).Select(a => ResolveReference(document, a.Value)).Distinct(StringComparer.OrdinalIgnoreCase))
             {
                 if (result.Where((s, i) => i % 2 == 1).Contains(path, StringComparer.OrdinalIgnoreCase))
                 {
@@ -150,11 +150,6 @@ namespace SolidWorks.Interop.sldworks
         private static IEnumerable<XAttribute> References(XDocument xml)
         {
             return xml.Descendants().Attributes("File");
-        }
-
-        private static IEnumerable<XAttribute> References(string document)
-        {
-            return References(XDocument.Load(document));
         }
 
         /// <summary>
