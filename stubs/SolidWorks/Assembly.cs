@@ -7,6 +7,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using SolidWorks.Interop.swconst;
 
 namespace SolidWorks.Interop.sldworks
 {
@@ -106,7 +107,7 @@ namespace SolidWorks.Interop.sldworks
 
         private void SetSelectedHidden(bool hidden)
         {
-            foreach (SwComponent c in Selection.Items.Select(i => i.Object).OfType<SwComponent>())
+            foreach (SwComponent c in Selection.Items.OfType<SwComponent>())
             {
                 c.Hidden = hidden;
             }
@@ -116,19 +117,11 @@ namespace SolidWorks.Interop.sldworks
     public partial class SwAssembly
     {
         /// <summary>
-        /// 要素ごとの構成部品(同じ要素のフィーチャー "Reference" とは別のオブジェクト)
+        /// 要素の構成部品(同じ要素のフィーチャー "Reference" とは別のオブジェクト)
         /// </summary>
-        private readonly Dictionary<XElement, SwComponent> components = new Dictionary<XElement, SwComponent>();
-
         internal SwComponent WrapComponent(XElement x, SwComponent parent)
         {
-            SwComponent c;
-            if (!components.TryGetValue(x, out c))
-            {
-                c = new SwComponent(this, x, parent);
-                components[x] = c;
-            }
-            return c;
+            return Wrap(x, e => new SwComponent(this, e, parent));
         }
 
         /// <summary>
@@ -297,7 +290,7 @@ namespace SolidWorks.Interop.sldworks
 
         public int SelectType
         {
-            get { return 20; } // swSelCOMPONENTS
+            get { return (int)swSelectType_e.swSelCOMPONENTS; }
         }
 
         /// <summary>

@@ -3,7 +3,6 @@
 // 2本のエッジの間の寸法、モデルビューのマウス(ユーザーのクリック)。XML の形式と座標の約束は stubs/README.md。
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using SolidWorks.Interop.swconst;
@@ -102,7 +101,6 @@ namespace SolidWorks.Interop.sldworks
     public partial class SldWorks
     {
         private readonly List<int> selectionFilters = new List<int>();
-        private bool applySelectionFilter;
 
         public object GetMathUtility()
         {
@@ -129,9 +127,11 @@ namespace SolidWorks.Interop.sldworks
             }
         }
 
+        /// <summary>
+        /// 選択フィルターを効かせる(スタンドインの選択は名前で行うため、フィルターは選択を妨げない)
+        /// </summary>
         public void SetApplySelectionFilter(bool State)
         {
-            applySelectionFilter = State;
         }
     }
 
@@ -142,7 +142,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public bool DeleteSelection(bool ConfirmFlag)
         {
-            bool deleted = Selection.Items.Any(i => i.Object is SwSketchSegment);
+            bool deleted = Selection.Items.OfType<SwSketchSegment>().Any();
             EditDelete();
             return deleted;
         }
@@ -161,13 +161,13 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public object AddDimension2(double X, double Y, double Z)
         {
-            List<SwEdge> edges = Selection.Items.Select(i => i.Object).OfType<SwEdge>().ToList();
+            List<SwEdge> edges = Selection.Items.OfType<SwEdge>().ToList();
             if (edges.Count != 2 || edges[0].View != edges[1].View || edges.Any(e => !e.IsLine()))
             {
                 return null;
             }
             XElement a = edges[0].ToSketch(), b = edges[1].ToSketch();
-            double[] a1 = SwView.Numbers(a, "Start"), a2 = SwView.Numbers(a, "End"), b1 = SwView.Numbers(b, "Start"), b2 = SwView.Numbers(b, "End");
+            double[] a1 = Numbers(a, "Start"), a2 = Numbers(a, "End"), b1 = Numbers(b, "Start"), b2 = Numbers(b, "End");
             double[] u = { a2[0] - a1[0], a2[1] - a1[1] }, v = { b2[0] - b1[0], b2[1] - b1[1] };
             double lu = Math.Sqrt(u[0] * u[0] + u[1] * u[1]), lv = Math.Sqrt(v[0] * v[0] + v[1] * v[1]);
             if (Math.Abs(u[0] * v[1] - u[1] * v[0]) > 1e-9 * lu * lv)
@@ -175,8 +175,7 @@ namespace SolidWorks.Interop.sldworks
                 return null;
             }
             double value = Math.Abs(u[0] * (b1[1] - a1[1]) - u[1] * (b1[0] - a1[0])) / lu;
-            XElement dim = new XElement("Dimension", new XAttribute("Value", value.ToString("R", CultureInfo.InvariantCulture)),
-                new XAttribute("Position", string.Format(CultureInfo.InvariantCulture, "{0:R} {1:R}", X, Y)));
+            XElement dim = new XElement("Dimension", new XAttribute("Value", NumberText(value)), new XAttribute("Position", NumberText(X, Y)));
             edges[0].View.X.Add(dim);
             Modified();
             return dim;
@@ -205,11 +204,11 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// 先頭のビューは現在のシート(GetNextView でシートのビューが続く)
+        /// 先頭のビューは現在のシートそのもの(モデルエッジを持たない。GetNextView でシートのビューが続く)
         /// </summary>
         public object GetFirstView()
         {
-            return ((SwSheet)GetCurrentSheet()).SheetView;
+            return WrapView(((SwSheet)GetCurrentSheet()).X);
         }
 
         /// <summary>
@@ -219,19 +218,6 @@ namespace SolidWorks.Interop.sldworks
         {
             XElement seg = Root.Descendants("Sketch").Elements().FirstOrDefault(e => (string)e.Attribute("Name") == name);
             return seg != null ? Wrap(seg, x => SwSketchSegment.Make(this, x)) : base.FindByName(name);
-        }
-    }
-
-    public partial class SwSheet
-    {
-        private SwView sheetView;
-
-        /// <summary>
-        /// シートそのもののビュー(モデルエッジを持たない)
-        /// </summary>
-        internal SwView SheetView
-        {
-            get { return sheetView ?? (sheetView = new SwView(Doc, X)); }
         }
     }
 
@@ -309,9 +295,9 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public object GetCurveParams2()
         {
-            double[] c = SwView.Numbers(X, "Center"), r = View.Orientation;
+            double[] c = SwDocument.Numbers(X, "Center"), r = View.Orientation;
             double[] p = X.Name == "Circle" ? Enumerable.Range(0, 3).Select(i => c[i] + (double)X.Attribute("Radius") * r[i]).ToArray() : null;
-            return (SwView.Numbers(X, "Start") ?? p).Concat(SwView.Numbers(X, "End") ?? p).ToArray();
+            return (SwDocument.Numbers(X, "Start") ?? p).Concat(SwDocument.Numbers(X, "End") ?? p).ToArray();
         }
     }
 

@@ -1,6 +1,7 @@
 // スタンドイン: SolidWorks のドキュメント。実物の代わりに XML ファイル(形式は stubs/README.md)を読み書きする。
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -26,14 +27,14 @@ namespace SolidWorks.Interop.sldworks
         internal string Path;
         internal bool Dirty;
         internal readonly SwSelectionMgr Selection;
-        private readonly Dictionary<XElement, object> wrappers = new Dictionary<XElement, object>();
+        private readonly Dictionary<Tuple<XElement, Type>, object> wrappers = new Dictionary<Tuple<XElement, Type>, object>();
 
         protected SwDocument(SldWorks app, string path, XDocument xml)
         {
             App = app;
             Path = path;
             Xml = xml;
-            Selection = new SwSelectionMgr(this);
+            Selection = new SwSelectionMgr();
             if (!Root.Elements("Configuration").Any())
             {
                 Root.AddFirst(new XElement("Configuration", new XAttribute("Name", "Default")));
@@ -46,6 +47,23 @@ namespace SolidWorks.Interop.sldworks
         }
 
         internal abstract swDocumentTypes_e DocType { get; }
+
+        /// <summary>
+        /// 空白区切りの数値の属性(無ければ null)
+        /// </summary>
+        internal static double[] Numbers(XElement x, string name)
+        {
+            string s = (string)x.Attribute(name);
+            return s == null ? null : s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+        }
+
+        /// <summary>
+        /// 数値を空白区切りの文字列にする(Numbers で読み戻せる形)
+        /// </summary>
+        internal static string NumberText(params double[] values)
+        {
+            return string.Join(" ", values.Select(v => v.ToString("R", CultureInfo.InvariantCulture)));
+        }
 
         /// <summary>
         /// XML ファイルを読み、ルート要素の名前(Part / Assembly / Drawing)で種類を決める
@@ -66,7 +84,8 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// XML 要素ごとに同じラッパーを返す(同じ要素は同じオブジェクトになる)
+        /// XML 要素と型ごとに同じラッパーを返す(同じ要素は同じオブジェクトになる。
+        /// 1つの要素が別の型でも見える: アセンブリの Component はフィーチャーと構成部品、図面の Sheet はシートとビュー)
         /// </summary>
         internal T Wrap<T>(XElement x, Func<XElement, T> make) where T : class
         {
@@ -74,11 +93,12 @@ namespace SolidWorks.Interop.sldworks
             {
                 return null;
             }
+            Tuple<XElement, Type> key = Tuple.Create(x, typeof(T));
             object o;
-            if (!wrappers.TryGetValue(x, out o))
+            if (!wrappers.TryGetValue(key, out o))
             {
                 o = make(x);
-                wrappers[x] = o;
+                wrappers[key] = o;
             }
             return (T)o;
         }
@@ -149,7 +169,7 @@ namespace SolidWorks.Interop.sldworks
 
         public void ClearSelection2(bool All)
         {
-            Selection.Clear();
+            Selection.Items.Clear();
         }
 
         /// <summary>
@@ -160,9 +180,7 @@ namespace SolidWorks.Interop.sldworks
             if (string.Equals(System.IO.Path.GetExtension(Name), System.IO.Path.GetExtension(Path), StringComparison.OrdinalIgnoreCase))
             {
                 Path = Name;
-                Xml.Save(Path);
-                Dirty = false;
-                return true;
+                return Save3(Options, ref Errors, ref Warnings);
             }
             if (Export(Name))
             {
@@ -201,11 +219,6 @@ namespace SolidWorks.Interop.sldworks
             return WrapFeature(FeatureElements.FirstOrDefault(f => (string)f.Attribute("Name") == Name));
         }
 
-        internal SwConfiguration WrapConfiguration(XElement x)
-        {
-            return Wrap(x, e => new SwConfiguration(this, e));
-        }
-
         public object GetConfigurationNames()
         {
             return Root.Elements("Configuration").Select(c => (string)c.Attribute("Name")).ToArray();
@@ -213,7 +226,7 @@ namespace SolidWorks.Interop.sldworks
 
         public object GetConfigurationByName(string Name)
         {
-            return WrapConfiguration(Root.Elements("Configuration").FirstOrDefault(c => (string)c.Attribute("Name") == Name));
+            return Wrap(Root.Elements("Configuration").FirstOrDefault(c => (string)c.Attribute("Name") == Name), x => new SwConfiguration(this, x));
         }
 
         /// <summary>
@@ -251,12 +264,21 @@ namespace SolidWorks.Interop.sldworks
             {
                 throw new ArgumentException("no object named " + name);
             }
+            Select(target, append);
+            RaiseNewSelection();
+        }
+
+        /// <summary>
+        /// 選択する(append でなければ前の選択を外す)。API の選択(Select4)もこれを使う。
+        /// </summary>
+        internal bool Select(object target, bool append)
+        {
             if (!append)
             {
-                Selection.Clear();
+                Selection.Items.Clear();
             }
-            Selection.Add(target, null);
-            RaiseNewSelection();
+            Selection.Items.Add(target);
+            return true;
         }
 
         /// <summary>
@@ -353,29 +375,10 @@ namespace SolidWorks.Interop.sldworks
     /// </summary>
     public partial class SwSelectionMgr : SelectionMgr
     {
-        internal class Item
-        {
-            internal object Object;
-            internal object Data;
-        }
-
-        private readonly SwDocument doc;
-        internal readonly List<Item> Items = new List<Item>();
-
-        internal SwSelectionMgr(SwDocument doc)
-        {
-            this.doc = doc;
-        }
-
-        internal void Clear()
-        {
-            Items.Clear();
-        }
-
-        internal void Add(object obj, object data)
-        {
-            Items.Add(new Item { Object = obj, Data = data });
-        }
+        /// <summary>
+        /// 選択されたオブジェクト(選択の順)
+        /// </summary>
+        internal readonly List<object> Items = new List<object>();
 
         public int GetSelectedObjectCount()
         {
@@ -387,22 +390,25 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public int GetSelectedObjectType3(int Index, int Mark)
         {
-            ISwSelectable s = (Index >= 1 && Index <= Items.Count) ? Items[Index - 1].Object as ISwSelectable : null;
+            ISwSelectable s = GetSelectedObject6(Index, Mark) as ISwSelectable;
             return s == null ? 0 : s.SelectType;
         }
 
         public object GetSelectedObject6(int Index, int Mark)
         {
-            return (Index >= 1 && Index <= Items.Count) ? Items[Index - 1].Object : null;
+            return (Index >= 1 && Index <= Items.Count) ? Items[Index - 1] : null;
         }
 
+        /// <summary>
+        /// 選択に加える(Data の印などはこのスタンドインでは使わない)
+        /// </summary>
         public bool AddSelectionListObject(object Object, object Data)
         {
             if (Object == null)
             {
                 return false;
             }
-            Add(Object, Data);
+            Items.Add(Object);
             return true;
         }
     }

@@ -110,8 +110,6 @@ namespace SolidWorks.Interop.sldworks
 
     public abstract partial class SwDocument
     {
-        private bool addToDB;
-
         /// <summary>
         /// ドキュメントのユーザー設定(&lt;UserPreference Name Value&gt;、Name は swUserPreferenceIntegerValue_e の名前)
         /// </summary>
@@ -140,11 +138,10 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// 推測(スナップ)を使わずに追加する。スタンドインは推測しないので、値を持つだけ。
+        /// 推測(スナップ)を使わずに追加する。スタンドインは推測しないので、何もしない。
         /// </summary>
         public void SetAddToDB(bool SetToDB)
         {
-            addToDB = SetToDB;
         }
 
         /// <summary>
@@ -160,25 +157,12 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public void EditDelete()
         {
-            foreach (SwSketchSegment s in Selection.Items.Select(i => i.Object).OfType<SwSketchSegment>().ToList())
+            foreach (SwSketchSegment s in Selection.Items.OfType<SwSketchSegment>().ToList())
             {
                 s.X.Remove();
                 Modified();
             }
-            Selection.Clear();
-        }
-
-        /// <summary>
-        /// API での選択(Select4)
-        /// </summary>
-        internal bool Select(object target, bool append)
-        {
-            if (!append)
-            {
-                Selection.Clear();
-            }
-            Selection.Add(target, null);
-            return true;
+            Selection.Items.Clear();
         }
     }
 
@@ -222,7 +206,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         public override bool SketchUseEdge2(bool Chain)
         {
-            List<SwEdge> edges = Selection.Items.Select(i => i.Object).OfType<SwEdge>().Where(e => e.View == activeView).ToList();
+            List<SwEdge> edges = Selection.Items.OfType<SwEdge>().Where(e => e.View == activeView).ToList();
             foreach (SwEdge e in edges)
             {
                 activeView.Sketch.Add(e.ToSketch());
@@ -329,15 +313,6 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// 空白区切りの数値の属性(無ければ null)
-        /// </summary>
-        internal static double[] Numbers(XElement x, string name)
-        {
-            string s = (string)x.Attribute(name);
-            return s == null ? null : s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-        }
-
-        /// <summary>
         /// 尺度 "1:2" を [1, 2] で返す(無ければ 1:1)
         /// </summary>
         internal static double[] Ratio(XElement x)
@@ -350,7 +325,7 @@ namespace SolidWorks.Interop.sldworks
         /// </summary>
         internal double[] Orientation
         {
-            get { return Numbers(X, "Orientation") ?? new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }; }
+            get { return SwDocument.Numbers(X, "Orientation") ?? new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1 }; }
         }
 
         /// <summary>
@@ -382,7 +357,7 @@ namespace SolidWorks.Interop.sldworks
 
         public object Position
         {
-            get { return Numbers(X, "Position") ?? new double[] { 0, 0 }; }
+            get { return SwDocument.Numbers(X, "Position") ?? new double[] { 0, 0 }; }
         }
 
         public object ScaleRatio
@@ -458,7 +433,7 @@ namespace SolidWorks.Interop.sldworks
 
         public int SelectType
         {
-            get { return 1; } // swSelEDGES
+            get { return (int)swSelectType_e.swSelEDGES; }
         }
 
         /// <summary>
@@ -486,11 +461,11 @@ namespace SolidWorks.Interop.sldworks
             XElement seg = new XElement(X.Name);
             foreach (string name in new[] { "Start", "End", "Center" }.Where(n => X.Attribute(n) != null))
             {
-                double[] v = ToView(SwView.Numbers(X, name));
-                seg.SetAttributeValue(name, string.Format(CultureInfo.InvariantCulture, "{0:R} {1:R}", v[0], v[1]));
+                double[] v = ToView(SwDocument.Numbers(X, name));
+                seg.SetAttributeValue(name, SwDocument.NumberText(v[0], v[1]));
             }
             seg.SetAttributeValue("Radius", (string)X.Attribute("Radius"));
-            if (X.Name == "Arc" && ToView(SwView.Numbers(X, "Normal") ?? new double[] { 0, 0, 1 })[2] < 0)
+            if (X.Name == "Arc" && ToView(SwDocument.Numbers(X, "Normal") ?? new double[] { 0, 0, 1 })[2] < 0)
             {
                 seg.SetAttributeValue("Direction", -1);
             }
@@ -555,7 +530,7 @@ namespace SolidWorks.Interop.sldworks
 
         internal double[] Point(string name)
         {
-            return SwView.Numbers(X, name);
+            return SwDocument.Numbers(X, name);
         }
 
         internal static SwSketchPoint ToPoint(double[] p)
@@ -565,7 +540,7 @@ namespace SolidWorks.Interop.sldworks
 
         public int SelectType
         {
-            get { return 10; } // swSelSKETCHSEGS
+            get { return (int)swSelectType_e.swSelSKETCHSEGS; }
         }
 
         int SketchSegment.GetType()

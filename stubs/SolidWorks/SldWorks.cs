@@ -15,8 +15,6 @@ namespace SolidWorks.Interop.sldworks
         internal readonly List<SwDocument> Documents = new List<SwDocument>();
         private SwDocument active;
         private readonly Dictionary<int, int> intPreferences = new Dictionary<int, int>();
-        private readonly Dictionary<int, double> doublePreferences = new Dictionary<int, double>();
-        private readonly Dictionary<int, bool> togglePreferences = new Dictionary<int, bool>();
         private object addinCallbacks;
         private CommandManager commandManager;
 
@@ -98,11 +96,6 @@ namespace SolidWorks.Interop.sldworks
             return Documents.Cast<object>().ToArray();
         }
 
-        public void CloseDoc(string Name)
-        {
-            QuitDoc(Name);
-        }
-
         /// <summary>
         /// タイトル(ファイル名)またはフルパスで開いているドキュメントを探す
         /// </summary>
@@ -139,7 +132,7 @@ namespace SolidWorks.Interop.sldworks
             {
                 return;
             }
-            foreach (string path in References(document).Select(a => ResolveReference(document, a.Value)).Distinct(StringComparer.OrdinalIgnoreCase))
+            foreach (string path in References(XDocument.Load(document)).Select(a => ResolveReference(document, a.Value)).Distinct(StringComparer.OrdinalIgnoreCase))
             {
                 if (result.Where((s, i) => i % 2 == 1).Contains(path, StringComparer.OrdinalIgnoreCase))
                 {
@@ -157,11 +150,6 @@ namespace SolidWorks.Interop.sldworks
         private static IEnumerable<XAttribute> References(XDocument xml)
         {
             return xml.Descendants().Attributes("File");
-        }
-
-        private static IEnumerable<XAttribute> References(string document)
-        {
-            return References(XDocument.Load(document));
         }
 
         /// <summary>
@@ -213,27 +201,12 @@ namespace SolidWorks.Interop.sldworks
             return true;
         }
 
+        /// <summary>
+        /// 実数の設定(プロジェクトは読むだけで設定しないため、既定の 0)
+        /// </summary>
         public double GetUserPreferenceDoubleValue(int UserPreferenceValue)
         {
-            double value;
-            return doublePreferences.TryGetValue(UserPreferenceValue, out value) ? value : 0;
-        }
-
-        public bool SetUserPreferenceDoubleValue(int UserPreferenceValue, double Value)
-        {
-            doublePreferences[UserPreferenceValue] = Value;
-            return true;
-        }
-
-        public bool GetUserPreferenceToggle(int UserPreferenceValue)
-        {
-            bool value;
-            return togglePreferences.TryGetValue(UserPreferenceValue, out value) && value;
-        }
-
-        public void SetUserPreferenceToggle(int UserPreferenceValue, bool OnFlag)
-        {
-            togglePreferences[UserPreferenceValue] = OnFlag;
+            return 0;
         }
         #endregion
 
