@@ -8,13 +8,14 @@ namespace BRIVIMEX.ES.SWAT.Common
     /// </summary>
     public class AppFolder
     {
-        /// <summary>
-        /// 環境設定フォルダを持つコマンド(名前がフォルダ名)
-        /// </summary>
         public enum SWATCommand
         {
+            DesignTableEditSupport,
+            DimensionInsert,
+            VirtualAssyVerify,
             HoleColoring,
-            RenameFiles
+            RenameFiles,
+            SuitableDXF
         }
 
         /// <summary>
