@@ -101,6 +101,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
         /// </summary>
         private static void AnswerFile(FrmAssyVerify f, string button, string path, params DialogResult[] answers)
         {
+            // Mono のファイルダイアログは前回のフォルダが消えているとデスクトップで開くため、無ければ作る
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory, Environment.SpecialFolderOption.DoNotVerify));
             Ui.On<Form>(d =>
             {
                 FileDialog dialog = (FileDialog)d.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(d);
