@@ -18,15 +18,16 @@ namespace BRIVIMEX.ES.SWAT.Tests
 
         /// <summary>
         /// 構成部品の並び(ツリー順): 0 sub-1, 1 sub-1/partA-2, 2 sub-1/partC-1, 3 partA-1, 4 partB-1(元から非表示)。
-        /// 抑制された partC-2 は一覧に入らない。
+        /// 抑制された partC-2 は一覧に入らない。subComponents は sub.SLDASM の末尾に加える構成部品(inner.SLDASM を参照できる)。
         /// </summary>
-        private static void WriteAssembly(TestHost h, string subAttributes = "")
+        private static void WriteAssembly(TestHost h, string subAttributes, string subComponents)
         {
             h.Write("A/partA.SLDPRT", PART);
             h.Write("B/partB.SLDPRT", PART);
             h.Write("A/partC.SLDPRT", PART);
+            h.Write("inner.SLDASM", "<Assembly><Component Name=\"partB-2\" File=\"B/partB.SLDPRT\"/></Assembly>");
             h.Write("sub.SLDASM", "<Assembly><Configuration Name=\"Default\"/><Configuration Name=\"Alt\"/>" +
-                "<Component Name=\"partA-2\" File=\"A/partA.SLDPRT\"/><Component Name=\"partC-1\" File=\"A/partC.SLDPRT\"/></Assembly>");
+                "<Component Name=\"partA-2\" File=\"A/partA.SLDPRT\"/><Component Name=\"partC-1\" File=\"A/partC.SLDPRT\"/>" + subComponents + "</Assembly>");
             h.Write("top.SLDASM", "<Assembly><Feature Name=\"Origin\" Type=\"OriginProfileFeature\"/>" +
                 "<Component Name=\"sub-1\" File=\"sub.SLDASM\" Configuration=\"Alt\" " + subAttributes + "/>" +
                 "<Component Name=\"partA-1\" File=\"A/partA.SLDPRT\"/><Component Name=\"partB-1\" File=\"B/partB.SLDPRT\" Hidden=\"true\"/>" +
@@ -36,11 +37,11 @@ namespace BRIVIMEX.ES.SWAT.Tests
         /// <summary>
         /// アセンブリを開いてコマンドを実行し、構成部品一覧ができてから body を実行する。最後に開いていれば終了する。
         /// </summary>
-        private static void RunTool(Action<TestHost, FrmAssyVerify> body, string subAttributes = "")
+        private static void RunTool(Action<TestHost, FrmAssyVerify> body, string subAttributes = "", string subComponents = "")
         {
             TestHost.Run(h =>
             {
-                WriteAssembly(h, subAttributes);
+                WriteAssembly(h, subAttributes, subComponents);
                 h.Open("top.SLDASM");
                 Assert.True(h.App.RunCommand("VirtualAssyVerify"));
                 Ui.WaitFor(() => Ui.Form<FrmAssyVerify>() != null && Ui.Get<bool>(Ui.Form<FrmAssyVerify>(), "initCompDisp"));
@@ -130,11 +131,12 @@ namespace BRIVIMEX.ES.SWAT.Tests
             {
                 Assert.Contains("軽量化", Ui.Messages[0]);
                 Assert.Equal(0, ((AssemblyDoc)h.App.ActiveDoc).GetLightWeightComponentCount());
-                Assert.Equal(new[] { "top/sub-1", "top/sub-1/partA-2", "top/sub-1/partC-1", "top/partA-1", "top/partB-1" }, Comps(f).Select(c => c.name));
-                Assert.Equal(new[] { 1, 2, 2, 1, 1 }, Comps(f).Select(c => c.level));
+                Assert.Equal(new[] { "top/sub-1", "top/sub-1/partA-2", "top/sub-1/partC-1", "top/sub-1/inner-1", "top/sub-1/inner-1/partB-2", "top/partA-1", "top/partB-1" },
+                    Comps(f).Select(c => c.name));
+                Assert.Equal(new[] { 1, 2, 2, 2, 3, 1, 1 }, Comps(f).Select(c => c.level));
                 Assert.Equal("sub-1/partC-1", Comps(f)[2].comp.Name2);
-                Assert.Equal(new[] { false, false, false, false, true }, Comps(f).Select(c => c.hidden));
-            }, "Lightweight=\"true\"");
+                Assert.Equal(new[] { false, false, false, false, false, false, true }, Comps(f).Select(c => c.hidden));
+            }, "Lightweight=\"true\"", "<Component Name=\"inner-1\" File=\"inner.SLDASM\" Lightweight=\"true\"/>");
         }
 
         [Fact]

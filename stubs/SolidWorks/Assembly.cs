@@ -163,11 +163,18 @@ namespace SolidWorks.Interop.sldworks
             return AllComponents.Count(c => c.Lightweight);
         }
 
+        /// <summary>
+        /// すべての深さの軽量化を解除する(下位アセンブリのドキュメントの構成部品も)
+        /// </summary>
         public bool ResolveAllLightweight()
         {
             foreach (SwComponent c in AllComponents)
             {
                 c.Lightweight = false;
+                if (c.IGetChildrenCount() > 0)
+                {
+                    ((SwAssembly)c.GetModelDoc2())?.ResolveAllLightweight();
+                }
             }
             return true;
         }
