@@ -86,13 +86,23 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     Ui.Click(d, "btnUp");
                     Assert.Equal(new object[] { 2, 8.0 }, new[] { grid.Rows[0].Cells[1].Value, grid.Rows[0].Cells[4].Value });
                     Ui.Click(d, "btnDown");
+                    Ui.Get<NumericUpDown>(d, "numDia_e").Value = 9;
+                    Ui.Click(d, "btnAdd");
+                    // 末尾の行を削除すると前の行、選んだ先頭の行を削除すると次の行が選択され、編集欄とボタンが従う
                     Ui.Click(d, "btnDel");
+                    Assert.Equal(new object[] { 1, 8m, true, false }, new object[] { grid.SelectedRows[0].Index,
+                        Ui.Get<NumericUpDown>(d, "numDia_e").Value, Ui.Get<Button>(d, "btnUp").Enabled, Ui.Get<Button>(d, "btnDown").Enabled });
+                    Ui.Click(d, "btnUp");
+                    grid.CurrentCell = grid.Rows[0].Cells[1];
+                    Ui.Click(d, "btnDel");
+                    Assert.Equal(new object[] { 0, 1, 6m, false, false }, new object[] { grid.SelectedRows[0].Index, Ui.Get<ComboBox>(d, "cmbType").SelectedValue,
+                        Ui.Get<NumericUpDown>(d, "numDia_e").Value, Ui.Get<Button>(d, "btnUp").Enabled, Ui.Get<Button>(d, "btnDown").Enabled });
                     d.Close();
                 });
                 Ui.Click(f, "btnSetting");
                 Assert.Equal("名称の重複があります。", Ui.Messages.Single());
                 DsHole.TFILTERRow rule = Ui.Get<DsHole>(f, "dsHole").TFILTER.Single();
-                Assert.Equal(new object[] { 1, 1, 5.0, 6.0, 0.0, 10.0, 0.0, 0.0, "#FF0000" },
+                Assert.Equal(new object[] { 3, 1, 5.0, 6.0, 0.0, 10.0, 0.0, 0.0, "#FF0000" },
                     new object[] { rule.id, rule.Type_id, rule.Dia_s, rule.Dia_e, rule.BoreDia_s, rule.BoreDia_e, rule.BoreDepth_s, rule.BoreDepth_e, rule.Color });
                 Assert.True(Ui.Get<Button>(f, "btnRun").Enabled);
             });
@@ -181,11 +191,13 @@ namespace BRIVIMEX.ES.SWAT.Tests
         {
             using (TestHost h = new TestHost())
             {
-                h.Write("p.SLDPRT", PART.Replace("</Part>", "<Feature Name=\"STD-1\" Type=\"HoleWzd\"><HoleWizard Type=\"22\" Standard2=\"1\" HoleDiameter=\"0.0055\"/></Feature></Part>"));
+                h.Write("p.SLDPRT", PART.Replace("</Part>", "<Feature Name=\"STD-1\" Type=\"HoleWzd\"><HoleWizard Type=\"22\" Standard2=\"1\" HoleDiameter=\"0.0055\"/></Feature>" +
+                    "<Feature Name=\"DRILL-5.1\" Type=\"HoleWzd\"><HoleWizard Type=\"22\" Standard2=\"9\" HoleDiameter=\"0.0051\"/></Feature></Part>"));
                 PartDoc part = (PartDoc)h.Open("p.SLDPRT");
                 System.Func<string, object[], bool> match = (name, rule) =>
                     new clsHoleTypeInfo((Feature)part.FeatureByName(name)).IsMatch((DsHole.TFILTERRow)new DsHole().TFILTER.Rows.Add(rule));
                 Assert.True(match("CBORE-M8", Rule(1, 8, 10, "#000000")));                  // 貫通の穴径は ThruHoleDiameter
+                Assert.True(match("DRILL-5.1", Rule(2, 4, 5.1, "#000000")));               // 範囲の端(5.100)を含む
                 Assert.False(match("CBORE-M5", Rule(1, null, null, "#000000", 10, 12)));    // 座ぐり径が範囲外
                 Assert.True(match("DRILL-6.6", Rule(2, 6, 7, "#000000", 10, 12)));         // 単純穴は座ぐりを見ない
                 Assert.False(match("CBORE-M5", Rule(2, null, null, "#000000")));           // 種類が違う

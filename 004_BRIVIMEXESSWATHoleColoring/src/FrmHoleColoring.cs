@@ -280,8 +280,15 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
             if (dgvFilter.SelectedRows.Count > 0)
             {
                 int index = dgvFilter.SelectedRows[0].Index;
-                // バインドソースから削除し、TFILTER の行も削除する(Mono のグリッドの Rows.RemoveAt はグリッドの行だけを消す)
+                // バインドソースから削除し、TFILTER の行も削除する(Mono のグリッドの Rows.RemoveAt はグリッドの行だけを消す)。
+                // Mono は削除中に現在のセルを消える行へ移すため先に外し、削除後に同じ位置(末尾なら前)の行を選択する
+                dgvFilter.CurrentCell = null;
                 tFILTERBindingSource.RemoveAt(index);
+                if (dgvFilter.Rows.Count > 0)
+                {
+                    dgvFilter.ClearSelection();
+                    dgvFilter.Rows[Math.Min(index, dgvFilter.Rows.Count - 1)].Selected = true;
+                }
             }
         }
 

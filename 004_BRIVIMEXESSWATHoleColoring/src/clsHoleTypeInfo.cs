@@ -53,11 +53,13 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring {
             // Bounds are in millimetres and the API value in metres, hence the factor 1000. Bounds
             // may come in either order: bounds 8 and 5 with a 0.006 m hole give 6, inside. If
             // either bound or the value is null, the check passes.
+            // The value in millimetres is rounded to the 3 decimals the bounds are entered with,
+            // so a 0.0051 m hole is 5.100, inside 4.000 to 5.100.
             var bRet = true;
             if (s.HasValue && e.HasValue && a.HasValue) {
                 var f1 = Math.Min(s.Value, e.Value);
                 var f2 = Math.Max(s.Value, e.Value);
-                a *= 1000;
+                a = Math.Round(a.Value * 1000, 3);
                 bRet = a >= f1 && a <= f2;
             }
             return bRet;
