@@ -29,7 +29,7 @@ namespace BRIVIMEX.ES.SWAT.Tests
             "Design Table for: block",
             "|D1@Sketch1|$STATE@Cut1|$TOLERANCE@D1@Sketch1|$COMMENT|$DESCRIPTION|$PRP@Weight|$PARENT",
             "Default|10|U|BILATERAL;0.1;-0.05|基本|標準品|10|",
-            "Large|20|S||||20|",
+            "Large|20|S|LIMIT;0.2|||20|",
             "Derived|15||||||Default"
         };
 
@@ -110,6 +110,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     grid.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
                 Assert.Equal(new[] { "Default", "Large", "Derived" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
                 Assert.Equal("BILATERAL;0.1;-0.05", Cell(f, 0, 4));
+                // 下の値の無い公差は下の値を空のまま書く
+                Assert.Equal("LIMIT;0.2;", Cell(f, 1, 4));
                 Assert.True(grid.Columns[1].Visible);
                 // モデルのコンフィグの親は編集できず灰色、表だけのコンフィグの親は編集できる
                 Assert.Equal(SystemColors.Control, grid.Rows[0].Cells[1].Style.BackColor);

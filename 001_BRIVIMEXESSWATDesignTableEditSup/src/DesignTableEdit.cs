@@ -485,7 +485,15 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
             string configName = string.Empty;
             string strForInfo = itemName; //値取得用の名前
 
-            ModelDoc2 swDoc = (ModelDoc2)this.swApp.ActiveDoc;
+            // The dialog stays open, so every commit checks the column limit again, counted as in
+            // btnAddItem_Click.
+            if (dgvDesignTable.ColumnCount - (dgvDesignTable.Columns[PARENT_COLUMN_NAME].Visible ? 1 : 2) >= DesignTableEdit.MAX_COL_COUNT)
+            {
+                Message.ShowWarningMessage(DesignTableEditSupport.APP_NAME, Resources.MSG_023 + DesignTableEdit.MAX_COL_COUNT.ToString() + Resources.MSG_024);
+                return;
+            }
+
+            ModelDoc2 swDoc = this.swModel;
             Dimension swDimension = null;
             Configuration swConfiguration = null;
 
@@ -538,7 +546,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                     break;
                 case AbstractItem.ItemType.State:
                     dt = typeof(ItemState);
-                    Feature swFeature = (Feature)((PartDoc)((ModelDoc2)this.swApp.ActiveDoc)).FeatureByName(strForInfo);
+                    Feature swFeature = (Feature)this.swPart.FeatureByName(strForInfo);
                     if (swFeature != null)
                     {
                         boolArray = (bool[])swFeature.IsSuppressed2((int)swInConfigurationOpts_e.swAllConfiguration, modelConfigNames);

@@ -37,6 +37,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.Value = edit.Comment;
                 result = true;
             }
+            edit.Dispose();
             return result;
         }
 

@@ -37,6 +37,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.Value = edit.Description;
                 result = true;
             }
+            edit.Dispose();
             return result;
         }
 

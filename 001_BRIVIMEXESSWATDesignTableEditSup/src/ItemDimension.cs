@@ -50,6 +50,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.Value = edit.Dimension;
                 result = true;
             }
+            edit.Dispose();
             return result;
         }
 

@@ -50,6 +50,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.Value = edit.ParentConfigName;
                 result = true;
             }
+            edit.Dispose();
             return result;
         }
 

@@ -41,6 +41,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.Value = edit.PartNumber;
                 result = true;
             }
+            edit.Dispose();
             return result;
         }
 

@@ -71,6 +71,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.Value = edit.Prp;
                 result = true;
             }
+            edit.Dispose();
             return result;
         }
 

@@ -45,6 +45,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.Value = edit.State;
                 result = true;
             }
+            edit.Dispose();
             return result;
         }
 

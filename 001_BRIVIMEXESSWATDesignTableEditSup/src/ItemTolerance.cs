@@ -102,6 +102,7 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                 this.toleranceLower = editTolerance.Lower;
                 ret = true;
             }
+            editTolerance.Dispose();
 
             return ret;
         }
@@ -128,12 +129,13 @@ namespace BRIVIMEX.ES.SWAT.DesignTableEditSupport
                         ret = this.ToleranceTypeList[this.toleranceTypeIndex].Value + JOINT
                             + this.toleranceUpper + JOINT;
                         // This reverses the setter's sign rule. Lower "0.05" is written as
-                        // "-0.05", and lower "+0.02" is written as "0.02".
+                        // "-0.05", and lower "+0.02" is written as "0.02". An empty lower stays
+                        // empty.
                         if (this.toleranceLower.IndexOf("+") == 0)
                         {
                             ret += this.toleranceLower.Replace("+", "");
                         }
-                        else
+                        else if (this.toleranceLower.Length > 0)
                         {
                             ret += "-" + this.toleranceLower;
                         }
