@@ -140,6 +140,13 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         [Fact]
+        public void AFailureInsideASubassemblyEmptiesTheWholeList()
+        {
+            // sub.SLDASM の構成部品のファイルが無い(2段目で読めない): 一部だけの一覧にしない
+            RunTool((h, f) => Assert.Empty(Comps(f)), "", "<Component Name=\"gone-1\" File=\"gone.SLDPRT\"/>");
+        }
+
+        [Fact]
         public void StepsAreInsertedDeletedAndMovedWithTheirComponents()
         {
             RunTool((h, f) =>
@@ -278,6 +285,12 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 Assert.Equal(new[] { "1_手順1.png", "2_手順2.png" }, images.Select(Path.GetFileName));
                 Assert.NotEqual(File.ReadAllBytes(images[0]), File.ReadAllBytes(images[1]));
                 Assert.Equal(new[] { false, false, false, false, true }, Hidden(f));    // 出力後は元の表示
+
+                // ファイル名にできない手順名: 書き出せなかったことを伝える
+                Grid(f).Rows[1].Cells[2].Value = "a/b";
+                Ui.Answer(DialogResult.OK);
+                Ui.Click(f, "btn_OutAuto");
+                Assert.StartsWith("画像を出力できませんでした", Ui.Messages[3]);
             });
         }
 
@@ -310,20 +323,23 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         [Fact]
-        public void StepFileWithoutASectionOrWithABadComponentLineFailsToLoad()
+        public void StepFileKeepsCommasInNamesAndFailsWithoutASectionOrWithABadComponentLine()
         {
             string path = Path.GetTempFileName();
+            List<CompData> comps = null;
             Func<string, bool> load = text =>
             {
                 File.WriteAllText(path, text, Encoding.GetEncoding("shift_jis"));
                 List<string> names = new List<string>();
-                List<CompData> comps = new List<CompData>();
+                comps = new List<CompData>();
                 string outPath = "";
                 int format = 0;
                 return new Cls_AssyVerifyDataFile().func_LoadFile(path, ref names, ref comps, ref outPath, ref format);
             };
             string ok = "[手順名]\r\n手順1\r\n[構成部品]\r\n1,top/a-1,1\r\n[画像出力]\r\n出力先=C:\\out\r\n形式=1\r\n";
             Assert.True(load(ok));
+            Assert.True(load(ok.Replace("top/a-1", "top/a,b-1")));         // 名前のコンマ
+            Assert.Equal("top/a,b-1", comps.Single().name);
             Assert.False(load(ok.Replace("[画像出力]", "")));            // 見出しが無い
             Assert.False(load(ok.Replace("1,top/a-1,1", "1,top/a-1")));  // 項目の数が違う
             File.Delete(path);

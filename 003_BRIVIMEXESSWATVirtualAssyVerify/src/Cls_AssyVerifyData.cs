@@ -364,8 +364,13 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
             catch
             {
                 // Any failure at any depth empties the whole list, so callers see no components
-                // rather than a partial tree.
+                // rather than a partial tree. A nested level passes the failure up, so the outer
+                // levels stop adding entries too.
                 cmpList.Clear();
+                if (level > 1)
+                {
+                    throw;
+                }
             }
         }
 
@@ -375,12 +380,12 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
         public void func_InitComponentDispAll()
         {
             // First pass restores every entry whose current hidden state differs from its recorded
-            // one.
+            // one. An entry whose component was not found by name is skipped here and below.
             List<SWNETAPI.Component2> visComps = new List<SWNETAPI.Component2>();
             List<SWNETAPI.Component2> hidComps = new List<SWNETAPI.Component2>();
             foreach (Cls_CompData comp in this.allCompList)
             {
-                if (comp.comp.IsHidden(false) != comp.hidden)
+                if (comp.comp != null && comp.comp.IsHidden(false) != comp.hidden)
                 {
                     if (!comp.hidden)
                     {
@@ -399,7 +404,7 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
             // アセンブリ表示チェック
             foreach (Cls_CompData comp in this.allCompList)
             {
-                if (comp.comp.GetChildren() != null && comp.comp.IsHidden(false) != comp.hidden)
+                if (comp.comp != null && comp.comp.GetChildren() != null && comp.comp.IsHidden(false) != comp.hidden)
                 {
                     if (!comp.hidden)
                     {
@@ -427,6 +432,11 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
             List<SWNETAPI.Component2> hidComps = new List<SWNETAPI.Component2>();
             foreach (Cls_CompData comp in this.allCompList)
             {
+                // 名前で構成部品が見つからなかった項目は表示を変えない
+                if (comp.comp == null)
+                {
+                    continue;
+                }
                 // 表示対象か
                 if (comp.procNo != -1 && comp.procNo <= procNo)
                 {

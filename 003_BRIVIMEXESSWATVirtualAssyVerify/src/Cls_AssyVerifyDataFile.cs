@@ -89,8 +89,8 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
                 for (int i = 0; i < compData.Count; i++)
                 {
                     // Writes one line per entry as level,path,step, e.g. "2,Top/Sub-1/Part-1,3". A
-                    // comma inside a path makes the line fail to load, because loading needs
-                    // exactly three fields.
+                    // comma inside a path stays, because loading takes the path from between the
+                    // first and the last comma.
                     key = compData[i].level.ToString() + ","
                         + compData[i].name + ","
                         + compData[i].procNo.ToString();
@@ -202,15 +202,16 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
                     {
                         // コンポーネント内容
                         string[] cols = readLine.Split(',');
-                        // Any line with a bad field count or a non-numeric number aborts the whole
-                        // load with false. Entries read before it stay in compData.
-                        if (cols.Count() != 3)
+                        // Any line with fewer than three fields or a non-numeric number aborts the
+                        // whole load with false. Entries read before it stay in compData. The path
+                        // is everything between the first and the last field, commas included.
+                        if (cols.Count() < 3)
                         {
                             throw (new Exception());
                         }
                         // Loaded entries have no component attached. They are used for comparing
                         // structure and copying step numbers.
-                        Cls_AssyVerifyData.Cls_CompData comp = new Cls_AssyVerifyData.Cls_CompData(int.Parse(cols[0]), cols[1], int.Parse(cols[2]), null);
+                        Cls_AssyVerifyData.Cls_CompData comp = new Cls_AssyVerifyData.Cls_CompData(int.Parse(cols[0]), string.Join(",", cols, 1, cols.Length - 2), int.Parse(cols[cols.Length - 1]), null);
                         compData.Add(comp);
                     }
                     else if(lineKey == 3)

@@ -648,10 +648,10 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
 		/// <returns>正常終了は、true</returns>
 		private bool func_OutpuImg_Prepar(ModelDoc2 swTopModel, out int[] orgSaveOpt, out int[] orgSize)
 		{
+			// オプション設定の変更
+			orgSaveOpt = new int[3];
 			try
 			{
-				// オプション設定の変更
-				orgSaveOpt = new int[3];
 				// The three preference values are kept in slots 0, 1 and 2 in the order of the
 				// constants. PostProcess writes them back from the same slots.
 				orgSaveOpt[0] = swApp.GetUserPreferenceIntegerValue(D_UPREF_SAVEOPT_0);
@@ -694,8 +694,8 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
 			}
 			catch (Exception)
 			{
-				// Both outputs are null when this returns false, and the save is then skipped.
-				orgSaveOpt = null;
+				// The size is null when this returns false, and the save is then skipped. The saved
+				// options stay, so PostProcess can still write them back.
 				orgSize = null;
 				return false;
 			}
@@ -713,11 +713,15 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
 		{
 			try
 			{
-				// Success is decided by exceptions alone. SaveAs writes its codes into these local
-				// copies, so the caller's err and warn keep the values they came in with.
+				// Success is decided by the result of SaveAs and by exceptions. SaveAs writes its
+				// codes into these local copies, so the caller's err and warn keep the values they
+				// came in with.
 				int errCode = err;
 				int warnCode = warn;
-				swTopModel.Extension.SaveAs(fPath, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, (int)swSaveAsOptions_e.swSaveAsOptions_Silent, null, ref errCode, ref warnCode);
+				if (!swTopModel.Extension.SaveAs(fPath, (int)swSaveAsVersion_e.swSaveAsCurrentVersion, (int)swSaveAsOptions_e.swSaveAsOptions_Silent, null, ref errCode, ref warnCode))
+				{
+					return false;
+				}
 			}
 			catch (Exception)
 			{
@@ -736,6 +740,11 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
 		{
 			try
 			{
+				// オプション設定の復元(ビューの復元より先に、Prepar が途中で失敗していても戻す)
+				swApp.SetUserPreferenceIntegerValue(D_UPREF_SAVEOPT_0, orgSaveOpt[0]);
+				swApp.SetUserPreferenceIntegerValue(D_UPREF_SAVEOPT_1, orgSaveOpt[1]);
+				swApp.SetUserPreferenceIntegerValue(D_UPREF_SAVEOPT_2, orgSaveOpt[2]);
+
 				ModelView currentModelView = (ModelView)swTopModel.ActiveView;
 				// The tree width is restored before the frame size.
 				swTopModel.SetFeatureManagerWidth(orgSize[3]);
@@ -743,11 +752,6 @@ namespace BRIVIMEX.ES.SWAT.VirtualAssyVerify
 				currentModelView.FrameHeight = orgSize[1];
 				currentModelView.FrameState = orgSize[0];
 				swTopModel.ViewZoomtofit2();
-
-				// オプション設定の復元
-				swApp.SetUserPreferenceIntegerValue(D_UPREF_SAVEOPT_0, orgSaveOpt[0]);
-				swApp.SetUserPreferenceIntegerValue(D_UPREF_SAVEOPT_1, orgSaveOpt[1]);
-				swApp.SetUserPreferenceIntegerValue(D_UPREF_SAVEOPT_2, orgSaveOpt[2]);
 
 			}
 			catch (Exception)

@@ -173,7 +173,8 @@ namespace SolidWorks.Interop.sldworks
         }
 
         /// <summary>
-        /// 同じ種類の拡張子なら名前を付けて保存、それ以外は書き出し(Export)
+        /// 同じ種類の拡張子なら名前を付けて保存、それ以外は書き出し(Export)。
+        /// 書き出せない時はホストと同じく例外ではなく false とエラーコードを返す。
         /// </summary>
         public bool SaveAs(string Name, int Version, int Options, object ExportData, ref int Errors, ref int Warnings)
         {
@@ -182,9 +183,15 @@ namespace SolidWorks.Interop.sldworks
                 Path = Name;
                 return Save3(Options, ref Errors, ref Warnings);
             }
-            if (Export(Name))
+            try
             {
-                return true;
+                if (Export(Name))
+                {
+                    return true;
+                }
+            }
+            catch (IOException)
+            {
             }
             Errors = 1;
             return false;
