@@ -87,6 +87,33 @@ namespace BRIVIMEX.ES.SWAT.Tests
         }
 
         [Fact]
+        public void RunRestoresTheAssembliesWhenOneCannotBeRewritten()
+        {
+            TestHost.Run(h =>
+            {
+                WriteAssembly(h);
+                h.Open("top.SLDASM");
+                Ui.On<FrmFiles>(f =>
+                {
+                    Enter(f, "partA.SLDPRT", "partA2");
+                    Ui.Answer(DialogResult.OK);     // 下位アセンブリも変更
+                    Ui.Answer(DialogResult.OK);     // 対象を閉じて実行
+                    Ui.Answer(DialogResult.OK);     // 失敗
+                    // 下位アセンブリは別のプログラムが読み取りで開いている(書き込めない)
+                    using (File.Open(Path.Combine(h.Dir, "sub.SLDASM"), FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        Ui.Click(f, "btnRun");
+                    }
+                    f.Close();
+                });
+                h.App.RunCommand("RenameFiles");
+                Assert.StartsWith("ファイル名の変更に失敗しました。", Ui.Messages[2]);
+                Assert.True(File.Exists(Path.Combine(h.Dir, "A", "partA.SLDPRT")));
+                Assert.Contains(Path.Combine(h.Dir, "A", "partA.SLDPRT"), Dependencies(h, "top.SLDASM"));
+            });
+        }
+
+        [Fact]
         public void NewNameTakesTheOriginalExtensionAndAnInvalidNameIsCleared()
         {
             TestHost.Run(h =>
@@ -129,6 +156,10 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     Assert.Equal(Path.Combine(h.Dir, "top.SLDASM"), Ui.Get<Label>(f, "lblTargetPath").Text);
                     Assert.Equal("partB2.SLDPRT", Grid(f).Rows[2].Cells[3].Value);
                     Assert.Equal("再読込", Ui.Get<Button>(f, "btnSetTarget").Text);
+                    // 再読込で、ファイルが無くなった行には入力した名前を戻さない
+                    File.Delete(Path.Combine(h.Dir, "B", "partB.SLDPRT"));
+                    Ui.Click(f, "btnSetTarget");
+                    Assert.Equal("", Grid(f).Rows[2].Cells[3].FormattedValue);
                     Ui.Answer(DialogResult.OK);
                     Ui.Click(f, "btnClear");
                     Assert.Equal(0, Grid(f).Rows.Count);

@@ -364,6 +364,7 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
             catch (Exception ex)
             {
                 SetExceptMsg(ex, false);
+                bRet = false;
             }
             return bRet;
         }
@@ -883,7 +884,8 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
                 }
             }
             // Rows with a new name are copied out before the table is cleared, and after reloading
-            // they are put back on rows whose folder and file name match exactly, with case.
+            // they are put back on rows whose folder and file name match exactly, with case, and
+            // that SetEditable has not blocked.
             var tbl =
                    from row in dsRF.TRFList.AsEnumerable()
                    where (row.IsClmNewFileNameNull() == false)
@@ -915,7 +917,8 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
             {
                 foreach (DataRow rr in tblSv.Rows)
                 {
-                    if (rrr.ClmFilePath.Equals(rr["ClmFilePath"].ToString()) &&
+                    if ((rrr.ClmInfo & (INF_LINK | INF_ACCESS | INF_VAULT)) == 0 &&
+                        rrr.ClmFilePath.Equals(rr["ClmFilePath"].ToString()) &&
                         rrr.ClmFileName.Equals(rr["ClmFileName"].ToString()))
                     {
                         rrr.ClmNewFileName = rr["ClmNewFileName"].ToString();
@@ -1082,10 +1085,9 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
                         // 参照ファイル変更が必要な
                         // アセンブリ一覧取得
                         HashSet<string> asms = GetChgAsms();
-                        // The target itself is always in the set when anything changes, so the
-                        // prompt appears only when subassemblies will also be rewritten. The
-                        // target path is left out of the list shown.
-                        if (asms.Count > 1)
+                        // The prompt appears whenever an assembly other than the target will be
+                        // rewritten. The target path is left out of the list shown.
+                        if (asms.Any(x => x.ToUpper() != lblTargetPath.Text.ToUpper()))
                         {
                             // 下位ファイルを表示
                             string message = Resources.MSG_UPSUB;

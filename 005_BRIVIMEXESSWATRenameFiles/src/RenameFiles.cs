@@ -43,6 +43,7 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
             frm = new FrmFiles(swApp);
             frm.FormClosed += new FormClosedEventHandler(frm_FormClosed);
             frm.ShowDialog();
+            frm.Dispose();
 
             return true;
         }
