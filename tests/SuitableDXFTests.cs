@@ -98,6 +98,8 @@ namespace BRIVIMEX.ES.SWAT.Tests
                     });
                     h.App.RunCommand("SuitableDXF");
                 };
+                h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion, 3);
+                h.App.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption, 1);
                 // 一度も保存されていない図面
                 h.App.NewDocument(h.Write("new.SLDDRW", DRAWING), 0, 0, 0);
                 run();
@@ -107,6 +109,9 @@ namespace BRIVIMEX.ES.SWAT.Tests
                 run();
                 Assert.Equal(2, Ui.Messages.Count(m => m.StartsWith("フォルダのパスを取得出来ませんでした。")));
                 Assert.Empty(Directory.GetFiles(h.Dir, "*.DXF"));
+                // DXF の設定は変わらない
+                Assert.Equal(3, h.App.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion));
+                Assert.Equal(1, h.App.GetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption));
             });
         }
 

@@ -352,8 +352,6 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
             GetDxfOption();
             //小数点以下桁数の設定
             SetNumberPosition();
-            //DXFの仕様を設定
-            SetDxfOption();
 
             string fileDir = "";
             string fileName = "";
@@ -398,6 +396,9 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 return;
             }
 
+
+            //DXFの仕様を設定(出力先が決まってから: 上で中止しても利用者の設定は変わらない)
+            SetDxfOption();
 
             // The document's linear decimal places are set to 0 for the export. The value read in
             // Load is written back at the end of this method and again in FormClosed. It is
@@ -486,6 +487,30 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
             WriteCircleInfo();
             AdjDecimal();
 
+            // The DXF options and view locks are put back before the output name is chosen, so
+            // the return on a name clash below leaves none of them changed.
+            //DXFの仕様を戻す
+            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion, sOrgDxfSetting.version);
+            // SetDxfOption changes only the version and the multi-sheet option, so only these two
+            // are written back. The version is restored on the line above. The scale settings are
+            // only read.
+            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption, sOrgDxfSetting.sheetOpt);
+
+            #region ロックを元に戻す
+            // GetViewInfo cleared FocusLocked on every stored view. Each view now gets back the
+            // state it had.
+            for (int i = 0; i < ListViewInfo.Count; i++)
+            {
+                //レイアウト図のロックを元に戻す
+                ListViewInfo[i].swView.FocusLocked = ListViewInfo[i].lockStatus;
+            }
+            #endregion
+
+            // The temporary file is removed here, before the output name is chosen, so a clash
+            // below leaves nothing behind. A return or exception earlier leaves it next to the
+            // drawing.
+            File.Delete(changeDXFfile);
+
             // The final file uses the same three-step stamp without the _wire part, so its name
             // differs from the temporary file.
             suffix = System.DateTime.Now.ToString("yyyyMMddHHmm");
@@ -508,26 +533,6 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 return;
             }
             WriteDxfFile(saveDxfDir);
-            //DXFの仕様を戻す
-            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion, sOrgDxfSetting.version);
-            // SetDxfOption changes only the version and the multi-sheet option, so only these two
-            // are written back. The version is restored on the line above. The scale settings are
-            // only read.
-            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption, sOrgDxfSetting.sheetOpt);
-
-            #region ロックを元に戻す
-            // GetViewInfo cleared FocusLocked on every stored view. Each view now gets back the
-            // state it had.
-            for (int i = 0; i < ListViewInfo.Count; i++)
-            {
-                //レイアウト図のロックを元に戻す
-                ListViewInfo[i].swView.FocusLocked = ListViewInfo[i].lockStatus;
-            }
-            #endregion
-
-            // The temporary file is removed only on this path. A return or exception earlier
-            // leaves it next to the drawing.
-            File.Delete(changeDXFfile);
 
 
             // Close raises FormClosed, which also writes back the decimal places. The next line
@@ -628,7 +633,7 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                                 Sketch swSketch = (Sketch)v.GetSketch();
                                 if (swSketch == null)
                                 {
-                                    return;
+                                    break;
                                 }
                                 //図面にあるスケッチ要素の配列を取得
                                 Object[] skSegs = (Object[])swSketch.GetSketchSegments();
@@ -890,7 +895,11 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 sai.eAngle = sai.sAngle;
                 sai.sAngle = temp;
             }
-            IsSameArcInfo(sai);
+            //既にリストの中に存在していたら何もしない
+            if (IsSameArcInfo(sai))
+            {
+                return;
+            }
 
             //円弧情報をリストに保存する
             ListArcInfo.Add(sai);
@@ -1022,7 +1031,7 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 }
                 else if (flg == 1)
                 {
-                    return wrad + (Math.PI / 2);
+                    return Math.PI - wrad;
                 }
             }
             else if (centerX > coordX & centerY > coordY)
@@ -1044,7 +1053,7 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 }
                 else if (flg == 1)
                 {
-                    return wrad + ((Math.PI * 3) / 2);
+                    return (Math.PI * 2) - wrad;
                 }
             }
             else if (centerX < coordX & centerY == coordY)
@@ -1066,7 +1075,7 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 }
                 else if (flg == 1)
                 {
-                    return Math.PI / 4;
+                    return Math.PI / 2;
                 }
             }
             else if (centerX > coordX & centerY == coordY)
@@ -1077,7 +1086,7 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 }
                 else if (flg == 1)
                 {
-                    return Math.PI / 2;
+                    return Math.PI;
                 }
             }
             else if (centerX == coordX & centerY > coordY)
@@ -1088,7 +1097,7 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 }
                 else if (flg == 1)
                 {
-                    return (Math.PI * 3) / 4;
+                    return (Math.PI * 3) / 2;
                 }
             }
             // Reached when the point equals the center, where the distance is 0 and the sine is
