@@ -96,7 +96,8 @@ namespace BRIVIMEX.ES.SWAT.HoleColoring
         /// </summary>
         /// <returns>正常終了時は0、それ以外は0以外が返されます。</returns>
         private int swPart_DestroyNotify() {
-            var part = (PartDoc)swApp.IActiveDoc2;
+            // 閉じるのは追っている部品(アクティブなドキュメントとは限らない)
+            var part = swPart_act;
             if (part != null) {
                 DelEvt(part);
                 swPart_act = null;
