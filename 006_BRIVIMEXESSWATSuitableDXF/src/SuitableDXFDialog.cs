@@ -487,30 +487,6 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
             WriteCircleInfo();
             AdjDecimal();
 
-            // The DXF options and view locks are put back before the output name is chosen, so
-            // the return on a name clash below leaves none of them changed.
-            //DXFの仕様を戻す
-            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion, sOrgDxfSetting.version);
-            // SetDxfOption changes only the version and the multi-sheet option, so only these two
-            // are written back. The version is restored on the line above. The scale settings are
-            // only read.
-            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption, sOrgDxfSetting.sheetOpt);
-
-            #region ロックを元に戻す
-            // GetViewInfo cleared FocusLocked on every stored view. Each view now gets back the
-            // state it had.
-            for (int i = 0; i < ListViewInfo.Count; i++)
-            {
-                //レイアウト図のロックを元に戻す
-                ListViewInfo[i].swView.FocusLocked = ListViewInfo[i].lockStatus;
-            }
-            #endregion
-
-            // The temporary file is removed here, before the output name is chosen, so a clash
-            // below leaves nothing behind. A return or exception earlier leaves it next to the
-            // drawing.
-            File.Delete(changeDXFfile);
-
             // The final file uses the same three-step stamp without the _wire part, so its name
             // differs from the temporary file.
             suffix = System.DateTime.Now.ToString("yyyyMMddHHmm");
@@ -533,6 +509,26 @@ namespace BRIVIMEX.ES.SWAT.SuitableDXF
                 return;
             }
             WriteDxfFile(saveDxfDir);
+            //DXFの仕様を戻す
+            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfVersion, sOrgDxfSetting.version);
+            // SetDxfOption changes only the version and the multi-sheet option, so only these two
+            // are written back. The version is restored on the line above. The scale settings are
+            // only read.
+            swApp.SetUserPreferenceIntegerValue((int)swUserPreferenceIntegerValue_e.swDxfMultiSheetOption, sOrgDxfSetting.sheetOpt);
+
+            #region ロックを元に戻す
+            // GetViewInfo cleared FocusLocked on every stored view. Each view now gets back the
+            // state it had.
+            for (int i = 0; i < ListViewInfo.Count; i++)
+            {
+                //レイアウト図のロックを元に戻す
+                ListViewInfo[i].swView.FocusLocked = ListViewInfo[i].lockStatus;
+            }
+            #endregion
+
+            // The temporary file is removed only on this path. A return or exception earlier
+            // leaves it next to the drawing.
+            File.Delete(changeDXFfile);
 
 
             // Close raises FormClosed, which also writes back the decimal places. The next line
