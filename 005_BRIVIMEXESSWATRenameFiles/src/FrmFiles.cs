@@ -1085,9 +1085,10 @@ namespace BRIVIMEX.ES.SWAT.RenameFiles
                         // 参照ファイル変更が必要な
                         // アセンブリ一覧取得
                         HashSet<string> asms = GetChgAsms();
-                        // The prompt appears whenever an assembly other than the target will be
-                        // rewritten. The target path is left out of the list shown.
-                        if (asms.Any(x => x.ToUpper() != lblTargetPath.Text.ToUpper()))
+                        // The target itself is always in the set when anything changes, so the
+                        // prompt appears only when subassemblies will also be rewritten. The
+                        // target path is left out of the list shown.
+                        if (asms.Count > 1)
                         {
                             // 下位ファイルを表示
                             string message = Resources.MSG_UPSUB;
